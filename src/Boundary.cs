@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Boundary
+{
+	public Vector2 min;
+	public Vector2 max;
+}

@@ -1,0 +1,682 @@
+using UnityEngine;
+
+public partial class GroundController : MonoBehaviour
+{
+	public virtual void Awake()
+	{		
+		bool cs = true;
+		
+		//Get the main gameobjects	
+		outFieldGO = GameObject.Find("Outfield");
+		pitchGO = GameObject.Find("Pitch"); 
+		exteriorGO = GameObject.Find("Exterior");
+		fenceGO = GameObject.Find("Fence");
+		skyboxGO = GameObject.Find("Skybox");	
+		
+	   	StartAR();
+		
+		//Assign current scriptholder to a instance for global use
+		instance = this;
+		
+		// GameObject.Find returns only active objects. Any object dereferenced directly here must
+		// be present and active when the scene loads, or Awake throws at that line.
+		batsmanRefPoint = GameObject.Find("BatsmanRefPoint").transform;
+
+		// This script sits on the ball object itself, so ball and ballTransform refer to this
+		// GameObject.
+		ball = gameObject;
+		ballTransform = ball.transform;
+		ballRayCastReferenceGO = GameObject.Find("BallRayCastReference");
+		ballRayCastReferenceGOTransform = ballRayCastReferenceGO.transform;
+		ballOriginGO = GameObject.Find("BallOrigin");
+		bowlingSpotGO=GameObject.Find("BowlingSpot");
+		bowlingSpotScript = (BowlingSpot)bowlingSpotGO.GetComponent(typeof(BowlingSpot));
+		ballTimingOrigin = GameObject.Find("BallTimingOrigin");
+		batCollider = GameObject.Find("BatCollider");
+		leftLowerLegObject=GameObject.Find("LeftLowerLeg");
+		rightLowerLegObject=GameObject.Find("RightLowerLeg");
+		leftUpperLegObject=GameObject.Find("LeftUpperLeg");
+		rightUpperLegObject=GameObject.Find("RightUpperLeg");
+		leftShoeObject=GameObject.Find("LeftShoe");
+		rightShoeObject=GameObject.Find("RightShoe");		
+		upperBodyObject=GameObject.Find("UpperBody");
+		stump1Collider = GameObject.Find("Stump1Collider");
+		stump2Collider = GameObject.Find("Stump2Collider");
+		boardCollider = GameObject.Find("Board");
+		
+		//For AI
+		ballTimingFirstBounce = GameObject.Find("BallTimingFirstBounce");
+		ballCatchingSpot = GameObject.Find("BallCatchingSpot");
+		ballSpotAtCreaseLine = GameObject.Find("BallSpotAtCreaseLine");
+		ballSpotAtStump = GameObject.Find("BallSpotAtStump");
+		
+		//Find the batsman
+		batsman = GameObject.Find("Batsman");
+		batsmanSkin = GameObject.Find("Batsman/Armature/batsman");
+		RHBatsmanMaxBowlLimitGO = GameObject.Find("RHBatsmanMaxBowlLimit");
+		RHBatsmanMinBowlLimitGO = GameObject.Find("RHBatsmanMinBowlLimit");
+		LHBatsmanMaxBowlLimitGO = GameObject.Find("LHBatsmanMaxBowlLimit");
+		LHBatsmanMinBowlLimitGO = GameObject.Find("LHBatsmanMinBowlLimit");
+		
+		// The batsman's placement in the scene is taken as the right-hander's start. The
+		// left-hander's start comes from a separate marker.
+		RHBatsmanInitPosition = batsman.transform.position;
+		LHBatsmanInitSpot = GameObject.Find("LHBatsmanInitSpot");
+		LHBatsmanInitPosition = LHBatsmanInitSpot.transform.position;
+		
+		shotActivationMinLimit = GameObject.Find("ShotActivationMinLimit");
+		shotActivationMaxLimit = GameObject.Find("ShotActivationMaxLimit");
+		
+		//Batsman Movement limits
+		RHBatsmanBackwardLimit = GameObject.Find("RHBatsmanBackwardLimit");
+		RHBatsmanForwardLimit = GameObject.Find("RHBatsmanForwardLimit");
+		LHBatsmanBackwardLimit = GameObject.Find("LHBatsmanBackwardLimit");
+		LHBatsmanForwardLimit = GameObject.Find("LHBatsmanForwardLimit");
+		RHBMaxWideLimit = GameObject.Find("RHBMaxWideLimit");
+		RHBMinWideLimit = GameObject.Find("RHBMinWideLimit");
+		LHBMaxWideLimit = GameObject.Find("LHBMaxWideLimit");
+		LHBMinWideLimit = GameObject.Find("LHBMinWideLimit");
+		
+		//Find bowlers
+		fastBowler = GameObject.Find("/FastBowler");
+		fastBowlerSkin = GameObject.Find("/FastBowler/Armature/Bowler");
+		fastBowlerBall = GameObject.Find("/FastBowler/Armature/Sphere");
+		spinBowler = GameObject.Find("/SpinBowler");
+		spinBowlerSkin = GameObject.Find("/SpinBowler/Armature/Bowler");
+		spinBowlerBall = GameObject.Find("/SpinBowler/Armature/Sphere");
+		
+		hideBowlingInterfaceSpot = GameObject.Find("HideBowlingInterface");
+		userBowlingMinLimit = GameObject.Find("UserBowlingMinLimit");
+		userBowlingMaxLimit = GameObject.Find("UserBowlingMaxLimit");
+		
+		//Find fielder10
+		fielder10 = GameObject.Find("/Fielders/Fielder10");
+		fielder10Skin = GameObject.Find("/Fielders/Fielder10/Armature/Fielder");
+		fielder10Ball = GameObject.Find("/Fielders/Fielder10/Armature/Sphere");
+		fielder10FastInit = GameObject.Find("Fielder10FastInit");
+		fielder10SpinInit = GameObject.Find("Fielder10SpinInit");
+		
+		//Find fielder
+		for(var i = 1; i <= noOfFielders;i++)
+		{
+			// Fielder arrays are filled from index 1, so index 0 is never set by this loop.
+			fielder[i] = GameObject.Find("/Fielders/Fielder" + i);
+			fielderBall[i] = GameObject.Find("/Fielders/Fielder" + i + "/Armature/Sphere");
+			
+			GameObject fielderScript = fielder[i] as GameObject;
+			
+			//Update the fielder position
+			
+			fielderInitPosition[i] = fielderScript.transform.position;
+			// Every fielder needs all ten FieldRestrictionN_Fielder markers in the scene. A
+			// missing one makes Find return null and the .transform access throws, which stops the
+			// rest of Awake.
+			fieldRestriction1FielderPosition[i] = GameObject.Find("FieldRestriction1_Fielder"+i).transform.position;
+			fieldRestriction2FielderPosition[i] = GameObject.Find("FieldRestriction2_Fielder"+i).transform.position;
+			fieldRestriction3FielderPosition[i] = GameObject.Find("FieldRestriction3_Fielder"+i).transform.position;
+			fieldRestriction4FielderPosition[i] = GameObject.Find("FieldRestriction4_Fielder"+i).transform.position;
+			fieldRestriction5FielderPosition[i] = GameObject.Find("FieldRestriction5_Fielder"+i).transform.position;
+			fieldRestriction6FielderPosition[i] = GameObject.Find("FieldRestriction6_Fielder"+i).transform.position;
+			fieldRestriction7FielderPosition[i] = GameObject.Find("FieldRestriction7_Fielder"+i).transform.position;
+			fieldRestriction8FielderPosition[i] = GameObject.Find("FieldRestriction8_Fielder"+i).transform.position;
+			fieldRestriction9FielderPosition[i] = GameObject.Find("FieldRestriction9_Fielder"+i).transform.position;
+			fieldRestriction10FielderPosition[i] = GameObject.Find("FieldRestriction10_Fielder"+i).transform.position;
+			
+			fielderChasePoint[i] = GameObject.Find("FielderChasePoint"+i);
+			fielderSkin[i] = GameObject.Find("/Fielders/Fielder"+i + "/Armature/Fielder");			
+		}
+		// Fielder10's skin is stored in the shared array, so NewInnings can dress it in the same
+		// loop as the others.
+		fielderSkin[10] = GameObject.Find("/Fielders/Fielder10/Armature/Fielder");
+		
+		//For sweeping 
+		slipFielderSpotForRHBSpin = GameObject.Find("SlipFielderSpotForRHBSpin");
+		slipFielder2SpotForRHBSpin = GameObject.Find("SlipFielder2SpotForRHBSpin");
+		
+		//Find wicket keeper
+		wicketKeeper = GameObject.Find("WicketKeeper");
+		wicketKeeperSkin = GameObject.Find("WicketKeeper/Armature/Wicket_keeper_");
+		wicketKeeperBall = GameObject.Find("WicketKeeper/Armature/Sphere");
+		
+		wicketKeeperInitPosition4RHBFast = GameObject.Find("WicketKeeperInitPos4RHBFast").transform.position;
+		wicketKeeperInitPosition4LHBFast = GameObject.Find("WicketKeeperInitPos4LHBFast").transform.position;
+		wicketKeeperInitPosition4RHBSpin = GameObject.Find("WicketKeeperInitPos4RHBSpin").transform.position;		
+		wicketKeeperInitPosition4LHBSpin = GameObject.Find("WicketKeeperInitPos4LHBSpin").transform.position;		
+		
+		//Find wicket keeper stumping positions
+		wicketKeeperStraightBallStumping = GameObject.Find("WicketKeeperStraightBallStumpingPos");
+		wicketKeeperLegSideBallStumping = GameObject.Find("WicketKeeperLegSideBallStumpingPos");
+		wicketKeeperOffSideBallStumping = GameObject.Find("WicketKeeperOffSideBallStumpingPos");
+		
+		//Find fielder stumping positions
+		fielderStraightBallStumping = GameObject.Find("FielderStraightBallStumpingPos");
+		fielderLegSideBallStumping = GameObject.Find("FielderLegSideBallStumpingPos");
+		fielderOffSideBallStumping = GameObject.Find("FielderOffSideBallStumpingPos");
+		
+		//Find the runner
+		runner = GameObject.Find("Runner");
+		runnerSkin = GameObject.Find("Runner/Armature/batsman");
+		RHBNonStickerRunningSpot = GameObject.Find("RHBNonStickerRunningSpot");
+		RHBStickerRunningSpot = GameObject.Find("RHBStickerRunningSpot");
+		runnerStickerRunningSpot = GameObject.Find("RunnerStickerRunningSpot");
+		runnerNonStickerRunningSpot = GameObject.Find("RunnerNonStickerRunningSpot");
+		nonStickerNearCreaseSpot = GameObject.Find("NonStickerNearCreaseSpot");
+		stickerNearCreaseSpot = GameObject.Find("StickerNearCreaseSpot");
+		runnerInitPosition = runner.transform.position;
+		nonStickerReachSpot = GameObject.Find("NonStickerReachSpot");
+		stickerReachSpot = GameObject.Find("StickerReachSpot");
+		
+		//Get ground center point;
+		groundCenterPoint = GameObject.Find("GroundCenterPoint");
+		
+		//Get stump controllers
+		stump1 = GameObject.Find("Stump1");
+		stump2 = GameObject.Find("Stump2");			 
+		
+		//Get crease locations of both stumps
+		stump1Crease = GameObject.Find("Stump1Crease");
+		stump2Crease = GameObject.Find("Stump2Crease");	
+		
+		//Get stump spot
+		stump1Spot = GameObject.Find("Stump1Spot");
+		stump2Spot = GameObject.Find("Stump2Spot");	
+		
+		//Get out of pitch spot
+		outOfPitch = GameObject.Find("OutOfPitch");
+		
+		//Get Crowds
+		crowdsGO = GameObject.Find("Crowds");
+		  
+		//Get stadium
+		stadiumGO = GameObject.Find("Stadium");
+				
+		//Find umpire
+		mainUmpire = GameObject.Find("MainUmpire");		
+		sideUmpire = GameObject.Find("SideUmpire");
+		
+		//Find umpire gameobject
+		mainUmpireInitPosition = mainUmpire.transform.position;
+		umpireLeftSideSpot = GameObject.Find("UmpireLeftSideSpot");
+		umpireRightSideSpot = GameObject.Find("UmpireRightSideSpot");
+		sideUmpireCameraSpot = GameObject.Find("SideUmpireCameraSpot");
+		
+		introCameraPivot  = GameObject.Find("IntroCameraPivot");		
+		
+		// UIModel is optional. Without it interfaceConnector stays null and the commentary calls
+		// in Start are skipped. The bowling-control and tutorial objects below are required.
+		GameObject UIGO = GameObject.Find("UIModel");
+		if(UIGO != null)
+			interfaceConnector = (GameModel)GameObject.Find("UIModel").GetComponent("GameModel");
+		
+		//Get the Bowling Controller and Tutorial mode game objects
+		BCVGO = GameObject.Find("UIContainer/05_BowlingControls");
+		tutorialGO = GameObject.Find("UIContainer/16_TutorialMode"); 
+		tutorialAnimation = tutorialGO.GetComponent("TutorialModeView") as TutorialModeView;
+		BCV = BCVGO.GetComponent("BowlControlView") as BowlControlView;
+		
+		//Hide the bowling spot which we got from mouse click
+		bowlingSpotScript.HideBowlingSpot(); 
+  
+		//Get the ball's original position to restore it on reset
+		ballInitPosition = ball.transform.position;
+		
+	   	// Camera.main is the first enabled camera tagged MainCamera. The intro path in ResetAll
+	   	// disables it later, so it must be fetched here.
+	   	mainCamera = Camera.main;       
+		
+		//Set the shadows
+        //Take the shadow object and its reference object
+        GameObject shadowHolder = GameObject.Find("ShadowHolder");
+        GameObject shadow = null;
+        GameObject shadowRef = null;
+        
+        // The two arrays are pushed in the same order, so each index in ShadowsArray pairs with
+        // the reference at the same index in ShadowRefArray. Add or remove entries in both lists
+        // together.
+        if(showShadows == cs)
+        {
+            //Push the fielders' shadows
+            for(int no = 1; no <= noOfFielders;no++)
+            {
+                shadow = GameObject.Find("FielderShadow"+no);
+                ShadowsArray.Push(shadow);
+                shadowRef = GameObject.Find("Fielders/Fielder"+no+"/Armature/Bone/hip/spin/ShadowRef");
+                ShadowRefArray.Push(shadowRef);
+            }
+
+            //Push the fielder10's shadow
+            shadow = GameObject.Find("BowlerShadow");
+            ShadowsArray.Push(shadow);
+            shadowRef = GameObject.Find("Fielders/Fielder10/Armature/Bone/hip/spin/ShadowRef");
+            ShadowRefArray.Push(shadowRef);
+
+            //Push the wicket keeper's shadow
+            shadow = GameObject.Find("WicketKeeperShadow");
+            ShadowsArray.Push(shadow);
+            shadowRef = GameObject.Find("WicketKeeper/Armature/Bone/hip/ShadowRef");
+            ShadowRefArray.Push(shadowRef);
+
+            //Push the batsman's shadow
+            shadow = GameObject.Find("BatsmanShadow");
+            ShadowsArray.Push(shadow);
+            shadowRef = GameObject.Find("Batsman/Armature/Bone/hip/spin/ShadowRef");
+            ShadowRefArray.Push(shadowRef);
+
+            //Push the runner's shadow
+            shadow = GameObject.Find("RunnerShadow");
+            ShadowsArray.Push(shadow);
+            shadowRef = GameObject.Find("Runner/Armature/Bone/hip/spin/ShadowRef");
+            ShadowRefArray.Push(shadowRef);
+
+            //Push the umpire's shadow
+            shadow = GameObject.Find("MainUmpireShadow");
+            ShadowsArray.Push(shadow);
+            shadowRef = GameObject.Find("MainUmpire/Armature/Bone/hip/spin/ShadowRef");
+            ShadowRefArray.Push(shadowRef);
+
+            //Push the side umpire's shadow
+            shadow = GameObject.Find("SideUmpireShadow");
+            ShadowsArray.Push(shadow);
+            shadowRef = GameObject.Find("SideUmpire/Armature/Bone/hip/spin/ShadowRef");
+            ShadowRefArray.Push(shadowRef);
+
+            //Push the ball's shadow
+            shadow = GameObject.Find("BallShadow");
+            ShadowsArray.Push(shadow);
+            shadowRef = GameObject.Find("Ball/ShadowRef");
+            ShadowRefArray.Push(shadowRef);
+            //Get the up vectors and apply on the shadows
+            UpdateShadow();
+            //Set the shadow as active
+            shadowHolder.SetActiveRecursively(true);
+        }
+        else
+        {
+           //Deactivate the shadows
+           shadowHolder.SetActiveRecursively(false);
+        }
+		
+		//Set the stage (AR or Standard Mode)		
+		toggleARStandard();
+	}
+  
+    public virtual void Start()
+	{
+		bool a = true;
+		// IgnoreLayerCollision is a global physics setting. It affects every object on layers 11
+		// and 8, not only this ball.
+		Physics.IgnoreLayerCollision(11, 8, a); //from ball to ground // Ball collider to Ground collider IgnoreLayerCollision
+		
+		// Side, preview, umpire and close-up cameras start off. ResetAll turns them off again and
+		// enables only the main or intro camera.
+		rightSideCamera.enabled = false;
+		leftSideCamera.enabled = false;   
+		previewCamera.enabled = false; 
+		
+		umpireCamera.enabled = false;
+		closeUpCamera.enabled = false; 
+		
+		ShowFielder10(false,false);
+		
+		if((CONTROLLER.GoodMatch == a)&&(interfaceConnector != null))
+			interfaceConnector.PlayCommentarySound("Intro/StrongTeamsIntro");
+		else if(interfaceConnector != null)
+			interfaceConnector.PlayCommentarySound("Intro/WeakTeamsIntro");
+		
+		// ResetAll runs before the colliders are disabled. Stump2 and board colliders stay off
+		// until something activates them.
+		ResetAll();
+		
+		ActivateColliders(false);
+		stump2Collider.active = false;
+		boardCollider.active = false;
+	}
+  
+    //Show / Hide the fielder		   
+	public virtual void ShowFielder10(bool fielder10Status, bool ball10Status)
+	{
+		bool a = true;		
+		// Only renderers are toggled. Fielder10 keeps its position, animation and state while
+		// hidden.
+		fielder10Skin.renderer.enabled = fielder10Status;
+		fielder10Ball.renderer.enabled = ball10Status;
+		
+		//Move the Fielder10 to target location on the onset
+		if(fielder10Status == a)
+		{
+		canActivateBowler = true;
+		fielder10Action = "idle";
+		
+		if(ballStatus == "bowled")
+		{
+		fielder10.animation.Play("appeal");
+		fielder10.animation["appeal"].speed = 0.75f;
+		}
+		
+		// This comes after the bowled check. When both apply, lbwAppeal replaces the appeal
+		// animation and fielder10Action, and stayStartTime marks when it began.
+		if(lbwAppeal == a)
+		{
+		stayStartTime = Time.time;
+		fielder10Action = "lbwAppeal";
+		fielder10.animation.Play("lbwAppeal");
+		}
+		
+		}
+	}
+  
+  
+	//Show / Hide the bowler
+	public virtual void ShowBowler(bool showStatus)
+	{
+		// bowlerSkin is chosen in ResetAll from the bowler type, so this shows whichever bowler
+		// the last reset selected.
+		bowlerSkin.renderer.enabled = showStatus;
+	}
+
+
+	//Reset everything
+	public virtual void ResetAll()
+	{
+		bool a = true;
+		
+		misFieldRandom = UnityEngine.Random.Range(0,100);
+		touchDeviceShotInput = false;
+		ballNoOfBounce = 0;
+		ballProjectileAngle = 270;
+		ballProjectileHeight = 2.3f;
+		horizontalSpeed = 22;		
+		
+		ballPreCatchingDistance = 1; // Distance offset to let ball stop in proper catching position by fielder10
+		bowlerRunningSpeed = 5;
+		pauseTheBall = false;
+		shotPlayed = string.Empty;
+		ballResult = string.Empty;
+		canTakeRun = false;
+		applyBallFiction = false;
+		currentBallNoOfRuns = 0;
+		wideBall = false;
+		freeHit = false;
+		wideBallChecked=false;
+		shortestBallPickupDistance = 1000;
+		ballReleased = false;		
+		ballOverTheFence = false;
+		lbwAppeal = false;
+		LBW = false;
+		throwingFirstBounceDistance = 0;
+		
+		//Reset the Stumps
+		stump1.animation.Play("idle");
+		stump2.animation.Play("idle");
+		
+		//Reset umpire position and rotation
+		mainUmpire.transform.position = mainUmpireInitPosition;
+		Vector3 umpireScale = mainUmpire.transform.localScale;
+		umpireScale.x = 1;
+		mainUmpire.transform.localScale = umpireScale;
+		Vector3 umpireAngles = mainUmpire.transform.eulerAngles;
+		umpireAngles.y = 0;
+		mainUmpire.transform.eulerAngles = umpireAngles;
+		mainUmpire.animation.Play("getReady");
+		sideUmpire.animation.Play("idle");
+		Vector3 umpireCameraAngles = umpireCamera.transform.eulerAngles;
+		umpireCameraAngles.x = 10;
+		umpireCamera.transform.eulerAngles = umpireCameraAngles;
+		
+		//Reset the Fielders
+		canActivateBowler = false;
+		fielder10Action = string.Empty;
+		fielder10.animation.Play("idle");
+		Vector3 fielder10Angles = fielder10.transform.eulerAngles;
+		fielder10Angles.y = 0;
+		fielder10.transform.eulerAngles = fielder10Angles;
+		
+		//Reset the wicket keeper
+		wicketKeeper.animation.Play("idle");
+		wicketKeeperBall.renderer.enabled = false;
+		wicketKeeper.transform.eulerAngles = new Vector3(0,180,0);
+		wicketKeeperCatchingAnimationSelected = false;
+		
+		slipFielderWarmUpAction = false;
+		slipFielder2WarmUpAction = false;
+		
+		ResetFielders();
+		
+		// Random.Range with int bounds excludes the upper bound, so both spin speeds fall in
+		// -3600..-1801. A fast delivery then replaces the Z speed below with -500..499.
+		ballSpinningSpeedInX = UnityEngine.Random.Range(-3600,-1800);
+		ballSpinningSpeedInZ = UnityEngine.Random.Range(-3600,-1800);		
+		
+		// currentBowlerType must be "fast" or "spin". Any other value leaves bowler, bowlerSkin
+		// and bowlerBall as they were on the previous delivery, and they are null before the first
+		// assignment, which breaks the bowler setup further down.
+		if(currentBowlerType == "fast")
+		{
+			//Reset the Fielder10's position
+			fielder10.transform.position = fielder10FastInit.transform.position;					
+					
+			//Turn off the spin bowler
+			spinBowlerSkin.renderer.enabled = false;
+			spinBowlerBall.renderer.enabled = false;
+			
+			//Choose the bowler
+			bowler = fastBowler;
+			bowlerSkin = fastBowlerSkin;
+			bowlerBall = fastBowlerBall;
+			
+			ballSpinningSpeedInZ = UnityEngine.Random.Range(-500,500);
+			
+			
+			//Check the batsman is right handed or left handed
+			if(currentBatsmanHand == "right")
+			wicketKeeper.transform.position = wicketKeeperInitPosition4RHBFast;
+			else if(currentBatsmanHand == "left")
+			wicketKeeper.transform.position = wicketKeeperInitPosition4LHBFast; 
+		}
+		else if(currentBowlerType == "spin")
+		{
+			//Reset Fielder's position
+			fielder10.transform.position = fielder10SpinInit.transform.position;
+			
+			//Turn off the fast bowler
+			fastBowlerSkin.renderer.enabled = false;
+			fastBowlerBall.renderer.enabled = false;
+			
+			//Choose the bowler
+			bowler = spinBowler;
+			bowlerSkin = spinBowlerSkin;
+			bowlerBall = spinBowlerBall;
+			
+			//Check the batsman is right handed or left handed
+			if(currentBatsmanHand == "right")
+			wicketKeeper.transform.position = wicketKeeperInitPosition4RHBSpin;				
+			else if(currentBatsmanHand == "left")
+			wicketKeeper.transform.position = wicketKeeperInitPosition4LHBSpin;				
+		}
+		
+		//Reset the ball
+		ball.transform.position = ballInitPosition;
+		ball.transform.eulerAngles = new Vector3(0,2,90);
+		ShowBall(false);
+		
+		//Reset the batsman
+		if(currentBatsmanHand =="right")
+		{
+			batsman.transform.position = RHBatsmanInitPosition;
+			Vector3 batsmanScale = batsman.transform.localScale;
+			batsmanScale.x = 1;
+			batsman.transform.localScale = batsmanScale;
+			Vector3 batsmanAngles = batsman.transform.eulerAngles;
+			batsmanAngles.y = 270;
+			batsman.transform.eulerAngles = batsmanAngles;
+			batsmanInitXPos = batsman.transform.position.x;
+		}
+		else if(currentBatsmanHand == "left")
+		{
+			batsman.transform.position = LHBatsmanInitPosition;
+			Vector3 batsmanScale = batsman.transform.localScale;
+			batsmanScale.x = -1;
+			batsman.transform.localScale = batsmanScale;
+			Vector3 batsmanAngles = batsman.transform.eulerAngles;
+			batsmanAngles.y = 90;
+			batsman.transform.eulerAngles = batsmanAngles;
+			batsmanInitXPos = batsman.transform.position.x;
+		}
+		batsman.animation.Play("bt6Standing");
+		
+		squareLegGlance = false;		
+		
+		//Reset Bowlers
+		if(currentBowlerHand =="right")
+		{
+			Vector3 bowlerScale = bowler.transform.localScale;
+			bowlerScale.x = 1;
+			bowler.transform.localScale = bowlerScale;
+			Vector3 ballOriginPosition = ballOriginGO.transform.position;
+			ballOriginPosition.x = -0.6f;
+			ballOriginGO.transform.position = ballOriginPosition;
+			Vector3 ballPosition = ball.transform.position;
+			ballPosition.x = -0.6f;
+			ball.transform.position = ballPosition;
+		}
+		else if(currentBowlerHand == "left")
+		{
+			Vector3 bowlerScale = bowler.transform.localScale;
+			bowlerScale.x = -1;
+			bowler.transform.localScale = bowlerScale;
+			Vector3 ballOriginPosition = ballOriginGO.transform.position;
+			ballOriginPosition.x = -0.84f;
+			ballOriginGO.transform.position = ballOriginPosition;
+			Vector3 ballPosition = ball.transform.position;
+			ballPosition.x = -0.84f;
+			ball.transform.position = ballPosition;
+		}
+		bowler.animation.Play("BowlerIdle");
+		bowlerBall.renderer.enabled = true;		
+		
+		//Enable/Disable respective gameobjects/variables
+		hideBowlingInterface = false;
+		userBowlerCanMoveBowlingSpot = false;
+		userBowlingSpotSelected = false;
+		
+		ballStatus = string.Empty;
+		canMakeShot = false;
+		batsmanTriggeredShot = false;
+		batsmanMadeShot = false;
+		batsmanCanMoveLeftRight = false;
+		batsmanOnLeftRightMovement = false;
+		powerShot = false;
+		
+		ballOnboundaryLine = false;
+		wicketKeeperIsActive = false;
+		wicketKeeperStatus = string.Empty;
+		stopTheFielders = false;
+		
+		runner.transform.position = runnerInitPosition;
+		runnerInitPosition = runner.transform.position;
+		runner.animation.Play("idle");
+		Vector3 runnerAngles = runner.transform.eulerAngles;
+		runnerAngles.y = 180; //Move the runner at non-strike end
+		runner.transform.eulerAngles = runnerAngles;
+		stickerStatus = "idle";
+		nonStickerStatus = "idle";
+		takingRun = false;
+		isRunOut = false;
+		boundaryAction = string.Empty;
+		
+		waitForCommentary = false;
+		
+		mainCameraOnTopDownView = false; 
+		// The very narrow field of view of 8 is the base zoom for the main camera. InitCamera and
+		// ZoomCameraToBowler run after it when no intro plays.
+		mainCamera.fieldOfView = 8;
+		Vector3 mainCameraAngles = mainCamera.transform.eulerAngles;
+		mainCameraAngles.x = 7.5f;
+		mainCamera.transform.eulerAngles = mainCameraAngles;
+		
+		rightSideCamera.enabled = false;
+		leftSideCamera.enabled = false;
+		previewCamera.enabled = false;		
+	  
+		umpireCamera.enabled = false; 
+		closeUpCamera.enabled = false; 
+			
+		sideCameraSelected = false;
+		
+		rightSideCamera.fieldOfView = 50;
+		leftSideCamera.fieldOfView = 50;
+		cameraToKeeper = false;
+		
+		upArrowKeyDown = false;
+		downArrowKeyDown = false;
+		leftArrowKeyDown = false;
+		rightArrowKeyDown = false;
+		
+		ShowBowler(true);
+		ShowFielder10(false, false);
+		
+		// With an intro the main camera stays off and the action is kStageToBall. Without one the
+		// camera is set up here and the main camera is switched on only when AR mode 0 is
+		// selected.
+		if(playIntro == a)
+		{			
+			action = ACTIONS.kStageToBall;
+			mainCamera.enabled = false;
+		}
+		else
+		{			
+		    action = ACTIONS.kStageOnly;
+			
+			//Initialize Camera Movement
+			ChangePlayerLeftRightTextures();
+			InitCamera();
+			ZoomCameraToBowler();
+			
+			FielderExtraActions();
+					
+			if(CONTROLLER.ARModeSelected == 0)
+			mainCamera.enabled = true;
+			introCamera.enabled = false; 
+		}
+		
+		// This is called last, once every actor and camera has been placed for the new delivery.
+		UpdateShadowsAndPreview();
+		flag = 0;
+		counter = false;
+        
+	}
+	
+	public virtual void NewInnings()
+	{
+		InitCamera();
+		// Colliders are off at the start of an innings, matching the state Start leaves them in.
+		ActivateColliders(false);
+		battingTeam = CONTROLLER.BattingTeamName;
+		bowlingTeam = CONTROLLER.BowlingTeamName;
+	  
+		int i = 0;
+		GameObject fielderScriptTemp = null;
+		 
+		// This reads indices 1..10. Awake fills 1..noOfFielders and sets index 10 on its own, so
+		// noOfFielders must be at least 9 or a null skin is hit here. Every fielder, fielder10
+		// included, gets the bowling team's "rightBowler" texture.
+		for(i=1; i<= 10;i++)
+		{
+			fielderScriptTemp = fielderSkin[i] as GameObject;
+			// Assigning through renderer.material gives each renderer its own material instance,
+			// so one fielder's texture does not change the shared material. Resources.Load returns
+			// null for a missing "Uniform/<team>/..." asset, which leaves the mesh without a
+			// texture.
+			fielderScriptTemp.renderer.material.mainTexture = (Texture)Resources.Load("Uniform/" + bowlingTeam + "/rightBowler");    
+		}
+		
+		wicketKeeperSkin.renderer.material.mainTexture = (Texture)Resources.Load("Uniform/" + bowlingTeam + "/wicketKeeper");
+		fastBowlerSkin.renderer.material.mainTexture = (Texture)Resources.Load("Uniform/" + bowlingTeam + "/rightBowler");
+		spinBowlerSkin.renderer.material.mainTexture = (Texture)Resources.Load("Uniform/" + bowlingTeam + "/rightBowler");
+		
+		batsmanSkin.renderer.material.mainTexture = (Texture)Resources.Load("Uniform/" + battingTeam + "/rightBatsman");
+		runnerSkin.renderer.material.mainTexture = (Texture)Resources.Load("Uniform/" + battingTeam + "/rightBatsman");
+		
+		previewCamera.enabled = false;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class QuaterFinalTeams{
+public GameObject TeamBG;
+public UIStateToggleBtn TeamFlag;
+public SpriteText TeamName;
+}
