@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Base of every test: a fresh player (no objects, scenes, preferences or keys) and the game's global
+/// state as the game starts it.
+/// </summary>
+public abstract class Player
+{
+    protected Player()
+    {
+        Engine.Reset();
+        typeof(CONTROLLER).TypeInitializer.Invoke(null, null);
+    }
+}
