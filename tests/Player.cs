@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +14,8 @@ public abstract class Player
     protected Player()
     {
         Engine.Reset();
+        foreach (var field in typeof(CONTROLLER).GetFields(BindingFlags.Public | BindingFlags.Static))
+            field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
         typeof(CONTROLLER).TypeInitializer.Invoke(null, null);
     }
 }

@@ -67,6 +67,7 @@ namespace UnityEngine
         private static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         private static int orderCounter;
         private static string pendingLevel;
+        private static int pendingFrame;
         internal static bool running;
         internal static int frameCount;
 
@@ -98,6 +99,17 @@ namespace UnityEngine
             Resources.registered.Clear();
             GUI.pressed.Clear();
             Camera.main = null;
+            Debug.messages.Clear();
+            Random.generator = new System.Random();
+            AdMobAndroid.Reset();
+        }
+
+        /// <summary>Takes the object and its children out of the scene: an asset that Instantiate copies.</summary>
+        public static GameObject MakePrefab(GameObject go)
+        {
+            foreach (Component c in go.GetComponentsInChildren(typeof(Transform))) objects.Remove(c.gameObject);
+            go.keptOnLoad = true;
+            return go;
         }
 
         /// <summary>The active objects of the scene, in the order they were made.</summary>
@@ -122,7 +134,12 @@ namespace UnityEngine
             WakeAll(fresh);
         }
 
-        internal static void RequestLoad(string sceneName) => pendingLevel = sceneName;
+        /// <summary>The screen on show is drawn once more (a frame), then the level loads.</summary>
+        internal static void RequestLoad(string sceneName)
+        {
+            pendingLevel = sceneName;
+            pendingFrame = frameCount;
+        }
 
         private static IEnumerable<Component> Ordered(IEnumerable<Component> list)
         {
@@ -231,7 +248,7 @@ namespace UnityEngine
                 if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) CallMessage(mb, "OnGUI");
             GUI.pressed.Clear();
             Input.EndFrame();
-            if (pendingLevel != null) LoadScene(pendingLevel);
+            if (pendingLevel != null && pendingFrame < frameCount) LoadScene(pendingLevel);
         }
 
         /// <summary>Runs frames for the given seconds of simulated (unscaled) time.</summary>
