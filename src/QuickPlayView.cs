@@ -107,7 +107,7 @@ public class QuickPlayView : MonoBehaviour
 			ValueText[i].gameObject.transform.localPosition = pos;
 		}
 		button = (UIButton)BackBtn.GetComponent("UIButton");
-		button.SetValueChangedDelegate(control => _controller.Back(control));
+		button.SetValueChangedDelegate(control => _controller.Back());
 		w = button.width * CONTROLLER.MinScaleRatio;
 		h = button.height * CONTROLLER.MinScaleRatio;
 		button.SetSize(w,h);
@@ -116,7 +116,7 @@ public class QuickPlayView : MonoBehaviour
 		pos.y *= CONTROLLER.MinScaleRatio;
 		BackBtn.gameObject.transform.localPosition = pos;
 		button = (UIButton)ContinueBtn.GetComponent("UIButton");
-		button.SetValueChangedDelegate(control => _controller.Continue(control));
+		button.SetValueChangedDelegate(control => _controller.Continue());
 		w = button.width * CONTROLLER.MinScaleRatio;
 		h = button.height * CONTROLLER.MinScaleRatio;
 		button.SetSize(w,h);

@@ -184,6 +184,9 @@ public class TossView : MonoBehaviour
     public void UpdateTossScreen()
     {
 		var teamName = "" ;
+		// The coin is tossed each time the screen is refreshed; an opponent who wins it picks at once.
+		CONTROLLER.tossWonBy = Random.Range(0, 2);
+		if (CONTROLLER.tossWonBy == 1) CONTROLLER.meFirstBatting = Random.Range(0, 2);
         if (CONTROLLER.tossWonBy == 0)
         {
             ResultText.Text = "You have Won"+"\n"+"    the toss,"+"\n"+"   choose...";

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -11,11 +12,20 @@ using Xunit;
 /// </summary>
 public abstract class Player
 {
+    private static readonly Dictionary<FieldInfo, object> initial = Snapshot();
+
+    private static Dictionary<FieldInfo, object> Snapshot()
+    {
+        var values = new Dictionary<FieldInfo, object>();
+        foreach (FieldInfo field in typeof(CONTROLLER).GetFields(BindingFlags.Public | BindingFlags.Static))
+            values[field] = field.GetValue(null) is Array a ? a.Clone() : field.GetValue(null);
+        return values;
+    }
+
     protected Player()
     {
         Engine.Reset();
-        foreach (var field in typeof(CONTROLLER).GetFields(BindingFlags.Public | BindingFlags.Static))
-            field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-        typeof(CONTROLLER).TypeInitializer.Invoke(null, null);
+        foreach (var pair in initial)
+            pair.Key.SetValue(null, pair.Value is Array a ? a.Clone() : pair.Value);
     }
 }

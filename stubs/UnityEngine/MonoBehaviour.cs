@@ -102,6 +102,7 @@ namespace UnityEngine
             Debug.messages.Clear();
             Random.generator = new System.Random();
             AdMobAndroid.Reset();
+            FacebookAndroid.Reset();
         }
 
         /// <summary>Takes the object and its children out of the scene: an asset that Instantiate copies.</summary>
