@@ -33,10 +33,15 @@ public abstract class AutoSpriteControlBase : SpriteRoot, IUIObject
 
     public void SetValueChangedDelegate(EZValueChangedDelegate del) => changeDelegate = del;
 
-    /// <summary>The player taps the control: nothing happens unless it is shown, active and enabled.</summary>
+    /// <summary>
+    /// The player taps the control: nothing happens unless it is shown, active, enabled and on the screen
+    /// that the GUI camera, centred on the origin, shows.
+    /// </summary>
     public bool Tap()
     {
         if (IsHidden() || !controlIsEnabled || !gameObject.activeInHierarchy) return false;
+        Vector3 p = transform.position;
+        if (System.Math.Abs(p.x) > (Screen.width + width) / 2f || System.Math.Abs(p.y) > (Screen.height + height) / 2f) return false;
         OnTapped();
         changeDelegate?.Invoke(this);
         return true;

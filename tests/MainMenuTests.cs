@@ -49,6 +49,7 @@ public class MainMenuTests : Player
         OpenMainMenu();
         Tap(MenuButton(1));
         Assert.True(MenuScene.Shown(7));
+        Tap(MenuScene.Page<TournamentMenuView>(7).MenuBtns[2].GetComponent<UIButton>());
         Assert.False(Engine.quitRequested);
         Tap(MenuButton(4));
         Assert.True(Engine.quitRequested);

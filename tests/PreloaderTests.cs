@@ -123,10 +123,11 @@ public class PreloaderTests : Player
         var view = GameObject.Find("AdBanner").GetComponent<AdBannerView>();
         Assert.Equal(CONTROLLER.HIDEPOS, view.transform.localPosition);
         Assert.Contains("BOWLING WIZARDS", view.TEXT.Text);
-        view.YesBtn.Tap();
-        Assert.Equal(new[] { "https://market.android.com/details?id=com.example.bowlingapp" }, Engine.openedURLs);
+        Assert.False(view.YesBtn.Tap());
         view.transform.localPosition = CONTROLLER.SHOWPOS;
-        view.NoBtn.Tap();
+        Assert.True(view.YesBtn.Tap());
+        Assert.Equal(new[] { "https://market.android.com/details?id=com.example.bowlingapp" }, Engine.openedURLs);
+        Assert.True(view.NoBtn.Tap());
         Assert.Equal(CONTROLLER.HIDEPOS, view.transform.localPosition);
         Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "MainMenu", 1));
     }
