@@ -145,7 +145,7 @@ public class BowlControlView : MonoBehaviour
 		blockerHeight = Screen.height;
 		blockerBtn.SetSize(blockerWidth, blockerHeight);
 		
-		blockerBtn.SetValueChangedDelegate(GameModel.instance.enableBlocker);
+		blockerBtn.SetValueChangedDelegate(control => GameModel.instance.enableBlocker());
 		Hashtable hash = new Hashtable();
 		hash.Add("alpha", 0);
 		iTween.FadeTo(blocker.gameObject, hash);

@@ -340,6 +340,18 @@ public partial class GroundController : MonoBehaviour
 
     public virtual void InitRun(bool @bool) => takeRun = @bool;
 
+    //Set the stage: standard mode shows the outfield, pitch and surroundings; AR mode hides them, as
+    //the ground then stands on the camera's image of the marker
+    public virtual void toggleARStandard()
+    {
+        bool standard = CONTROLLER.ARModeSelected == 0;
+        outFieldGO.active = standard;
+        pitchGO.active = standard;
+        exteriorGO.active = standard;
+        fenceGO.active = standard;
+        skyboxGO.active = standard;
+    }
+
     //AR mode 0 shows or hides all the surroundings, AR mode 1 keeps the crowd and the stadium on
     public virtual void ActivateStadiumAndSkybox(bool @bool)
     {

@@ -307,7 +307,7 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 						this.wicketKeeperStatus = "catchMissed";
 						// The side camera is turned on only when ARModeSelected is 0, but its
 						// field of view is set and the main camera is turned off either way.
-						if (this.CONTROLLER.ARModeSelected == 0) {
+						if (CONTROLLER.ARModeSelected == 0) {
 							this.leftSideCamera.enabled = true;
 						}
 						this.leftSideCamera.fieldOfView = 35;
@@ -342,11 +342,11 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 							// noBall is tested before freeHit, so a ball with both set is scored
 							// as a no-ball.
 							if (this.noBall == fc) {
-								this.interfaceConnector.UpdateCurrentBall(0, 1, 0, 1, this.CONTROLLER.StrikerIndex, 0, 0, this.CONTROLLER.CurrentBowlerIndex, 0, this.CONTROLLER.StrikerIndex, false);
+								this.interfaceConnector.UpdateCurrentBall(0, 1, 0, 1, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, CONTROLLER.StrikerIndex, false);
 							} else if (this.freeHit == fc) {
-								this.interfaceConnector.UpdateCurrentBall(1, 1, 0, 0, this.CONTROLLER.StrikerIndex, 0, 0, this.CONTROLLER.CurrentBowlerIndex, 0, this.CONTROLLER.StrikerIndex, false);
+								this.interfaceConnector.UpdateCurrentBall(1, 1, 0, 0, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, CONTROLLER.StrikerIndex, false);
 							} else if (this.noBall == false && this.freeHit == false) {
-								this.interfaceConnector.UpdateCurrentBall(1, 1, 0, 0, this.CONTROLLER.StrikerIndex, 1, 1, this.CONTROLLER.CurrentBowlerIndex, 0, this.CONTROLLER.StrikerIndex, false);
+								this.interfaceConnector.UpdateCurrentBall(1, 1, 0, 0, CONTROLLER.StrikerIndex, 1, 1, CONTROLLER.CurrentBowlerIndex, 0, CONTROLLER.StrikerIndex, false);
 							}
 						}
 					}
@@ -359,7 +359,7 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 							this.rightSideCamera.enabled = false;
 							this.leftSideCamera.enabled = false;
 							this.closeUpCamera.enabled = false;
-							if (this.CONTROLLER.ARModeSelected == 0) {
+							if (CONTROLLER.ARModeSelected == 0) {
 								this.umpireCamera.enabled = true;
 							}
 							// The camera sits at the umpire's start spot, 2 high and 3 further
@@ -382,11 +382,11 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 							this.wicketKeeperStatus = "loopEnd";
 							if (this.interfaceConnector != null) {
 								if (this.noBall == fc) {
-									this.interfaceConnector.UpdateCurrentBall(0, 1, 0, 1, this.CONTROLLER.StrikerIndex, 0, 0, this.CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+									this.interfaceConnector.UpdateCurrentBall(0, 1, 0, 1, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
 								} else if (this.freeHit == fc) {
-									this.interfaceConnector.UpdateCurrentBall(1, 1, 0, 0, this.CONTROLLER.StrikerIndex, 0, 0, this.CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+									this.interfaceConnector.UpdateCurrentBall(1, 1, 0, 0, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
 								} else if (this.noBall == false && this.freeHit == false) {
-									this.interfaceConnector.UpdateCurrentBall(1, 1, 0, 0, this.CONTROLLER.StrikerIndex, 0, 0, this.CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+									this.interfaceConnector.UpdateCurrentBall(1, 1, 0, 0, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
 								}
 							}
 						}
@@ -396,7 +396,7 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 					if (this.stayStartTime + 2 + this.timeBetweenBalls < UnityEngine.Time.time) {
 						this.wicketKeeperStatus = "loopEnd";
 						if (this.interfaceConnector != null) {
-							this.interfaceConnector.UpdateCurrentBall(0, 0, 0, 1, this.CONTROLLER.StrikerIndex, 0, 0, this.CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+							this.interfaceConnector.UpdateCurrentBall(0, 0, 0, 1, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
 						}
 					}
 				}
@@ -488,11 +488,11 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 				this.wicketKeeperStatus = "loopEnd";
 				if (this.interfaceConnector != null) {
 					if (this.noBall == dc) {
-						this.interfaceConnector.UpdateCurrentBall(0, 1, this.currentBallNoOfRuns, 1, this.CONTROLLER.StrikerIndex, 0, 0, this.CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+						this.interfaceConnector.UpdateCurrentBall(0, 1, this.currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
 					} else if (this.freeHit == dc) {
-						this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, this.CONTROLLER.StrikerIndex, 0, 0, this.CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+						this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
 					} else if (this.noBall == false && this.freeHit == false) {
-						this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, this.CONTROLLER.StrikerIndex, 0, 0, this.CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+						this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
 					}
 				}
 			}
@@ -506,7 +506,7 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 				this.previewCamera.enabled = false;
 				this.rightSideCamera.enabled = false;
 				this.leftSideCamera.enabled = false;
-				if (this.CONTROLLER.ARModeSelected == 0) {
+				if (CONTROLLER.ARModeSelected == 0) {
 					this.umpireCamera.enabled = true;
 				}
 				this.umpireCamera.transform.position = this.sideUmpireCameraSpot.transform.position;
@@ -543,24 +543,24 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 					int streakerIDTemp;
 					// An odd run count passes StrikerIndex and an even one NonStrikerIndex.
 					if (this.currentBallNoOfRuns % 2 == 0) {
-						streakerIDTemp = this.CONTROLLER.NonStrikerIndex;
+						streakerIDTemp = CONTROLLER.NonStrikerIndex;
 					} else {
-						streakerIDTemp = this.CONTROLLER.StrikerIndex;
+						streakerIDTemp = CONTROLLER.StrikerIndex;
 					}
 					if (this.interfaceConnector != null) {
 						if (this.noBall == dc) {
-							this.interfaceConnector.UpdateCurrentBall(0, 1, this.currentBallNoOfRuns, 1, this.CONTROLLER.StrikerIndex, 1, 4, this.CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+							this.interfaceConnector.UpdateCurrentBall(0, 1, this.currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
 						} else if (this.noBall == false && this.freeHit == false) {
-							this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, this.CONTROLLER.StrikerIndex, 1, 4, this.CONTROLLER.CurrentBowlerIndex, 0, streakerIDTemp, false);
+							this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, streakerIDTemp, false);
 						}
 					}
 				} else if (this.interfaceConnector != null) {
 					if (this.noBall == dc) {
-						this.interfaceConnector.UpdateCurrentBall(0, 1, this.currentBallNoOfRuns, 1, this.CONTROLLER.StrikerIndex, 0, 0, this.CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+						this.interfaceConnector.UpdateCurrentBall(0, 1, this.currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
 					} else if (this.freeHit == dc) {
-						this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, this.CONTROLLER.StrikerIndex, 0, 0, this.CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+						this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
 					} else if (this.freeHit == false && this.noBall == false) {
-						this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, this.CONTROLLER.StrikerIndex, 0, 0, this.CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+						this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
 					}
 				}
 			}

@@ -61,6 +61,9 @@ namespace UnityScript.Lang
     /// <summary>A growing array: writing past the end pads with null.</summary>
     public class Array : CollectionBase
     {
+        public Array() { }
+        public Array(params object[] items) { InnerList.AddRange(items); }
+
         public int length => Count;
 
         public object this[int index]
