@@ -53,13 +53,7 @@ public class BowlingScoreCardView : MonoBehaviour
 			bowler[i].HighlightBtn.SetValueChangedDelegate(BowlerSelected);
 			SpriteText[] texts = { bowler[i].Name, bowler[i].Type, bowler[i].Overs, bowler[i].Maiden, bowler[i].Runs, bowler[i].Wickets, bowler[i].ERate };
 			foreach (SpriteText text in texts)
-			{
-				text.SetCharacterSize((int)(text.characterSize * CONTROLLER.MinScaleRatio));
-				Vector3 pos = text.transform.localPosition;
-				pos.x = pos.x * CONTROLLER.MinScaleRatio;
-				pos.y = pos.y * CONTROLLER.MinScaleRatio;
-				text.transform.localPosition = pos;
-			}
+				ScoreCardView.ScaleText(text);
 		}
 	}
 	

@@ -40,7 +40,10 @@ public class ScoreCardView : MonoBehaviour
 		ConfidenceMeter.controlIsEnabled = false;
 	}
 	
-	private void ScaleText(SpriteText text)
+	/// <summary>
+	/// Scales a label's character size and place by the screen's ratio, once.
+	/// </summary>
+	public static void ScaleText(SpriteText text)
 	{
 		text.SetCharacterSize((int)(text.characterSize * CONTROLLER.MinScaleRatio));
 		Vector3 pos = text.transform.localPosition;

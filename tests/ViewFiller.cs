@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// Fills a view's public fields as its scene file would: each control, text or object a child of the
 /// view, named after its field. The spec gives, by field name, an array's length (int), the control on a
-/// GameObject field (Type; UIButton when not given) or a toggle's state names (string[]). Toggles
+/// GameObject field (Type; that of "GameObject", else UIButton, when not given) or a toggle's state names (string[]). Toggles
 /// otherwise get the flag states "State 0" to "State 13". An array's elements take the spec of "name[]",
 /// the fields of a holder (such as Team) that of "name.field".
 /// </summary>
@@ -60,7 +60,8 @@ public static class ViewFiller
         spec.TryGetValue(key, out object how);
         if (type == typeof(GameObject))
         {
-            Type control = how as Type ?? (how is string[] ? typeof(UIStateToggleBtn) : typeof(UIButton));
+            spec.TryGetValue("GameObject", out object fallback);
+            Type control = how as Type ?? (how is string[] ? typeof(UIStateToggleBtn) : fallback as Type ?? typeof(UIButton));
             GameObject go = Scenes.Child(name, root);
             Add(go, control, how);
             return go;
@@ -83,7 +84,11 @@ public static class ViewFiller
     {
         MethodInfo add = typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type);
         var c = (Component)add.Invoke(go, null);
-        if (c is SpriteRoot sprite) sprite.SetSize(100, 40);
+        if (c is SpriteRoot sprite)
+        {
+            sprite.SetSize(100, 40);
+            go.AddComponent<Renderer>();
+        }
         if (c is UIStateToggleBtn toggle) toggle.states = how as string[] ?? FlagStates;
         return c;
     }
