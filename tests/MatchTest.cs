@@ -49,6 +49,12 @@ public abstract class MatchTest : Player
         Model.UpdateCurrentBall(1, 1, 0, 0, CONTROLLER.StrikerIndex, 1, type, CONTROLLER.CurrentBowlerIndex, catcher,
             batsmanOut < 0 ? CONTROLLER.StrikerIndex : batsmanOut, false);
 
+    /// <summary>Bowls the rest of the over with the given runs a ball.</summary>
+    protected static void FinishOver(int runs)
+    {
+        for (int left = 5 - (int)Private(Model, "currentBall"); left > 0; left--) Ball(runs);
+    }
+
     /// <summary>Runs until the next ball is being bowled: the animation and the views of the last are over.</summary>
     protected static void UntilNextBall(float seconds = 12)
     {
