@@ -610,15 +610,15 @@ public class GameOverView : MonoBehaviour
 		int removeIndex = default(int);
 		if (myGroup == "A")
 		{
-			// When the player's team is ranked 8 or worse, one random team from its own group is
+			// When the player's team is ranked below 8, one random team from its own group is
 			// dropped to make room for it.
-			if (myRank >= 8)
+			if (myRank > 8)
 			{
 				removeIndex = UnityEngine.Random.Range(0, groupA.length);
 				((CollectionBase)groupA).RemoveAt(removeIndex);
 			}
 		}
-		else if (myRank >= 8)
+		else if (myRank > 8)
 		{
 			removeIndex = UnityEngine.Random.Range(0, groupB.length);
 			((CollectionBase)groupB).RemoveAt(removeIndex);

@@ -62,6 +62,7 @@ public static class GroundScene
         var dummy = Scenes.Child("DummyView", null).AddComponent<DummyView>();
         dummy.xmlAsset = Scenes.Teams();
         Scenes.GuiCamera();
+        if (CONTROLLER.sndController == null) Scenes.Child("SoundController", null).AddComponent<SoundController>();
 
         main = NewCamera("Main Camera", 0, 6.8f, -60);
         Camera.main = main;

@@ -30,9 +30,11 @@ public abstract class MatchTest : Player
     }
 
     /// <summary>Plays the scene through the intro (skipped) and both cards to the first ball.</summary>
-    protected static void ToFirstBall(int meFirstBatting = 1)
+    protected static void ToFirstBall(int meFirstBatting = 1, int myTeam = 4, int opponent = 3)
     {
         GroundScene.Open(meFirstBatting);
+        CONTROLLER.myTeamIndex = myTeam;
+        CONTROLLER.opponentTeamIndex = opponent;
         Engine.Frame();
         Input.TapKey(KeyCode.Escape);
         Assert.True(Engine.RunUntil(() => Shown("01_BattingScoreCard"), 2));
