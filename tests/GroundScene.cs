@@ -41,7 +41,7 @@ public static class GroundScene
     {
         GameObject root = Obj(path, x, 0, z);
         root.AddComponent<Animation>();
-        Obj(path + "/Armature/" + skin, x, 0, z);
+        Obj(path + "/Armature/" + skin, x, 0, z).AddComponent<SkinnedMeshRenderer>();
         Obj(path + "/Armature/Sphere", x, 1, z);
         Obj(path + "/" + shadowRef, x, 1, z);
         return root;

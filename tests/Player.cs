@@ -25,6 +25,7 @@ public abstract class Player
     protected Player()
     {
         Engine.Reset();
+        GameModel.isGamePaused = false;
         foreach (var pair in initial)
             pair.Key.SetValue(null, pair.Value is Array a ? a.Clone() : pair.Value);
     }
