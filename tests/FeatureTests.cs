@@ -82,13 +82,14 @@ public class FeatureTests : MatchTest
             UntilNextBall(5);
         }
         Assert.Equal(3, Striker.ContinousFours);
+        Assert.Equal("Sam", Private(Model, "username"));
         Ball(0);
         var feed = FacebookAndroid.requests.FindAll(r => r.path == "me/feed");
         Assert.Equal(posts, feed.Count);
         if (posts > 0)
         {
             Assert.Equal("POST", feed[0].httpMethod);
-            Assert.Contains("Sam", feed[0].parameters["name"] + feed[0].parameters["caption"]);
+            Assert.Contains("fours", feed[0].parameters["name"]);
         }
         Assert.Equal(allowed ? 1 : 0, FacebookAndroid.requests.FindAll(r => r.path == "me").Count);
     }

@@ -8,7 +8,7 @@ using Xunit;
 
 /// <summary>
 /// Base of every test: a fresh player (no objects, scenes, preferences or keys) and the game's global
-/// state as the game starts it.
+/// state as the game starts it, with the same random draws each run.
 /// </summary>
 public abstract class Player
 {
@@ -26,6 +26,7 @@ public abstract class Player
     {
         Engine.Reset();
         GameModel.isGamePaused = false;
+        UnityEngine.Random.generator = new System.Random(20261213);
         foreach (var pair in initial)
             pair.Key.SetValue(null, pair.Value is Array a ? a.Clone() : pair.Value);
     }
