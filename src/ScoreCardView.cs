@@ -60,19 +60,22 @@ public class ScoreCardView : MonoBehaviour
 			gameObject.transform.localPosition = CONTROLLER.SHOWPOS;
 	}
 	
-	// Name after the first space, as the cards show it.
+	// Name after the first space, as the cards show it; none once the side is all out.
 	private string ShortName(int team, int player)
 	{
+		if (player < 0 || player >= CONTROLLER.TeamList[team].PlayerList.Length)
+			return string.Empty;
 		string name = CONTROLLER.TeamList[team].PlayerList[player].PlayerName;
 		return name.Substring(name.IndexOf(" ") + 1);
 	}
 	
 	private string BatsmanLine(int player)
 	{
-		if (player < 0 || player >= CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList.Length)
-			return string.Empty;
+		string name = ShortName(CONTROLLER.BattingTeamIndex, player);
+		if (name.Length == 0)
+			return name;
 		BatsmenInfo batsman = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[player].BatsmanList;
-		return ShortName(CONTROLLER.BattingTeamIndex, player) + " " + batsman.RunsScored + "(" + batsman.BallsPlayed + ")";
+		return name + " " + batsman.RunsScored + "(" + batsman.BallsPlayed + ")";
 	}
 	
 	public virtual void UpdateScoreCard()

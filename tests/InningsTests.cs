@@ -80,4 +80,28 @@ public class InningsTests : MatchTest
         Assert.Equal("0/0", GameModel.ScoreStr);
         Assert.Equal("Target 61", View<ScoreCardView>("03_ScoreCard").TargetText.Text);
     }
+
+    [Fact]
+    public void TheTenthWicketEndsTheInnings()
+    {
+        ToFirstBall();
+        for (int wicket = 1; wicket <= 10; wicket++)
+        {
+            Wicket(1);
+            Assert.True(Engine.RunUntil(() => (int)Private(Model, "action") == 3, 6));
+            Key(KeyCode.Escape);
+            if (wicket == 10) break;
+            Assert.True(Engine.RunUntil(() => (int)Private(Model, "action") == 2, 3));
+            Key(KeyCode.Escape);
+            Assert.True(Engine.RunUntil(() => (bool)Private(Model, "CanPauseGame") || Shown("01_BattingScoreCard"), 3));
+            if (Shown("01_BattingScoreCard")) ThroughTheCards();
+        }
+        Assert.True(Engine.RunUntil(() => Shown("01_BattingScoreCard"), 3));
+        Assert.True((bool)Private(Model, "inningsCompleted"));
+        Assert.Equal("0/10", GameModel.ScoreStr);
+        Key(KeyCode.S);
+        Key(KeyCode.S);
+        Assert.True(Shown("08_Target"));
+        Assert.Equal(1, CONTROLLER.TargetToChase);
+    }
 }
