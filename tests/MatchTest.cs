@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -17,9 +16,6 @@ public abstract class MatchTest : Player
     protected static bool Shown(string view) => !View(view).transform.localPosition.Equals(CONTROLLER.HIDEPOS);
     protected static GameObject View(string view) => GameObject.Find("UIContainer/" + view);
     protected static T View<T>(string view) where T : Component => View(view).GetComponent<T>();
-
-    protected static object Private(object target, string field) =>
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
 
     protected static void Tap(AutoSpriteControlBase control) => Assert.True(control.Tap());
 

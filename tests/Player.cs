@@ -30,4 +30,8 @@ public abstract class Player
         foreach (var pair in initial)
             pair.Key.SetValue(null, pair.Value is Array a ? a.Clone() : pair.Value);
     }
+
+    /// <summary>A script's own field, as a test reads its state.</summary>
+    protected static object Private(object target, string field) =>
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
 }
