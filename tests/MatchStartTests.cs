@@ -11,6 +11,7 @@ public class MatchStartTests : Player
     public void TheInningsIsSetUpTheIntroSkippedAndTheFirstOverStartsWithABowler(int meFirstBatting)
     {
         GroundScene.Open(meFirstBatting);
+        Assert.NotEmpty((System.Collections.Hashtable)Private(GroundController.instance, "optimalShotTable"));
         Engine.Frame();
         int batting = meFirstBatting == 1 ? 4 : 3, bowling = 7 - batting;
         Assert.Equal(batting, CONTROLLER.BattingTeamIndex);

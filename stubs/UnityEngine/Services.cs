@@ -236,9 +236,12 @@ namespace UnityEngine
         /// <summary>The player's part: what a path loads (a prefab, say).</summary>
         public static void Register(string path, Object asset) => registered[path] = asset;
 
-        /// <summary>What the player registered under the path, else a blank texture, as art is not here.</summary>
+        /// <summary>
+        /// What the player registered under the path; else, for a texture in a folder (the art, which is not
+        /// here), a blank placeholder; else null.
+        /// </summary>
         public static Object Load(string path) =>
-            registered.TryGetValue(path, out Object o) ? o : new Texture { name = path };
+            registered.TryGetValue(path, out Object o) ? o : path.Contains("/") ? new Texture { name = path } : null;
 
         /// <summary>What the player registered, else a blank placeholder of the type asked for.</summary>
         public static Object Load(string path, Type type)
