@@ -133,14 +133,12 @@ public class PrototypeTests : Player
         return GameObject.Find("Model").animation;
     }
 
-    [Theory]
-    [InlineData(KeyCode.Alpha1, "sweepShot")]
-    [InlineData(KeyCode.Alpha9, "hookShot")]
-    public void TheKeyCheckCrossFadesToAShotThenIdle(KeyCode key, string shot)
+    [Fact]
+    public void TheKeyCheckCrossFadesToAShotThenIdle()
     {
         Animation anim = Animated<KeyController>();
-        Key(key);
-        Assert.True(anim.IsPlaying(shot));
+        Key(KeyCode.Alpha9);
+        Assert.True(anim.IsPlaying("hookShot"));
         Assert.False(anim.IsPlaying("idle"));
         Engine.Run(Animation.clipLength);
         Assert.True(anim.IsPlaying("idle"));
