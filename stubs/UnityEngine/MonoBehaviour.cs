@@ -8,8 +8,8 @@ namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
-        internal readonly List<Engine.Routine> routines = new List<Engine.Routine>();
-        internal readonly List<Engine.Invocation> invokes = new List<Engine.Invocation>();
+        internal List<Engine.Routine> routines = new List<Engine.Routine>();
+        internal List<Engine.Invocation> invokes = new List<Engine.Invocation>();
 
         public static void print(object message) => Debug.Log(message);
 
@@ -36,10 +36,8 @@ namespace UnityEngine
         internal override Component CloneComponent()
         {
             var copy = (MonoBehaviour)base.CloneComponent();
-            typeof(MonoBehaviour).GetField(nameof(routines), BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(copy, new List<Engine.Routine>());
-            typeof(MonoBehaviour).GetField(nameof(invokes), BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(copy, new List<Engine.Invocation>());
+            copy.routines = new List<Engine.Routine>();
+            copy.invokes = new List<Engine.Invocation>();
             return copy;
         }
     }
@@ -172,15 +170,16 @@ namespace UnityEngine
             CallMessage(mb, "OnEnable");
         }
 
+        private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+
+        /// <summary>The parameterless method of that name, of any visibility, looked up once per type.</summary>
         internal static MethodInfo FindMethod(Type type, string name)
         {
-            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic |
+            if (methods.TryGetValue((type, name), out MethodInfo found)) return found;
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
+                found = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic |
                     BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-                if (m != null) return m;
-            }
-            return null;
+            return methods[(type, name)] = found;
         }
 
         /// <summary>Calls a parameterless message method; one that returns IEnumerator is started as a coroutine.</summary>
