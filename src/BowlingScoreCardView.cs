@@ -34,19 +34,16 @@ public class BowlingScoreCardView : MonoBehaviour
 	private void PageLayout()
 	{
 		UIStateToggleBtn sprite = BG.GetComponent<UIStateToggleBtn>();
-		sprite.SetSize(sprite.width * CONTROLLER.MinScaleRatio, sprite.height * CONTROLLER.MinScaleRatio);
+		ScoreCardView.ScaleSprite(sprite);
 		sprite.controlIsEnabled = false;
 		sprite = LogoBG.GetComponent<UIStateToggleBtn>();
-		sprite.SetSize(sprite.width * CONTROLLER.MinScaleRatio, sprite.height * CONTROLLER.MinScaleRatio);
+		ScoreCardView.ScaleSprite(sprite);
 		sprite.controlIsEnabled = false;
 		LogoFlag.controlIsEnabled = false;
-		ContinueBtn.SetSize(ContinueBtn.width * CONTROLLER.MinScaleRatio, ContinueBtn.height * CONTROLLER.MinScaleRatio);
+		ScoreCardView.ScaleSprite(ContinueBtn);
 		ContinueBtn.SetValueChangedDelegate(Continue);
 		foreach (GameObject line in SplitLines)
-		{
-			sprite = line.GetComponent<UIStateToggleBtn>();
-			sprite.SetSize(sprite.width * CONTROLLER.MinScaleRatio, sprite.height * CONTROLLER.MinScaleRatio);
-		}
+			ScoreCardView.ScaleSprite(line.GetComponent<UIStateToggleBtn>());
 		for (int i = 0; i < bowler.Length; i++)
 		{
 			bowler[i].HighlightBtn.Data = i;
@@ -121,19 +118,18 @@ public class BowlingScoreCardView : MonoBehaviour
 	public virtual void OverCompleted()
 	{
 		bool userBowls = CONTROLLER.BowlingTeamIndex == CONTROLLER.myTeamIndex;
-		int eligible = 0;
+		System.Collections.Generic.List<int> eligible = new System.Collections.Generic.List<int>();
 		for (int i = 0; i < bowler.Length; i++)
 		{
 			bool canBowl = CanBowl(i);
 			bowler[i].HighlightBtn.controlIsEnabled = userBowls && canBowl;
 			bowler[i].HighlightBtn.SetToggleState("State 0");
 			if (canBowl)
-				eligible++;
+				eligible.Add(i);
 		}
-		int pick = Random.Range(0, eligible);
-		for (int i = 0; i < bowler.Length; i++)
-			if (CanBowl(i) && pick-- == 0)
-				SelectBowler(i);
+		int pick = Random.Range(0, eligible.Count);
+		if (pick < eligible.Count)
+			SelectBowler(eligible[pick]);
 	}
 	
 	public virtual void BowlerSelected(IUIObject Control)
@@ -155,15 +151,19 @@ public class BowlingScoreCardView : MonoBehaviour
 	{
 		CONTROLLER.CurrentBowlerIndex = selectedBowler;
 		lastOverBowler = selectedBowler;
-		for (int i = 0; i < bowler.Length; i++)
-			bowler[i].HighlightBtn.controlIsEnabled = false;
+		LockRows();
 	}
 	
 	public virtual void InningsCompleted()
 	{
+		LockRows();
+		UpdateScoreCard();
+	}
+	
+	private void LockRows()
+	{
 		for (int i = 0; i < bowler.Length; i++)
 			bowler[i].HighlightBtn.controlIsEnabled = false;
-		UpdateScoreCard();
 	}
 	
 	public virtual void Continue(IUIObject Control)

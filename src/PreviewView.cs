@@ -35,10 +35,10 @@ public class PreviewView : MonoBehaviour
 	private void PageLayout()
 	{
 		UIStateToggleBtn sprite = BG.GetComponent<UIStateToggleBtn>();
-		sprite.SetSize(sprite.width * CONTROLLER.MinScaleRatio, sprite.height * CONTROLLER.MinScaleRatio);
+		ScoreCardView.ScaleSprite(sprite);
 		sprite.controlIsEnabled = false;
 		mapRadius = mapRadius * CONTROLLER.MinScaleRatio;
-		FieldBtn.SetSize(FieldBtn.width * CONTROLLER.MinScaleRatio, FieldBtn.height * CONTROLLER.MinScaleRatio);
+		ScoreCardView.ScaleSprite(FieldBtn);
 		FieldBtn.SetValueChangedDelegate(FieldChanged);
 	}
 	

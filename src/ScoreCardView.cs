@@ -30,7 +30,7 @@ public class ScoreCardView : MonoBehaviour
 	private void PageLayout()
 	{
 		UIStateToggleBtn sprite = BG.GetComponent<UIStateToggleBtn>();
-		sprite.SetSize(sprite.width * CONTROLLER.MinScaleRatio, sprite.height * CONTROLLER.MinScaleRatio);
+		ScaleSprite(sprite);
 		sprite.controlIsEnabled = false;
 		SpriteText[] texts = { ScoreText, OversText, RunRateText, StrikerText, NonStrikerText, BowlerText, StripText, TargetText };
 		foreach (SpriteText text in texts)
@@ -38,6 +38,14 @@ public class ScoreCardView : MonoBehaviour
 		foreach (SpriteText text in BallTexts)
 			ScaleText(text);
 		ConfidenceMeter.controlIsEnabled = false;
+	}
+	
+	/// <summary>
+	/// Scales a sprite's size by the screen's ratio, once.
+	/// </summary>
+	public static void ScaleSprite(SpriteRoot sprite)
+	{
+		sprite.SetSize(sprite.width * CONTROLLER.MinScaleRatio, sprite.height * CONTROLLER.MinScaleRatio);
 	}
 	
 	/// <summary>
