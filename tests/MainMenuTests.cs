@@ -5,8 +5,6 @@ public class MainMenuTests : Player
 {
     private static UIButton MenuButton(int i) => MenuScene.Page<MainMenuView>(1).MenuBtns[i].GetComponent<UIButton>();
 
-    private static void Tap(AutoSpriteControlBase control) => Assert.True(control.Tap());
-
     private static void OpenMainMenu()
     {
         CONTROLLER.currentPageIndex = 1;

@@ -17,14 +17,6 @@ public abstract class MatchTest : Player
     protected static GameObject View(string view) => GameObject.Find("UIContainer/" + view);
     protected static T View<T>(string view) where T : Component => View(view).GetComponent<T>();
 
-    protected static void Tap(AutoSpriteControlBase control) => Assert.True(control.Tap());
-
-    protected static void Key(KeyCode key)
-    {
-        Input.TapKey(key);
-        Engine.Frame();
-    }
-
     /// <summary>Plays the scene through the intro (skipped) and both cards to the first ball.</summary>
     protected static void ToFirstBall(int meFirstBatting = 1, int myTeam = 4, int opponent = 3)
     {

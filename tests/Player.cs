@@ -34,4 +34,14 @@ public abstract class Player
     /// <summary>A script's own field, as a test reads its state.</summary>
     protected static object Private(object target, string field) =>
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+
+    /// <summary>The player taps a control, which must take the tap.</summary>
+    protected static void Tap(AutoSpriteControlBase control) => Assert.True(control.Tap());
+
+    /// <summary>The player presses and lets go of a key; one frame runs.</summary>
+    protected static void Key(KeyCode key)
+    {
+        Input.TapKey(key);
+        Engine.Frame();
+    }
 }

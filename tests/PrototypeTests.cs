@@ -33,12 +33,6 @@ public class PrototypeTests : Player
         Engine.Frame();
     }
 
-    private static void Key(KeyCode key)
-    {
-        Input.TapKey(key);
-        Engine.Frame();
-    }
-
     private static void KeysThroughADelivery(MonoBehaviour script, string idle, string straightDrive)
     {
         Transform ball = script.transform, bowler = GameObject.Find("Bowler").transform;

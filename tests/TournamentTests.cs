@@ -3,7 +3,6 @@ using Xunit;
 
 public class TournamentTests : Player
 {
-    private static void Tap(AutoSpriteControlBase control) => Assert.True(control.Tap());
     private static UIButton Button(GameObject go) => go.GetComponent<UIButton>();
 
     private static void OpenTournament()
