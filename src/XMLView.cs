@@ -28,10 +28,14 @@ public class XMLView : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Called once parsing has finished; the next scene loads only from here.
+	/// Called once parsing has finished; the free build shows the banner, whose No loads the next
+	/// scene, and the paid build loads it from here.
 	/// </summary>
 	public void XMLLoaded ()
 	{
-		PreloadModel.instance.LoadNextScene("MainMenu");
+		if(CONTROLLER.isFreeVersion)
+			AdBanner.transform.localPosition=CONTROLLER.SHOWPOS;
+		else
+			PreloadModel.instance.LoadNextScene("MainMenu");
 	}
 }

@@ -90,6 +90,7 @@ public class PreloaderTests : Player
         Assert.NotNull(GameObject.Find("AdMobAndroidManager"));
         AdIntegrate.instance.HideAd();
         Assert.True(banner.hidden);
+        Assert.True(Engine.RunUntil(() => GameObject.Find("AdBanner").GetComponent<AdBannerView>().NoBtn.Tap(), 2));
         Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "MainMenu", 2));
         AdIntegrate.instance.ShowAd();
         Assert.False(banner.hidden);
@@ -116,15 +117,17 @@ public class PreloaderTests : Player
     }
 
     [Fact]
-    public void TheBannersYesOpensTheBowlingGameAndNoGoesToTheMainMenu()
+    public void TheFreeBuildShowsTheBowlingGameBannerAfterTheLoadItsYesOpensTheStoreAndNoGoesOn()
     {
+        CONTROLLER.isFreeVersion = true;
         Start();
-        Engine.Frame();
         var view = GameObject.Find("AdBanner").GetComponent<AdBannerView>();
         Assert.Equal(CONTROLLER.HIDEPOS, view.transform.localPosition);
-        Assert.Contains("BOWLING WIZARDS", view.TEXT.Text);
         Assert.False(view.YesBtn.Tap());
-        view.transform.localPosition = CONTROLLER.SHOWPOS;
+        Assert.True(Engine.RunUntil(() => view.transform.localPosition.Equals(CONTROLLER.SHOWPOS), 1));
+        Assert.NotNull(CONTROLLER.TeamList);
+        Assert.Contains("BOWLING WIZARDS", view.TEXT.Text);
+        Assert.False(Engine.RunUntil(() => Application.loadedLevelName == "MainMenu", 1));
         Assert.True(view.YesBtn.Tap());
         Assert.Equal(new[] { "https://market.android.com/details?id=com.example.bowlingapp" }, Engine.openedURLs);
         Assert.True(view.NoBtn.Tap());

@@ -63,6 +63,7 @@ public static class Scenes
         banner.TEXT = Text("TEXT", banner.gameObject);
         banner.YesBtn = Control<UIButton>("YesBtn", banner.gameObject);
         banner.NoBtn = Control<UIButton>("NoBtn", banner.gameObject);
+        xml.AdBanner = banner.gameObject;
     }
 
     /// <summary>Loads the team data as the Preloader does, without its scene.</summary>
