@@ -499,8 +499,8 @@ public class GameModel : UnityEngine.MonoBehaviour
 						PostSixesInFB();
 
 					CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanID].ContinousSixes = 0;
-					CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanID].BatsmanList.Fours = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanID].BatsmanList.Fours + 1;
 				}
+				CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanID].BatsmanList.Fours = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanID].BatsmanList.Fours + 1;
 
 				InitAnimation(0);
 			}
@@ -514,8 +514,8 @@ public class GameModel : UnityEngine.MonoBehaviour
 						PostFoursInFB();
 
 					CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanID].ContinousFours = 0;
-					CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanID].BatsmanList.Sixes = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanID].BatsmanList.Sixes + 1;
 				}
+				CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanID].BatsmanList.Sixes = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanID].BatsmanList.Sixes + 1;
 
 				InitAnimation(1);
 			}

@@ -57,6 +57,22 @@ public class ScoreTests : MatchTest
         Assert.Equal(striker, CONTROLLER.StrikerIndex);
     }
 
+    [Fact]
+    public void TheComputersBatsmanGetsHisFoursAndSixesOnTheBattingCard()
+    {
+        ToFirstBall(0);
+        int striker = CONTROLLER.StrikerIndex;
+        Ball(4, boundary: true);
+        UntilNextBall(5);
+        Ball(6, boundary: true);
+        UntilNextBall(5);
+        FinishOver(0);
+        Assert.True(Engine.RunUntil(() => Shown("01_BattingScoreCard"), 12));
+        var card = View<BattingScoreCardView>("01_BattingScoreCard").batsman[striker];
+        Assert.Equal("1", card.Fours.Text);
+        Assert.Equal("1", card.Sixes.Text);
+    }
+
     [Theory]
     [InlineData(1, 0, "b ")]
     [InlineData(2, 0, "lbw ")]
