@@ -245,6 +245,8 @@ public partial class GroundController : MonoBehaviour {
 	}
 	
 	public virtual void ShowBattingIntro(){
+		// As in IntroCompleted, the camera is detached before the batsmen are destroyed.
+		introCamera.transform.parent = null;
 		playIntro = true;
 		mainCamera.enabled = false;
 		if(CONTROLLER.ARModeSelected == 0)
@@ -282,6 +284,7 @@ public partial class GroundController : MonoBehaviour {
 	}
 
 	public virtual void StartGameAfterIntro(){
+		introCamera.transform.parent = null;
 		EnableFielders(true);
 		isBatsmanEntry = false;
 		isBatsmanExit = false;

@@ -59,4 +59,19 @@ public class MatchStartTests : Player
         var controls = GameObject.Find("UIContainer/05_BowlingControls").GetComponent<BowlControlView>();
         Assert.Equal(meFirstBatting == 1, controls.blocker.IsHidden());
     }
+
+    [Fact]
+    public void TheIntroCameraIsLetGoBeforeTheBatsmanItFollowsIsRemoved()
+    {
+        GroundScene.Open();
+        Engine.Frame();
+        GroundController ground = GroundController.instance;
+        ground.ZoomToBatsmanEntry();
+        ground.ShowBattingIntro();
+        Assert.NotNull(GameObject.Find("/IntroCamera"));
+        ground.ZoomToBatsmanEntry();
+        Assert.Null(GameObject.Find("/IntroCamera"));
+        ground.StartGameAfterIntro();
+        Assert.NotNull(GameObject.Find("/IntroCamera"));
+    }
 }
