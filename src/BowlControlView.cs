@@ -318,7 +318,7 @@ public class BowlControlView : MonoBehaviour
 		action = 1;
 		// counter selects which hint Update shows next: 1 speed, 2 angle, 3 position. Values 4..6
 		// mark a hint already started and are turned back to 1..3 on the next frame.
-		if(CONTROLLER.BowlerType == 1)
+		if(CONTROLLER.BowlerType == 1 || CONTROLLER.BowlerType == 2)
 		{
 			counter = 2;
 		}

@@ -581,7 +581,6 @@ public class TutorialModeView : MonoBehaviour {
 	/// </summary>
 	public virtual IEnumerator BowlingTut (int TutorialAction)
 	{
-		TutorialAction = 0;
 		switch (TutorialAction) {
 		case 1:
 			// Slides the off switch from its parked spot to 110 scaled units left of the right
@@ -612,9 +611,8 @@ public class TutorialModeView : MonoBehaviour {
 			this.flag = 1;
 			break;
 		case 2:
-			// Sends the speed panel back before the spin panel comes in, so two bowling panels are
-			// never shown at once.
-			iTween.MoveTo (this.MovementHandleSpeed, this.oldPos1, 0.1f);
+			// Sends the speed panel back, when it is out, before the spin panel comes in, so two
+			// bowling panels are never shown at once.
 			yield return new WaitForSeconds (0.2f);
 			if (this.flag == 1) {
 				iTween.MoveTo (this.MovementHandleSpeed, this.oldPos1, 0.1f);

@@ -50,6 +50,22 @@ public class ControlTests : MatchTest
     }
 
     [Fact]
+    public void TheBowlingHintsSlideInForTheSpeedThenTheAngle()
+    {
+        UserBowls(0);
+        var tutorial = View<TutorialModeView>("16_TutorialMode");
+        Engine.Run(0.3f);
+        Assert.Equal(1, tutorial.flag);
+        float shownAt = -Screen.width / 2 + tutorial.BGBowlingSpeed.width / 2f;
+        Assert.Equal(shownAt, tutorial.MovementHandleSpeed.transform.position.x, 2);
+        Key(KeyCode.S);
+        Engine.Run(0.7f);
+        Assert.Equal(2, tutorial.flag);
+        Assert.Equal(-Screen.width / 2 + tutorial.BGBowlingSpin.width / 2f, tutorial.MovementHandleSpin.transform.position.x, 2);
+        Assert.NotEqual(shownAt, tutorial.MovementHandleSpeed.transform.position.x, 2);
+    }
+
+    [Fact]
     public void APaceBowlerNeedsOnlyTheSpeed()
     {
         UserBowls(8);
