@@ -102,6 +102,11 @@ public class GameModel : UnityEngine.MonoBehaviour
 		FacebookAndroidManager.graphRequestDidSucceedEvent += ReceivedGraphRequest;
 	}
 
+	protected virtual void OnDisable()
+	{
+		FacebookAndroidManager.graphRequestDidSucceedEvent -= ReceivedGraphRequest;
+	}
+
 	protected virtual void Start()
 	{
 

@@ -48,10 +48,13 @@ public class PauseTests : MatchTest
         Assert.False(GameModel.isGamePaused);
 
         Escape();
+        GameModel quitted = Model;
         Tap(Menu(4));
         Assert.Equal(1, CONTROLLER.currentPageIndex);
         Assert.False(Shown("09_GamePause"));
         Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "MainMenu", 1));
+        FacebookAndroidManager.RaiseGraphRequestDidSucceed(new System.Collections.Hashtable { { "name", "Sam" } });
+        Assert.Null(Private(quitted, "username"));
     }
 
     [Fact]

@@ -180,6 +180,8 @@ namespace UnityEngine
         internal void DestroyTree()
         {
             foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyTree();
+            foreach (Component c in components)
+                if (c is MonoBehaviour mb && mb.awoken && mb.enabled && activeInHierarchy) Engine.CallMessage(mb, "OnDisable");
             destroyed = true;
             foreach (Component c in components) c.destroyed = true;
             transform.parent?.children.Remove(transform);
