@@ -667,9 +667,10 @@ public partial class GroundController : MonoBehaviour{
 				float batMovingFrameTime = optimalShotFrame/animationFPS;
 				// The animation speed is scaled so the bat reaches its frame when the ball reaches
 				// the optimal length. 0.5 s of swing with 0.25 s of ball travel left plays at
-				// speed 2. The speed is capped at 3.
+				// speed 2. The speed is capped at 3, which a late shot, with the ball already past
+				// the optimal length, also gets.
 				float executionTime = batMovingFrameTime/ballTraveledDistanceTime;
-				if(executionTime > 3) executionTime = 3;
+				if(executionTime > 3 || executionTime < 0) executionTime = 3;
 				batsman.animation[batsmanAnimation].speed = executionTime;
 			}
 			batsman.animation.PlayQueued("bt6Standing");

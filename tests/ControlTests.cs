@@ -108,6 +108,19 @@ public class ControlTests : MatchTest
     }
 
     [Fact]
+    public void AShotPlayedLateStillSwingsForward()
+    {
+        ToFirstBall();
+        RunUpEvents();
+        var ball = (GameObject)Private(Ground, "ball");
+        Assert.True(Engine.RunUntil(() => ball.transform.position.z > 7.5f, 3));
+        Key(KeyCode.S);
+        Assert.True(Engine.RunUntil(() => (bool)Private(Ground, "batsmanMadeShot"), 1));
+        var batsman = (GameObject)Private(Ground, "batsman");
+        Assert.True(batsman.animation[(string)Private(Ground, "batsmanAnimation")].speed > 0);
+    }
+
+    [Fact]
     public void NoShotBeforeTheBallIsPastTheBowlingEndLeavesIt()
     {
         ToFirstBall();
