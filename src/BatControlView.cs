@@ -45,7 +45,7 @@ public class BatControlView : MonoBehaviour
 		iHeight = (int)(ShotBtn.height * CONTROLLER.MinScaleRatio);
         ShotBtn.SetSize(iWidth, iHeight);
         
-        float fXs = (Screen.width / 2) - (RunBtn.width / 2) - 10;
+        float fXs = (Screen.width / 2) - (ShotBtn.width / 2) - 10;
 		Vector3 sfx = ShotBtn.gameObject.transform.localPosition;
 		sfx.x = fXs;
 		ShotBtn.gameObject.transform.localPosition = sfx;

@@ -654,7 +654,7 @@ public class GameModel : UnityEngine.MonoBehaviour
 				else
 				{
 					string tmpBowlingPlayerName = GetBowlerName(bowlerID);
-					CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanOut].BatsmanList.Status = "ct off b " + CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[bowlerID].PlayerName;
+					CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanOut].BatsmanList.Status = "ct " + GetBowlerName(catcherID) + " b " + tmpBowlingPlayerName;
 				}
 			}
 		}

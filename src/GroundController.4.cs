@@ -405,7 +405,7 @@ public partial class GroundController : MonoBehaviour {
 					if(LBW == true)
 					{
 						// On a no-ball or free hit the umpire signals not out even when LBW is
-						// set.
+						// set, and the dismissal commentary is kept for a legal ball.
 						if(noBall == true || freeHit == true)
 						{
 							mainUmpire.animation.Play("notOut");
@@ -413,8 +413,8 @@ public partial class GroundController : MonoBehaviour {
 						if(!noBall && !freeHit)
 						{
 							mainUmpire.animation.Play("out2");
+							waitForCommentary = true;
 						}
-						waitForCommentary = true;
 					}
 					else
 					{

@@ -119,7 +119,7 @@ public partial class GroundController : MonoBehaviour {
 						if (hattrickBall == false) {
 							int ip;
 							if (ball.transform.position.y >= 2) {
-								ip = UnityEngine.Random.Range(0,1);
+								ip = UnityEngine.Random.Range(0,2);
 								if (interfaceConnector != null)
 									interfaceConnector.PlayCommentarySound((string)catchCommentary[ip]);
 							}else{

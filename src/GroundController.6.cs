@@ -61,7 +61,6 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 								horizontalIncrement = (2 * UnityEngine.Mathf.Abs(deltaPosition.x)) / divider;
 							} else {
 								this.rightArrowKeyDown = false;
-								horizontalIncrement = 2;
 							}
 							if (deltaPosition.y > 0) {
 								this.upArrowKeyDown = true;
@@ -75,7 +74,6 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 								deeperIncrement = (5 * UnityEngine.Mathf.Abs(deltaPosition.y)) / divider;
 							} else {
 								this.downArrowKeyDown = false;
-								deeperIncrement = 5;
 							}
 						}
 						// With no finger down all flags clear, so the spot stops when touch ends.

@@ -698,7 +698,7 @@ public partial class GroundController : MonoBehaviour{
 				playShotCommentary = false;
 				if(shotPlayed == "offDrive" || shotPlayed == "coverDrive" || shotPlayed == "extraCoverDrive"){
 					if(powerShot == false && shortestBallPickupDistance > 45){
-						int index = Random.Range(0,coverDriveCommentary.length-1);//(lower,upper-1)
+						int index = Random.Range(0,coverDriveCommentary.length);//(lower,upper), upper excluded
 						interfaceConnector.PlayCommentarySound(coverDriveCommentary[index] as string);
 					}
 				}

@@ -663,9 +663,8 @@ public partial class GroundController : MonoBehaviour
                 }
                 if (this.ballStatus == "shotSuccess")
                 {
-                    // The int Range excludes the top, so the last entry of fourCommentary is never
-                    // picked. With one entry this is Range(0, 0), which returns 0.
-                    int index = UnityEngine.Random.Range(0, this.fourCommentary.length - 1);
+                    // The int Range excludes the top, so any entry of fourCommentary can be picked.
+                    int index = UnityEngine.Random.Range(0, this.fourCommentary.length);
                     if (this.interfaceConnector != null)
                     {
                         GameModel connector = this.interfaceConnector;

@@ -77,7 +77,7 @@ public class ScoreTests : MatchTest
     [InlineData(1, 0, "b ")]
     [InlineData(2, 0, "lbw ")]
     [InlineData(3, 10, "c & b ")]
-    [InlineData(3, 4, "ct off b ")]
+    [InlineData(3, 4, "ct ")]
     [InlineData(4, 0, "run out")]
     public void AWicketGivesItsDismissalTheFallAndTheNewBatsman(int type, int catcher, string status)
     {
@@ -86,6 +86,7 @@ public class ScoreTests : MatchTest
         int striker = CONTROLLER.StrikerIndex, other = CONTROLLER.NonStrikerIndex;
         Wicket(type, catcher);
         string expected = type == 4 ? status : status + Bowler.PlayerName;
+        if (status == "ct ") expected = "ct " + Bowling.PlayerList[CONTROLLER.FieldersArray[catcher]].PlayerName.Split(' ')[1] + " b " + Bowler.PlayerName.Split(' ')[1];
         Assert.Equal(expected, Batting.PlayerList[striker].BatsmanList.Status);
         Assert.Equal(3, Batting.PlayerList[striker].BatsmanList.FOW);
         Assert.Equal("3/1", GameModel.ScoreStr);
