@@ -332,8 +332,7 @@ public partial class GroundController : MonoBehaviour {
 					{
 						int StrikerOut;
 						// Even runs mark the striker out, odd runs the non-striker; e.g. 1 run
-						// gives NonStrikerIndex. Only the legal-delivery call below passes
-						// StrikerOut.
+						// gives NonStrikerIndex. Every call below passes StrikerOut.
 						if(currentBallNoOfRuns % 2 == 0)
 						{
 							StrikerOut = CONTROLLER.StrikerIndex;
@@ -347,11 +346,11 @@ public partial class GroundController : MonoBehaviour {
 						{
 							if(noBall == true)
 							{
-								interfaceConnector.UpdateCurrentBall(0, 1, currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+								interfaceConnector.UpdateCurrentBall(0, 1, currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 1, StrikerOut, false);
 							}
 							else if(freeHit == true)
 							{
-								interfaceConnector.UpdateCurrentBall(1, 1, currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+								interfaceConnector.UpdateCurrentBall(1, 1, currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 1, StrikerOut, false);
 							}
 							else if(!noBall && !freeHit)
 							{

@@ -547,7 +547,7 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 					}
 					if (this.interfaceConnector != null) {
 						if (this.noBall == dc) {
-							this.interfaceConnector.UpdateCurrentBall(0, 1, this.currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+							this.interfaceConnector.UpdateCurrentBall(0, 1, this.currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, streakerIDTemp, false);
 						} else if (this.noBall == false) {
 							this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, streakerIDTemp, false);
 						}
