@@ -145,6 +145,7 @@ public class r : MonoBehaviour
 	batsman.animation.Play("bt3Standing");
 	
 	ballStatus = "";
+	shotPlayed = "";
 	
 	canMakeShot = false;
 	batsmanMadeShot = false;

@@ -193,6 +193,7 @@ public class s : MonoBehaviour
 		wicketKeeper.transform.position=wicketKeeperInitPosition;
 	
 		ballStatus=string.Empty;
+		shotPlayed=string.Empty;
 		canMakeShot=false;
 		batsmanTriggeredShot=false;
 		batsmanMadeShot=false;

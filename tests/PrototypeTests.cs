@@ -68,8 +68,12 @@ public class PrototypeTests : Player
         GUI.Press("GUI");
         Engine.Frame();
         Assert.Contains("GUI ...", Debug.messages);
+        Key(KeyCode.Space);
+        Key(KeyCode.Return);
+        float line = (float)Private(script, "bowlingAngle");
         script.OnTriggerEnter(GameObject.Find("BatCollider").AddComponent<Collider>());
         Assert.Equal(4, Private(script, "action"));
+        Assert.Equal(line, (float)Private(script, "bowlingAngle"));
     }
 
     [Fact]
@@ -91,6 +95,12 @@ public class PrototypeTests : Player
         Assert.True(Engine.RunUntil(() => (bool)Private(proto, "canMakeShot"), 2));
         Key(KeyCode.S);
         Assert.True((bool)Private(proto, "powerShot"));
+        Key(KeyCode.Q);
+        Key(KeyCode.Space);
+        Key(KeyCode.Return);
+        float line = (float)Private(proto, "bowlingAngle");
+        proto.OnTriggerEnter(GameObject.Find("BatCollider").AddComponent<Collider>());
+        Assert.Equal(line, (float)Private(proto, "bowlingAngle"));
     }
 
     [Fact]
