@@ -167,21 +167,21 @@ public partial class GroundController : MonoBehaviour
     /// </summary>
     private System.Collections.IEnumerator batsmanTutCoroutine()
     {
-        // The flag value records the tutorial stage: 0 is not started, 1 means the first prompt
+        // tutorialStage: 0 is not started, 1 means the first prompt
         // was shown, 2 means the ball was released, and 3 means a shot was played.
-        if (flag == 0)
+        if (tutorialStage == 0)
         {
 
             tutorialAnimation.StartCoroutine(tutorialAnimation.BattingTut(1));
-            flag = 1;
+            tutorialStage = 1;
         }
 
-        // This fires on every run while the ball is released and flag3 is 1, so step 4 can be
+        // This fires on every run while the ball is released and tutorialOn is 1, so step 4 can be
         // shown more than once.
-        if (ballReleased == true && flag3 == 1)
+        if (ballReleased == true && tutorialOn == 1)
         {
 
-            flag = 2;
+            tutorialStage = 2;
             tutorialAnimation.StartCoroutine(tutorialAnimation.BattingTut(4));
 
         }
@@ -190,19 +190,19 @@ public partial class GroundController : MonoBehaviour
         if (batsmanTriggeredShot == true)
         {
 
-            flag = 3;
+            tutorialStage = 3;
             if (canTakeRun == true)
             {
 
                 tutorialAnimation.StartCoroutine(tutorialAnimation.BattingTut(3));
-                flag = 3;
+                tutorialStage = 3;
 
             }
             else
-                flag = 3;
+                tutorialStage = 3;
         }
 
-        if (flag == 3)
+        if (tutorialStage == 3)
         {
 
             if (canTakeRun == true)
@@ -214,14 +214,14 @@ public partial class GroundController : MonoBehaviour
                 tutorialAnimation.StartCoroutine(tutorialAnimation.BattingTut(4));
 
                 // Both branches reset the stage to 0, so the next start shows step 1 again.
-                flag = 0;
+                tutorialStage = 0;
             }
             else
             {
 
                 tutorialAnimation.StartCoroutine(tutorialAnimation.BattingTut(4));
 
-                flag = 0;
+                tutorialStage = 0;
             }
         }
     }

@@ -14,7 +14,6 @@ public partial class GroundController : MonoBehaviour
 				runner.animation.Play("backToCrease");
 			}
 		}
-		float f;
 		Vector3 v31;
 		Vector3 v32;
 		// A run can start only from backToCrease or comeToHalt. takeRun is cleared so that one
@@ -29,7 +28,6 @@ public partial class GroundController : MonoBehaviour
 			nonStickerStatus="run";
 			
 			//SET sticker & non sticker
-			int num;
 			Vector3 v3;
 			// An even run count means the original striker is back at the striking end, so the
 			// batsman runs as sticker, facing 180. An odd count means they have crossed, so the
@@ -37,15 +35,13 @@ public partial class GroundController : MonoBehaviour
 			if(currentBallNoOfRuns%2==0){
 				sticker=batsman; 
 				nonSticker=runner;
-				num = 180;
 				//Turning Sticker
 				v3=sticker.transform.eulerAngles;
-				v3.y = num;
+				v3.y = 180;
 				sticker.transform.eulerAngles=v3;
 				//Turning NonSticker
-				num=180;
 				v3=nonSticker.transform.eulerAngles;
-				v3.y = num;
+				v3.y = 180;
 				nonSticker.transform.eulerAngles=v3;
 				//Update runner angle for completed run
 				stickerRunningAngle=AngleBetweenTwoGameObjects(sticker,RHBStickerRunningSpot);
@@ -53,15 +49,13 @@ public partial class GroundController : MonoBehaviour
 			}else{
 				sticker=runner;
 				nonSticker=batsman;
-				num=0;
 				//Turning Sticker
 				v3=sticker.transform.eulerAngles;
-				v3.y = num;
+				v3.y = 0;
 				sticker.transform.eulerAngles=v3;
 				//Turning NonSticker
-				int num2 =0;
 				v31=nonSticker.transform.eulerAngles;
-				v31.y = num2;
+				v31.y = 0;
 				nonSticker.transform.eulerAngles=v31;
 				//Update runner angle for completed run
 				stickerRunningAngle=AngleBetweenTwoGameObjects(sticker,runnerStickerRunningSpot);
@@ -75,22 +69,19 @@ public partial class GroundController : MonoBehaviour
 			if(currentBallNoOfRuns==0){
 				if(CONTROLLER.ARModeSelected==0)
 					previewCamera.enabled=true;
-				float a3 =umpireRunDirection;
 				v32=mainUmpire.transform.localScale;
-				v32.x=a3;
+				v32.x=umpireRunDirection;
 				mainUmpire.transform.localScale=v32;
 				mainUmpire.animation.Play("run");	
 				mainUmpire.animation["run"].speed=1.5f;
 			}
 		}else if (nonStickerStatus=="run" || nonStickerStatus=="reachTheCrease"){
 			//Move non sticker forward
-			f=nonSticker.transform.position.x+Mathf.Cos(nonStickerRunningAngle*DEG2RAD)*nonStickerSpeed*Time.deltaTime;
 			v31=nonSticker.transform.position;
-			v31.x=f;
+			v31.x=nonSticker.transform.position.x+Mathf.Cos(nonStickerRunningAngle*DEG2RAD)*nonStickerSpeed*Time.deltaTime;
 			nonSticker.transform.position=v31;
-			f=nonSticker.transform.position.z+Mathf.Sin(nonStickerRunningAngle*DEG2RAD)*nonStickerSpeed*Time.deltaTime;
 			v31=nonSticker.transform.position;
-			v31.z=f;
+			v31.z=nonSticker.transform.position.z+Mathf.Sin(nonStickerRunningAngle*DEG2RAD)*nonStickerSpeed*Time.deltaTime;
 			nonSticker.transform.position=v31;
 			//Play to reachTheCrease animation
 			if(nonSticker.transform.position.z>nonStickerNearCreaseSpot.transform.position.z&& nonStickerStatus=="run"){
@@ -108,13 +99,11 @@ public partial class GroundController : MonoBehaviour
 				nonStickerStatus="comeToHalt";
 			}
 		}else if (nonStickerStatus=="comeToHalt"){
-			f=nonSticker.transform.position.x+Mathf.Cos(nonStickerRunningAngle*DEG2RAD)*nonStickerSpeed*Time.deltaTime;
 			v31=nonSticker.transform.position;
-			v31.x=f;
+			v31.x=nonSticker.transform.position.x+Mathf.Cos(nonStickerRunningAngle*DEG2RAD)*nonStickerSpeed*Time.deltaTime;
 			nonSticker.transform.position=v31;
-			f=nonSticker.transform.position.z+Mathf.Sin(nonStickerRunningAngle*DEG2RAD)*nonStickerSpeed*Time.deltaTime;
 			v31=nonSticker.transform.position;
-			v31.z=f;
+			v31.z=nonSticker.transform.position.z+Mathf.Sin(nonStickerRunningAngle*DEG2RAD)*nonStickerSpeed*Time.deltaTime;
 			nonSticker.transform.position=v31;
 			// Speed shrinks by a factor of (1 - 0.7*deltaTime) each frame. At 60 fps that is about
 			// 0.988 per frame, so speed 8 drops below 3 in about 84 frames, roughly 1.4 s.
@@ -130,13 +119,11 @@ public partial class GroundController : MonoBehaviour
 		//For Sticker
 		if(stickerStatus=="run" || stickerStatus=="reachTheCrease"){
 			//Move sticker forward
-			f=sticker.transform.position.x+Mathf.Cos(stickerRunningAngle*DEG2RAD)*stickerSpeed*Time.deltaTime;
 			v32=sticker.transform.position;
-			v32.x=f;
+			v32.x=sticker.transform.position.x+Mathf.Cos(stickerRunningAngle*DEG2RAD)*stickerSpeed*Time.deltaTime;
 			sticker.transform.position=v32;
-			f=sticker.transform.position.z+Mathf.Sin(stickerRunningAngle*DEG2RAD)*stickerSpeed*Time.deltaTime;
 			v32=sticker.transform.position;
-			v32.z=f;
+			v32.z=sticker.transform.position.z+Mathf.Sin(stickerRunningAngle*DEG2RAD)*stickerSpeed*Time.deltaTime;
 			sticker.transform.position=v32;
 			//Play to reachTheCrease animation
 			if(sticker.transform.position.z<stickerNearCreaseSpot.transform.position.z && stickerStatus=="run"){
@@ -146,13 +133,11 @@ public partial class GroundController : MonoBehaviour
 			if(sticker.transform.position.z<stickerReachSpot.transform.position.z)
 				stickerStatus="comeToHalt";
 		}else if (stickerStatus=="comeToHalt"){
-			f=sticker.transform.position.x+Mathf.Cos(stickerRunningAngle*DEG2RAD)*stickerSpeed*Time.deltaTime;
 			v32=sticker.transform.position;
-			v32.x=f;
+			v32.x=sticker.transform.position.x+Mathf.Cos(stickerRunningAngle*DEG2RAD)*stickerSpeed*Time.deltaTime;
 			sticker.transform.position=v32;
-			f=sticker.transform.position.z+Mathf.Sin(stickerRunningAngle*DEG2RAD)*stickerSpeed*Time.deltaTime;
 			v32=sticker.transform.position;
-			v32.z=f;
+			v32.z=sticker.transform.position.z+Mathf.Sin(stickerRunningAngle*DEG2RAD)*stickerSpeed*Time.deltaTime;
 			sticker.transform.position=v32;
 			stickerSpeed*=(100-70*Time.deltaTime)/100;
 			// This mirrors the non-sticker: it zeroes the speed once and starts postRunIdle once.
@@ -241,33 +226,33 @@ public partial class GroundController : MonoBehaviour
 		
 		if(CONTROLLER.BattingTeamIndex==CONTROLLER.myTeamIndex){
 			//tutorial code
-			if(flag3==0){
+			if(tutorialOn==0){
 				tutorialAnimation.StartCoroutine(tutorialAnimation.BattingTut(4));
-				tutflag=1;
+				tutorialTurnedOff=1;
 			}
-			if(flag3==1){
-				if(tutflag==1){
-					if(flag==1){
+			if(tutorialOn==1){
+				if(tutorialTurnedOff==1){
+					if(tutorialStage==1){
 						tutorialAnimation.StartCoroutine(tutorialAnimation.BattingTut(1));
-						flag=4;
+						tutorialStage=4;
 					}
-					else if(flag==4 && nonStickerStatus=="getReady"){
+					else if(tutorialStage==4 && nonStickerStatus=="getReady"){
 						tutorialAnimation.StartCoroutine(tutorialAnimation.BattingTut(2));
-						flag=5;
+						tutorialStage=5;
 					}
-					else if(flag==3){
+					else if(tutorialStage==3){
 						tutorialAnimation.StartCoroutine(tutorialAnimation.BattingTut(3));
-						flag=6;
+						tutorialStage=6;
 					}
 				}
-				else if(flag3==1 && flag==4){
-					flag=1;
+				else if(tutorialOn==1 && tutorialStage==4){
+					tutorialStage=1;
 				}
-				else if(flag3==1 && flag==5){
-					flag=2;
+				else if(tutorialOn==1 && tutorialStage==5){
+					tutorialStage=2;
 				}
-				else if(flag3==1 && flag==6){
-					flag=3;
+				else if(tutorialOn==1 && tutorialStage==6){
+					tutorialStage=3;
 				}
 			}
 		}
@@ -287,14 +272,12 @@ public partial class GroundController : MonoBehaviour
 				ActivateColliders(false);
 				ActivateStadiumAndSkybox(true);			
 				bowler.animation["BowlerRunupEdit"].speed=3;	
-				float f1=ball.transform.position.x;
 				Vector3 v31;
 				v31=ballTimingOrigin.transform.position;
-				v31.x=f1;
+				v31.x=ball.transform.position.x;
 				ballTimingOrigin.transform.position=v31;
-				f1=ball.transform.position.z;
 				v31=ballTimingOrigin.transform.position;
-				v31.z=f1;
+				v31.z=ball.transform.position.z;
 				ballTimingOrigin.transform.position=v31;
 				
 				// The bat-contact height and bounce reset are used by the batted-ball flight that
@@ -333,8 +316,7 @@ public partial class GroundController : MonoBehaviour
 			ActivateColliders(false);		
 			ActivateStadiumAndSkybox(true);
 			ballStatus="bowled";
-			float f=ball.transform.position.x;
-			StumpAnimation(stump1,f);						
+			StumpAnimation(stump1,ball.transform.position.x);						
 			if(interfaceConnector!=null){
 				interfaceConnector.PlayGameSound("Bowled");
 				interfaceConnector.PlayGameSound("Cheer");}
@@ -348,8 +330,7 @@ public partial class GroundController : MonoBehaviour
 			ZoomCameraToUmpire();			
 		}
 		else if(other.gameObject.name=="Stump2Collider" && ballStatus=="shotSuccess"){
-			float f1=ball.transform.position.x;
-			StumpAnimation(stump2,f1);
+			StumpAnimation(stump2,ball.transform.position.x);
 			if(interfaceConnector!=null)
 				interfaceConnector.PlayGameSound("Bowled");
 		}
@@ -492,43 +473,43 @@ public partial class GroundController : MonoBehaviour
 	}
 
 	public virtual System.Collections.IEnumerator  tutorialModeBatting (){
-		if(flag==0){
+		if(tutorialStage==0){
 			tutorialAnimation.StartCoroutine(tutorialAnimation.BattingTut(1));
-			flag=1;			
+			tutorialStage=1;			
 		}
-		if(ballReleased==true && flag3==1){
-			flag=2;
+		if(ballReleased==true && tutorialOn==1){
+			tutorialStage=2;
 			tutorialAnimation.StartCoroutine(tutorialAnimation.BattingTut(4));
 		}
 		if(batsmanTriggeredShot==true){
-			flag=3;
+			tutorialStage=3;
 			if(canTakeRun==true){
 				tutorialAnimation.StartCoroutine(tutorialAnimation.BattingTut(3));
-				flag=3;
+				tutorialStage=3;
 			}
 			else
-				flag=3;
+				tutorialStage=3;
 		}
-		if(flag==3){
+		if(tutorialStage==3){
 			if(canTakeRun==true){
 				// The closing prompt waits 2 s only after a shot that allowed a run.
 				yield return new WaitForSeconds(2);
 				tutorialAnimation.StartCoroutine(tutorialAnimation.BattingTut(4));
-				flag=0;
+				tutorialStage=0;
 			}
 			else{
 				tutorialAnimation.StartCoroutine(tutorialAnimation.BattingTut(4));
-				flag=0;
+				tutorialStage=0;
 			}
 		}
 	}
 
 	public virtual void  turnOffTutorial (){
-		flag3=0;
+		tutorialOn=0;
 	}
 
 	public virtual void  turnOnTutorial (){
-		flag3=1;
+		tutorialOn=1;
 	}	
 
 	
@@ -540,71 +521,57 @@ public partial class GroundController : MonoBehaviour
 		leftSideCamera.enabled=false;
 		closeUpCamera.enabled=false;
 		umpireCamera.enabled=true;
-		float z;
 		Vector3 v3;
-		int i;
+
 		//Change default umpire direction
 		if(currentBallNoOfRuns==0)
 			umpireRunDirection=0;
 		if(umpireRunDirection==1){ //Stump 2
 			umpireCamera.transform.position=stump2Crease.transform.position;			
-			z=1.5f;
 			v3=umpireCamera.transform.position;
-			v3.y=z;
+			v3.y=1.5f;
 			umpireCamera.transform.position=v3;
 			mainUmpire.transform.position=umpireLeftSideSpot.transform.position;
-			z=90;
 			v3=mainUmpire.transform.eulerAngles;
-			v3.y = z;
+			v3.y = 90;
 			mainUmpire.transform.eulerAngles=v3;
-			z=270;
 			v3=umpireCamera.transform.eulerAngles;
-			v3.y = z;
+			v3.y = 270;
 			umpireCamera.transform.eulerAngles=v3;		
-			z=umpireCamera.transform.position.x-1;
 			v3=umpireCamera.transform.position;
-			v3.x=z;
+			v3.x=umpireCamera.transform.position.x-1;
 			umpireCamera.transform.position=v3;			
 		}else if(umpireRunDirection==-1){ // Stump 1
 			umpireCamera.transform.position=stump2Crease.transform.position;	
-			z=1.5f;
 			v3=umpireCamera.transform.position;
-			v3.y=z;
+			v3.y=1.5f;
 			umpireCamera.transform.position=v3;
-			i=1;
 			v3=mainUmpire.transform.localScale;
-			v3.x=i;
+			v3.x=1;
 			mainUmpire.transform.localScale=v3;
 			mainUmpire.transform.position=umpireRightSideSpot.transform.position;
-			i=270;
 			v3=mainUmpire.transform.eulerAngles;
-			v3.y = i;
+			v3.y = 270;
 			mainUmpire.transform.eulerAngles=v3;
-			i=90;
 			v3=umpireCamera.transform.eulerAngles;
-			v3.y = i;
+			v3.y = 90;
 			umpireCamera.transform.eulerAngles=v3;	
-			z=umpireCamera.transform.position.x+1;
 			v3=umpireCamera.transform.position;
-			v3.x=z;
+			v3.x=umpireCamera.transform.position.x+1;
 			umpireCamera.transform.position=v3;
 		}else{
 			umpireCamera.transform.position=mainUmpireInitPosition;
-			i=2;
 			v3=umpireCamera.transform.position;
-			v3.y=i;
+			v3.y=2;
 			umpireCamera.transform.position=v3;
-			z=umpireCamera.transform.position.z+3;
 			v3=umpireCamera.transform.position;
-			v3.z=z;
+			v3.z=umpireCamera.transform.position.z+3;
 			umpireCamera.transform.position=v3;
-			i=180;
 			v3=umpireCamera.transform.eulerAngles;
-			v3.y = i;
+			v3.y = 180;
 			umpireCamera.transform.eulerAngles=v3;
-			i=5+UnityEngine.Random.Range(0,5);
 			v3=umpireCamera.transform.eulerAngles;
-			v3.x = i;
+			v3.x = 5+UnityEngine.Random.Range(0,5);
 			umpireCamera.transform.eulerAngles=v3;
 		}
 		
@@ -612,15 +579,13 @@ public partial class GroundController : MonoBehaviour
 		if(currentBowlerType=="fast"){
 			// The bowler is moved back to a fixed z for each bowler type, so the next delivery
 			// starts from the run-up spot.
-			z=-6.659925f;
 			v3=bowler.transform.position;
-			v3.z=z;
+			v3.z=-6.659925f;
 			bowler.transform.position=v3;
 		}
 		if(currentBowlerType=="spin"){
-			z=0.66f;
 			v3=bowler.transform.position;
-			v3.z=z;
+			v3.z=0.66f;
 			bowler.transform.position=v3;
 		}
 		
@@ -634,47 +599,47 @@ public partial class GroundController : MonoBehaviour
 	}		
 
 	public virtual void  UpdatePreview (){
-		Hashtable v3= new Hashtable();
+		Hashtable positions= new Hashtable();
 		GameObject gm=null;
-		v3.Add("Striker",batsman.transform.position);
-		v3.Add("NonStriker",runner.transform.position);
+		positions.Add("Striker",batsman.transform.position);
+		positions.Add("NonStriker",runner.transform.position);
 		// Fielders 1..9 are sent to the mini-map. Entries 10 and 11 come from shadow objects, and
 		// ShadowsArray[9] is also sent as the ball before release.
 		gm=fielder[1] as GameObject;
-		v3.Add("field_01",gm.transform.position);
+		positions.Add("field_01",gm.transform.position);
 		gm=fielder[2] as GameObject;
-		v3.Add("field_02",gm.transform.position);
+		positions.Add("field_02",gm.transform.position);
 		gm=fielder[3] as GameObject;
-		v3.Add("field_03",gm.transform.position);
+		positions.Add("field_03",gm.transform.position);
 		gm=fielder[4] as GameObject;
-		v3.Add("field_04",gm.transform.position);
+		positions.Add("field_04",gm.transform.position);
 		gm=fielder[5] as GameObject;
-		v3.Add("field_05",gm.transform.position);
+		positions.Add("field_05",gm.transform.position);
 		gm=fielder[6] as GameObject;
-		v3.Add("field_06",gm.transform.position);
+		positions.Add("field_06",gm.transform.position);
 		gm=fielder[7] as GameObject;
-		v3.Add("field_07",gm.transform.position);
+		positions.Add("field_07",gm.transform.position);
 		gm=fielder[8] as GameObject;
-		v3.Add("field_08",gm.transform.position);
+		positions.Add("field_08",gm.transform.position);
 		gm=fielder[9] as GameObject;
-		v3.Add("field_09",gm.transform.position);
+		positions.Add("field_09",gm.transform.position);
 		
 		if(showShadows==true){
 			gm=ShadowsArray[9] as GameObject;
-			v3.Add("field_10",gm.transform.position);
+			positions.Add("field_10",gm.transform.position);
 		}		
 		if(ballReleased==true){
-			v3.Add("Ball",ball.transform.position);
+			positions.Add("Ball",ball.transform.position);
 		}else if(showShadows==true){
 			gm=ShadowsArray[9] as GameObject;
-			v3.Add("Ball",gm.transform.position);
+			positions.Add("Ball",gm.transform.position);
 		}
 		if(showShadows==true){
 			gm=ShadowsArray[10] as GameObject;
-			v3.Add("field_11",gm.transform.position);
+			positions.Add("field_11",gm.transform.position);
 		}
 		if(interfaceConnector!=null)
-			interfaceConnector.UpdatePreview(v3);
+			interfaceConnector.UpdatePreview(positions);
 	}	
 
 	public virtual void  GroundPreview (){

@@ -11,7 +11,6 @@ public partial class GroundController : MonoBehaviour
     /// </summary>
     public virtual void BallTiming()
     {
-        bool flag = true;
         if (this.shotPlayed == "hookShot")
         {
             // Random.Range with int arguments excludes the upper bound, so this gives 0..39
@@ -24,7 +23,7 @@ public partial class GroundController : MonoBehaviour
             {
                 // && binds tighter than ||, so a powerfulSweepShot takes the fine 15-degree band
                 // whatever squareLegGlance is.
-                if ((this.shotPlayed == "legGlance" || this.shotPlayed == "legGlanceYorkerLength") && this.squareLegGlance == flag || this.shotPlayed == "powerfulSweepShot")
+                if ((this.shotPlayed == "legGlance" || this.shotPlayed == "legGlanceYorkerLength") && this.squareLegGlance == true || this.shotPlayed == "powerfulSweepShot")
                 {
                     this.ballAngle = 15 + UnityEngine.Random.Range(-15, 15);
                 }
@@ -131,58 +130,56 @@ public partial class GroundController : MonoBehaviour
                 this.ballTimingFirstBounceDistance = this.ballBatMeetingHeight * 10;
                 this.ballProjectileAnglePerSecond = 90 / this.ballTimingFirstBounceDistance * this.horizontalSpeed;
             }
-            else if (this.powerShot == flag)
+            else if (this.powerShot == true)
             {
                 if (this.interfaceConnector != null)
                 {
                     this.interfaceConnector.PlayGameSound("Beaten");
                 }
                 // The striker's confidence sets both carry and speed for power shots.
-                float num = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[CONTROLLER.StrikerIndex].ConfidenceVal;
+                float power = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[CONTROLLER.StrikerIndex].ConfidenceVal;
                 if (CONTROLLER.BattingTeamIndex == CONTROLLER.myTeamIndex)
                 {
                     // For the player's team, confidence 5 carries 20 + 25..29 = 45..49 units.
-                    this.ballTimingFirstBounceDistance = num * 4 + UnityEngine.Random.Range(25, 30);
+                    this.ballTimingFirstBounceDistance = power * 4 + UnityEngine.Random.Range(25, 30);
                 }
                 else
                 {
                     // In slog overs the computer batsman ignores confidence and uses 8 or 9. These
                     // int ranges never return 10.
-                    if (CONTROLLER.SlogOvers == flag)
+                    if (CONTROLLER.SlogOvers == true)
                     {
-                        num = UnityEngine.Random.Range(8, 10);
-                        this.ballTimingFirstBounceDistance = num * 5 + UnityEngine.Random.Range(25, 30);
+                        power = UnityEngine.Random.Range(8, 10);
+                        this.ballTimingFirstBounceDistance = power * 5 + UnityEngine.Random.Range(25, 30);
                     }
                     else
                     {
-                        this.ballTimingFirstBounceDistance = num * 5 + UnityEngine.Random.Range(10, 30);
+                        this.ballTimingFirstBounceDistance = power * 5 + UnityEngine.Random.Range(10, 30);
                     }
                 }
-                // This runs after the slog-over branch, so speed also uses the overridden num.
-                this.horizontalSpeed = num + 15;
+                // This runs after the slog-over branch, so speed also uses the overridden power.
+                this.horizontalSpeed = power + 15;
                 // Arc height is the distance divided by 5, 6 or 7, as the int range (-1, 2) yields
                 // -1..1. For example, 48 / 6 = 8.
                 this.ballProjectileHeight = this.ballTimingFirstBounceDistance / (6 + UnityEngine.Random.Range(-1, 2));
                 // Starting angle below the horizontal. The bat height must not exceed the arc
                 // height, or Asin returns NaN and the markers below become NaN. With height 1 and
                 // arc 8, asin(0.125) is about 7.2 degrees, so the arc runs 187.2 to 360.
-                float num2 = UnityEngine.Mathf.Asin(this.ballBatMeetingHeight / this.ballProjectileHeight) * this.RAD2DEG;
-                this.ballProjectileAngle = 180 + num2;
-                // The remaining 180 - num2 degrees are swept over the carry. At speed 20 over 48
+                float launchAngle = UnityEngine.Mathf.Asin(this.ballBatMeetingHeight / this.ballProjectileHeight) * this.RAD2DEG;
+                this.ballProjectileAngle = 180 + launchAngle;
+                // The remaining 180 - launchAngle degrees are swept over the carry. At speed 20 over 48
                 // units that is about 172.8 / 48 * 20 = 72 degrees per second.
-                this.ballProjectileAnglePerSecond = (180 - num2) / this.ballTimingFirstBounceDistance * this.horizontalSpeed;
+                this.ballProjectileAnglePerSecond = (180 - launchAngle) / this.ballTimingFirstBounceDistance * this.horizontalSpeed;
             }
         }
         // Places the first-bounce marker on the circle of radius ballTimingFirstBounceDistance
         // around the timing origin, along ballAngle. Only x and z change; y stays where the marker
         // was.
-        float num3 = this.ballTimingOrigin.transform.position.x + this.ballTimingFirstBounceDistance * UnityEngine.Mathf.Cos(this.ballAngle * this.DEG2RAD);
         Vector3 vector = this.ballTimingFirstBounce.transform.position;
-        vector.x = num3;
+        vector.x = this.ballTimingOrigin.transform.position.x + this.ballTimingFirstBounceDistance * UnityEngine.Mathf.Cos(this.ballAngle * this.DEG2RAD);
         this.ballTimingFirstBounce.transform.position = vector;
-        float num4 = this.ballTimingOrigin.transform.position.z + this.ballTimingFirstBounceDistance * UnityEngine.Mathf.Sin(this.ballAngle * this.DEG2RAD);
         vector = this.ballTimingFirstBounce.transform.position;
-        vector.z = num4;
+        vector.z = this.ballTimingOrigin.transform.position.z + this.ballTimingFirstBounceDistance * UnityEngine.Mathf.Sin(this.ballAngle * this.DEG2RAD);
         this.ballTimingFirstBounce.transform.position = vector;
         // Must follow the distance and angle calculation, as the catching spot is derived from
         // both.
@@ -211,13 +208,11 @@ public partial class GroundController : MonoBehaviour
     /// </summary>
     public virtual void FixBallCatchingSpot()
     {
-        float num = this.ballTimingOrigin.transform.position.x + (this.ballTimingFirstBounceDistance - this.ballPreCatchingDistance) * UnityEngine.Mathf.Cos(this.ballAngle * this.DEG2RAD);
         Vector3 vector = this.ballCatchingSpot.transform.position;
-        vector.x = num;
+        vector.x = this.ballTimingOrigin.transform.position.x + (this.ballTimingFirstBounceDistance - this.ballPreCatchingDistance) * UnityEngine.Mathf.Cos(this.ballAngle * this.DEG2RAD);
         this.ballCatchingSpot.transform.position = vector;
-        float num2 = this.ballTimingOrigin.transform.position.z + (this.ballTimingFirstBounceDistance - this.ballPreCatchingDistance) * UnityEngine.Mathf.Sin(this.ballAngle * this.DEG2RAD);
         vector = this.ballCatchingSpot.transform.position;
-        vector.z = num2;
+        vector.z = this.ballTimingOrigin.transform.position.z + (this.ballTimingFirstBounceDistance - this.ballPreCatchingDistance) * UnityEngine.Mathf.Sin(this.ballAngle * this.DEG2RAD);
         this.ballCatchingSpot.transform.position = vector;
         // ballPreCatchingDistance is never reset here, so it keeps growing across calls. If the
         // timing origin itself is outside groundRadius - 2, the spot goes past the origin and the
@@ -225,13 +220,11 @@ public partial class GroundController : MonoBehaviour
         while (this.DistanceBetweenTwoVector2(this.groundCenterPoint, this.ballCatchingSpot) > this.groundRadius - 2)
         {
             this.ballPreCatchingDistance = this.ballPreCatchingDistance + 1;
-            num = this.ballTimingOrigin.transform.position.x + (this.ballTimingFirstBounceDistance - this.ballPreCatchingDistance) * UnityEngine.Mathf.Cos(this.ballAngle * this.DEG2RAD);
             vector = this.ballCatchingSpot.transform.position;
-            vector.x = num;
+            vector.x = this.ballTimingOrigin.transform.position.x + (this.ballTimingFirstBounceDistance - this.ballPreCatchingDistance) * UnityEngine.Mathf.Cos(this.ballAngle * this.DEG2RAD);
             this.ballCatchingSpot.transform.position = vector;
-            num2 = this.ballTimingOrigin.transform.position.z + (this.ballTimingFirstBounceDistance - this.ballPreCatchingDistance) * UnityEngine.Mathf.Sin(this.ballAngle * this.DEG2RAD);
             vector = this.ballCatchingSpot.transform.position;
-            vector.z = num2;
+            vector.z = this.ballTimingOrigin.transform.position.z + (this.ballTimingFirstBounceDistance - this.ballPreCatchingDistance) * UnityEngine.Mathf.Sin(this.ballAngle * this.DEG2RAD);
             this.ballCatchingSpot.transform.position = vector;
         }
     }
@@ -246,13 +239,13 @@ public partial class GroundController : MonoBehaviour
         this.runner.animation["getReady"].speed = 1.3f;
         this.nonStickerStatus = "getReady";
         this.batsmanCanMoveLeftRight = false;
-        // Tutorial steps 2 and 4 show only while the player's team bats and tutflag is 0. The step
-        // depends on flag3.
-        if (this.flag3 == 1 && CONTROLLER.BattingTeamIndex == CONTROLLER.myTeamIndex && !(this.tutflag != 0))
+        // Tutorial steps 2 and 4 show only while the player's team bats and tutorialTurnedOff is 0. The step
+        // depends on tutorialOn.
+        if (this.tutorialOn == 1 && CONTROLLER.BattingTeamIndex == CONTROLLER.myTeamIndex && this.tutorialTurnedOff == 0)
         {
             this.tutorialAnimation.StartCoroutine_Auto(this.tutorialAnimation.BattingTut(2));
         }
-        if (this.flag3 == 0 && CONTROLLER.BattingTeamIndex == CONTROLLER.myTeamIndex && !(this.tutflag != 0))
+        if (this.tutorialOn == 0 && CONTROLLER.BattingTeamIndex == CONTROLLER.myTeamIndex && this.tutorialTurnedOff == 0)
         {
             this.tutorialAnimation.StartCoroutine_Auto(this.tutorialAnimation.BattingTut(4));
         }
@@ -273,13 +266,12 @@ public partial class GroundController : MonoBehaviour
     /// </summary>
     public virtual void ReleaseTheBall()
     {
-        bool flag = true;
-        this.ballReleased = flag;
+        this.ballReleased = true;
         this.ballStatus = "bowling";
         this.FindBowlingParameters();
         this.ballReleasedTime = Time.time;
-        this.ShowBall(flag);
-        this.ActivateColliders(flag);
+        this.ShowBall(true);
+        this.ActivateColliders(true);
         // Hides the ball held in the bowler's hand now that the delivered ball is visible.
         this.bowlerBall.renderer.enabled = false;
         this.ZoomCameraToBatsman();
@@ -299,27 +291,25 @@ public partial class GroundController : MonoBehaviour
         }
         // On a no-ball the bowler's z is snapped to a fixed spot per bowler type, with x and y
         // kept, before the umpire signals. Other bowler types are left where they are.
-        if (this.noBall == flag)
+        if (this.noBall == true)
         {
             if (this.currentBowlerType == "fast")
             {
-                float num = -6.25f;
                 Vector3 vector = this.bowler.transform.position;
-                vector.z = num;
+                vector.z = -6.25f;
                 this.bowler.transform.position = vector;
             }
             if (this.currentBowlerType == "spin")
             {
-                float num2 = 0.9f;
                 Vector3 vector2 = this.bowler.transform.position;
-                vector2.z = num2;
+                vector2.z = 0.9f;
                 this.bowler.transform.position = vector2;
             }
             this.mainUmpire.animation.Play("noBall");
         }
         if (this.interfaceConnector != null)
         {
-            this.interfaceConnector.EnableShotSelection(flag);
+            this.interfaceConnector.EnableShotSelection(true);
         }
     }
 
@@ -421,17 +411,14 @@ public partial class GroundController : MonoBehaviour
     public virtual void ZoomCameraToWicketKeeper()
     {
         this.closeUpCamera.transform.position = this.wicketKeeper.transform.position;
-        int num = 2;
         Vector3 vector = this.closeUpCamera.transform.position;
-        vector.y = num;
+        vector.y = 2;
         this.closeUpCamera.transform.position = vector;
-        float num2 = this.closeUpCamera.transform.position.z - 8;
         vector = this.closeUpCamera.transform.position;
-        vector.z = num2;
+        vector.z = this.closeUpCamera.transform.position.z - 8;
         this.closeUpCamera.transform.position = vector;
-        int num3 = 0;
         vector = this.closeUpCamera.transform.eulerAngles;
-        vector.y = num3;
+        vector.y = 0;
         this.closeUpCamera.transform.eulerAngles = vector;
         if (CONTROLLER.ARModeSelected == 0)
         {
@@ -490,7 +477,7 @@ public partial class GroundController : MonoBehaviour
             this.batsmanCanMoveLeftRight = true;
             this.userBowlerCanMoveBowlingSpot = true;
             this.action = 2;
-            if (this.flag3 == 1 && CONTROLLER.BowlingTeamIndex == CONTROLLER.myTeamIndex)
+            if (this.tutorialOn == 1 && CONTROLLER.BowlingTeamIndex == CONTROLLER.myTeamIndex)
             {
                 this.tutorialAnimation.StartCoroutine_Auto(this.tutorialAnimation.BowlingTut(3));
                 this.BCV.PositionTutorial();
@@ -510,12 +497,11 @@ public partial class GroundController : MonoBehaviour
     /// </summary>
     public virtual void LookForMainCameraTopDownView()
     {
-        bool flag = true;
         if (this.ball.transform.position.z > this.outOfPitch.transform.position.z && this.ballStatus == "bowling" && !this.cameraToKeeper)
         {
             this.cameraToKeeper = true;
             this.ActivateColliders(false);
-            this.ActivateStadiumAndSkybox(flag);
+            this.ActivateStadiumAndSkybox(true);
             this.batsman.animation[this.batsmanAnimation].speed = 1;
             // When wicketKeeperOppositeLength is above 1, the keeper close-up shows on a 0..9 roll
             // of 6..9, so 4 times in 10.
@@ -530,11 +516,11 @@ public partial class GroundController : MonoBehaviour
             // The bowled check can never fail here, since ballStatus already equals "shotSuccess".
             if (this.ballStatus == "shotSuccess" && !this.mainCameraOnTopDownView && this.ballStatus != "bowled")
             {
-                this.mainCameraOnTopDownView = flag;
+                this.mainCameraOnTopDownView = true;
                 this.topDownViewStartTime = Time.time;
             }
         }
-        if (this.mainCameraOnTopDownView == flag)
+        if (this.mainCameraOnTopDownView == true)
         {
             // During topDownViewZoomingSecs the camera follows the ball's x, rises 3 units per
             // second, moves 28 units per second in z, tilts 17 degrees per second and widens the
@@ -542,21 +528,17 @@ public partial class GroundController : MonoBehaviour
             // return skips the side cameras.
             if (!(Time.time >= this.topDownViewStartTime + this.topDownViewZoomingSecs))
             {
-                float num = this.ball.transform.position.x;
                 Vector3 vector = this.mainCamera.transform.position;
-                vector.x = num;
+                vector.x = this.ball.transform.position.x;
                 this.mainCamera.transform.position = vector;
-                float num2 = this.mainCamera.transform.position.y + 3 * Time.deltaTime;
                 vector = this.mainCamera.transform.position;
-                vector.y = num2;
+                vector.y = this.mainCamera.transform.position.y + 3 * Time.deltaTime;
                 this.mainCamera.transform.position = vector;
-                float num3 = this.mainCamera.transform.position.z + 28 * Time.deltaTime;
                 vector = this.mainCamera.transform.position;
-                vector.z = num3;
+                vector.z = this.mainCamera.transform.position.z + 28 * Time.deltaTime;
                 this.mainCamera.transform.position = vector;
-                float num4 = this.mainCamera.transform.eulerAngles.x + 17 * Time.deltaTime;
                 vector = this.mainCamera.transform.eulerAngles;
-                vector.x = num4;
+                vector.x = this.mainCamera.transform.eulerAngles.x + 17 * Time.deltaTime;
                 this.mainCamera.transform.eulerAngles = vector;
                 this.mainCamera.fieldOfView = this.mainCamera.fieldOfView + 52 * Time.deltaTime;
                 this.mainCamera.transform.LookAt(this.ball.transform);
@@ -570,29 +552,29 @@ public partial class GroundController : MonoBehaviour
                     // 90..270 use the right camera and the rest use the left.
                     if (this.ballAngle >= 90 && this.ballAngle <= 270)
                     {
-                        this.rightSideCamera.enabled = flag;
+                        this.rightSideCamera.enabled = true;
                     }
                     else
                     {
-                        this.leftSideCamera.enabled = flag;
+                        this.leftSideCamera.enabled = true;
                     }
                 }
-                this.sideCameraSelected = flag;
+                this.sideCameraSelected = true;
                 this.mainCamera.enabled = false;
             }
             // Both side cameras' fields of view track the ball between 25 and 90 units away,
             // whichever is active. At 40 units this gives 50 - 20 + 10 = 40.
-            float num5 = (this.ball.transform.position - this.rightSideCamera.transform.position).magnitude;
-            if (num5 > 25 && num5 < 90)
+            float rightCameraDistance = (this.ball.transform.position - this.rightSideCamera.transform.position).magnitude;
+            if (rightCameraDistance > 25 && rightCameraDistance < 90)
             {
-                this.rightSideCamera.fieldOfView = 50 - num5 / 2 + 10;
+                this.rightSideCamera.fieldOfView = 50 - rightCameraDistance / 2 + 10;
             }
-            float num6 = (this.ball.transform.position - this.leftSideCamera.transform.position).magnitude;
-            if (num6 <= 25 || num6 >= 90)
+            float leftCameraDistance = (this.ball.transform.position - this.leftSideCamera.transform.position).magnitude;
+            if (leftCameraDistance <= 25 || leftCameraDistance >= 90)
             {
                 return;
             }
-            this.leftSideCamera.fieldOfView = 50 - num6 / 2 + 10;
+            this.leftSideCamera.fieldOfView = 50 - leftCameraDistance / 2 + 10;
         }
     }
 
@@ -603,14 +585,13 @@ public partial class GroundController : MonoBehaviour
     /// </summary>
     public virtual void ScanForBoundaryOrSix()
     {
-        bool flag = true;
-        float num = this.ball.transform.position.x - this.groundCenterPoint.transform.position.x;
-        float num2 = this.ball.transform.position.z - this.groundCenterPoint.transform.position.z;
-        float num3 = UnityEngine.Mathf.Sqrt(num * num + num2 * num2);
+        float offsetX = this.ball.transform.position.x - this.groundCenterPoint.transform.position.x;
+        float offsetZ = this.ball.transform.position.z - this.groundCenterPoint.transform.position.z;
+        float distanceFromCenter = UnityEngine.Mathf.Sqrt(offsetX * offsetX + offsetZ * offsetZ);
         // The ballOnboundaryLine latch makes the scoring block run only once per ball.
-        if (!(num3 <= this.groundRadius) && !this.ballOnboundaryLine && !(this.ballStatus == "bowled"))
+        if (!(distanceFromCenter <= this.groundRadius) && !this.ballOnboundaryLine && !(this.ballStatus == "bowled"))
         {
-            this.ballOnboundaryLine = flag;
+            this.ballOnboundaryLine = true;
             this.canTakeRun = false;
             if (this.interfaceConnector != null)
             {
@@ -668,12 +649,12 @@ public partial class GroundController : MonoBehaviour
                     if (this.interfaceConnector != null)
                     {
                         GameModel connector = this.interfaceConnector;
-                        object obj = this.fourCommentary[index];
-                        if (!(obj is string))
+                        object commentary = this.fourCommentary[index];
+                        if (!(commentary is string))
                         {
-                            obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(string));
+                            commentary = Boo.Lang.Runtime.RuntimeServices.Coerce(commentary, typeof(string));
                         }
-                        connector.PlayCommentarySound((string)obj);
+                        connector.PlayCommentarySound((string)commentary);
                     }
                 }
             }
@@ -698,13 +679,13 @@ public partial class GroundController : MonoBehaviour
                 this.boundaryAction = string.Empty;
                 if (this.interfaceConnector != null)
                 {
-                    if (this.noBall == flag)
+                    if (this.noBall == true)
                     {
-                        this.interfaceConnector.UpdateCurrentBall(0, 1, this.currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, flag);
+                        this.interfaceConnector.UpdateCurrentBall(0, 1, this.currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, true);
                     }
                     else
                     {
-                        this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, flag);
+                        this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, true);
                     }
                 }
             }
@@ -721,8 +702,7 @@ public partial class GroundController : MonoBehaviour
                     this.stayStartTime = Time.time;
                     this.boundaryAction = "waitForWideSignal";
                     if (CONTROLLER.ARModeSelected == 0)
-                    {
-                        this.umpireCamera.enabled = flag;
+                    {                        this.umpireCamera.enabled = true;
                     }
                     this.mainCamera.enabled = false;
                     this.rightSideCamera.enabled = false;
@@ -732,21 +712,17 @@ public partial class GroundController : MonoBehaviour
                     // 3 units ahead in z, turned 180 degrees to face him and tilted down 5..9
                     // degrees.
                     this.umpireCamera.transform.position = this.mainUmpireInitPosition;
-                    int num4 = 2;
                     Vector3 vector = this.umpireCamera.transform.position;
-                    vector.y = num4;
+                    vector.y = 2;
                     this.umpireCamera.transform.position = vector;
-                    float num5 = this.umpireCamera.transform.position.z + 3;
                     vector = this.umpireCamera.transform.position;
-                    vector.z = num5;
+                    vector.z = this.umpireCamera.transform.position.z + 3;
                     this.umpireCamera.transform.position = vector;
-                    int num6 = 180;
                     vector = this.umpireCamera.transform.eulerAngles;
-                    vector.y = num6;
+                    vector.y = 180;
                     this.umpireCamera.transform.eulerAngles = vector;
-                    int num7 = 5 + UnityEngine.Random.Range(0, 5);
                     vector = this.umpireCamera.transform.eulerAngles;
-                    vector.x = num7;
+                    vector.x = 5 + UnityEngine.Random.Range(0, 5);
                     this.umpireCamera.transform.eulerAngles = vector;
                     this.mainUmpire.animation.Play("wide");
                     if (this.interfaceConnector != null)
@@ -772,7 +748,7 @@ public partial class GroundController : MonoBehaviour
         }
         // Four units past the boundary, a ball at or below fence height bounces back. A higher
         // ball is marked as over the fence, and both cases are latched.
-        if (!(num3 <= this.groundRadius + 4) && !this.ballBoundaryReflection && !this.ballOverTheFence)
+        if (!(distanceFromCenter <= this.groundRadius + 4) && !this.ballBoundaryReflection && !this.ballOverTheFence)
         {
             if (this.ball.transform.position.y <= this.boundaryFenceHeight)
             {
@@ -780,16 +756,17 @@ public partial class GroundController : MonoBehaviour
             }
             else
             {
-                this.ballOverTheFence = flag;
+                this.ballOverTheFence = true;
             }
         }
         // A ball over the fence is slowed to 20% once it is 15 units out, and the same latch stops
         // further action.
-        if (!(num3 <= this.groundRadius + 15) && !this.ballBoundaryReflection && this.ballOverTheFence == flag)
+        if (!(distanceFromCenter <= this.groundRadius + 15) && !this.ballBoundaryReflection && this.ballOverTheFence == true)
         {
             this.horizontalSpeed *= 0.2f;
-            this.applyBallFiction = flag;
-            this.ballBoundaryReflection = flag;
+            this.applyBallFiction = true;
+            this.ballBoundaryReflection = true;
+
         }
     }
 

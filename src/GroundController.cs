@@ -224,11 +224,11 @@ public partial class GroundController : MonoBehaviour
 	private int ballNoOfBounce;
 	private int currentBallNoOfRuns;
 	private int currentBowlerSpinType;
-	private int flag = 0;
-	private int flag3 = 1;
+	private int tutorialStage = 0;
+	private int tutorialOn = 1;
 	private int misFieldRandom;
 	private int noOfFielders = 9;
-	private int tutflag = 0;
+	private int tutorialTurnedOff = 0;
 	private int umpireRunDirection;
 	private float animationFPS = 30;
 	private float ballAngle;
@@ -938,7 +938,7 @@ public partial class GroundController : MonoBehaviour
 		
 		// This is called last, once every actor and camera has been placed for the new delivery.
 		UpdateShadowsAndPreview();
-		flag = 0;
+		tutorialStage = 0;
 		counter = false;
         
 	}
