@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class BowlingController : MonoBehaviour
@@ -253,7 +252,7 @@ public class BowlingController : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider other)
     {
-        print(RuntimeServices.op_Addition("Ball Collider :: ", other.gameObject.name));
+        print("Ball Collider :: " + other.gameObject.name);
         if (other.gameObject.name == "BatCollider")
         {
             // The integer overload excludes the upper bound, giving 250 to 289 degrees. Bounce
@@ -262,6 +261,6 @@ public class BowlingController : MonoBehaviour
             action = 3;
         }
         else if (other.gameObject.name == "Stump1Collider")
-            print(RuntimeServices.op_Addition("**** B O W L E D **** and Ball x value : ", transform.position.x));
+            print("**** B O W L E D **** and Ball x value : " + transform.position.x);
     }
 }

@@ -21,7 +21,7 @@ public class CountrySelectionController
 	public virtual void TeamSelected(IUIObject Control)
 	{
 		UIStateToggleBtn toggleButton = Control as UIStateToggleBtn;
-		CONTROLLER.myTeamIndex = RuntimeServices.UnboxInt32(((AutoSpriteControlBase)toggleButton).Data);
+		CONTROLLER.myTeamIndex = RuntimeServices.UnboxInt32(toggleButton.Data);
 		// Choosing a team resets the tournament to its first stage before the menu model moves on.
 		CONTROLLER.TournamentStage = 0;
 		MenuModel.instance.TeamSelected();

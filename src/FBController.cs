@@ -16,7 +16,7 @@ public class FBController
 	public virtual void FBSelected(IUIObject Control)
 	{
 		UIButton button = Control as UIButton;
-		if (button != null) if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 0)) MenuModel.instance.OnlineModeSelected(); else if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 1)) MenuModel.instance.OfflineModeSelected(); else if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 2)) MenuModel.instance.LogOutFB();
+		if (button != null) if (RuntimeServices.EqualityOperator(button.Data, 0)) MenuModel.instance.OnlineModeSelected(); else if (RuntimeServices.EqualityOperator(button.Data, 1)) MenuModel.instance.OfflineModeSelected(); else if (RuntimeServices.EqualityOperator(button.Data, 2)) MenuModel.instance.LogOutFB();
 	}
 
 	/// <summary>

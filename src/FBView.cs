@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -64,7 +63,7 @@ public class FBView : MonoBehaviour
         FBText.gameObject.transform.localPosition = position;
         // The texts are set in code after scaling, so any text entered on the component in the
         // scene is replaced.
-        FBText.Text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Do you want to connect to", "\n"), "facebook and post your score?");
+        FBText.Text = "Do you want to connect to" + "\n" + "facebook and post your score?";
         posX = (int) (NoteText.characterSize * CONTROLLER.MinScaleRatio);
         NoteText.SetCharacterSize(posX);
         position = NoteText.gameObject.transform.localPosition;
@@ -73,7 +72,7 @@ public class FBView : MonoBehaviour
         position = NoteText.gameObject.transform.localPosition;
         position.y = position.y * CONTROLLER.MinScaleRatio;
         NoteText.gameObject.transform.localPosition = position;
-        NoteText.Text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("NOTE: Updates will be posted automatically on your wall.", "\n"), "You can disable updates from pause menu.");
+        NoteText.Text = "NOTE: Updates will be posted automatically on your wall." + "\n" + "You can disable updates from pause menu.";
         // NavigationTexts is indexed with the same i, so it must have at least as many entries as
         // NavigationBtns.
         for (i = 0; i < NavigationBtns.Length; i++)

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -133,7 +132,7 @@ public class FinalView : MonoBehaviour
             t = int.Parse(qTeams[i]);
             // The flag toggle state is chosen by name, so team index 3 selects the state named
             // "State 3"; a team with no such state is not covered here.
-            str = RuntimeServices.op_Addition("State ", t);
+            str = "State " + t;
             Teams[i].TeamFlag.SetToggleState(str);
             // The parsed id also indexes TeamList, so it must lie within that list.
             Teams[i].TeamName.Text = CONTROLLER.TeamList[t].teamName.ToUpper();

@@ -88,7 +88,7 @@ public class GameOverView : MonoBehaviour
 		toggleBtn.controlIsEnabled = false;
 		// Font sizes are truncated to whole numbers. For example, 27 * 0.5 gives 13. The checked
 		// cast throws on overflow instead of wrapping.
-		charSize = checked((int)(TitleTxt.characterSize * CONTROLLER.MinScaleRatio));
+		charSize = (int)(TitleTxt.characterSize * CONTROLLER.MinScaleRatio);
 		TitleTxt.SetCharacterSize(charSize);
 		float x = TitleTxt.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		Vector3 localPosition = TitleTxt.gameObject.transform.localPosition;
@@ -149,7 +149,7 @@ public class GameOverView : MonoBehaviour
 		localPosition10.y = y5;
 		MyTeamFlag.gameObject.transform.localPosition = localPosition10;
 		MyTeamFlag.controlIsEnabled = false;
-		charSize = checked((int)(MyTeamName.characterSize * CONTROLLER.MinScaleRatio));
+		charSize = (int)(MyTeamName.characterSize * CONTROLLER.MinScaleRatio);
 		MyTeamName.SetCharacterSize(charSize);
 		float x6 = MyTeamName.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		Vector3 localPosition11 = MyTeamName.gameObject.transform.localPosition;
@@ -159,7 +159,7 @@ public class GameOverView : MonoBehaviour
 		Vector3 localPosition12 = MyTeamName.gameObject.transform.localPosition;
 		localPosition12.y = y6;
 		MyTeamName.gameObject.transform.localPosition = localPosition12;
-		charSize = checked((int)(MyTeamScore.characterSize * CONTROLLER.MinScaleRatio));
+		charSize = (int)(MyTeamScore.characterSize * CONTROLLER.MinScaleRatio);
 		MyTeamScore.SetCharacterSize(charSize);
 		float x7 = MyTeamScore.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		Vector3 localPosition13 = MyTeamScore.gameObject.transform.localPosition;
@@ -205,7 +205,7 @@ public class GameOverView : MonoBehaviour
 		localPosition20.y = y10;
 		OppTeamFlag.gameObject.transform.localPosition = localPosition20;
 		OppTeamFlag.controlIsEnabled = false;
-		charSize = checked((int)(OppTeamTxt.characterSize * CONTROLLER.MinScaleRatio));
+		charSize = (int)(OppTeamTxt.characterSize * CONTROLLER.MinScaleRatio);
 		OppTeamTxt.SetCharacterSize(charSize);
 		float x11 = OppTeamTxt.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		Vector3 localPosition21 = OppTeamTxt.gameObject.transform.localPosition;
@@ -215,7 +215,7 @@ public class GameOverView : MonoBehaviour
 		Vector3 localPosition22 = OppTeamTxt.gameObject.transform.localPosition;
 		localPosition22.y = y11;
 		OppTeamTxt.gameObject.transform.localPosition = localPosition22;
-		charSize = checked((int)(OppTeamScore.characterSize * CONTROLLER.MinScaleRatio));
+		charSize = (int)(OppTeamScore.characterSize * CONTROLLER.MinScaleRatio);
 		OppTeamScore.SetCharacterSize(charSize);
 		float x12 = OppTeamScore.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		Vector3 localPosition23 = OppTeamScore.gameObject.transform.localPosition;
@@ -225,7 +225,7 @@ public class GameOverView : MonoBehaviour
 		Vector3 localPosition24 = OppTeamScore.gameObject.transform.localPosition;
 		localPosition24.y = y12;
 		OppTeamScore.gameObject.transform.localPosition = localPosition24;
-		charSize = checked((int)(MatchResultTxt.characterSize * CONTROLLER.MinScaleRatio));
+		charSize = (int)(MatchResultTxt.characterSize * CONTROLLER.MinScaleRatio);
 		MatchResultTxt.SetCharacterSize(charSize);
 		float x13 = MatchResultTxt.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		Vector3 localPosition25 = MatchResultTxt.gameObject.transform.localPosition;
@@ -242,8 +242,8 @@ public class GameOverView : MonoBehaviour
 		GameOverView gameOverView = this;
 		// The flag art is picked by the toggle state named "State " plus the team index, so the
 		// state order must match the order of TeamList.
-		MyTeamFlag.SetToggleState(RuntimeServices.op_Addition("State ", CONTROLLER.myTeamIndex));
-		OppTeamFlag.SetToggleState(RuntimeServices.op_Addition("State ", CONTROLLER.opponentTeamIndex));
+		MyTeamFlag.SetToggleState("State " + CONTROLLER.myTeamIndex);
+		OppTeamFlag.SetToggleState("State " + CONTROLLER.opponentTeamIndex);
 		MyTeamName.Text = CONTROLLER.TeamList[CONTROLLER.myTeamIndex].teamName.ToUpper();
 		OppTeamTxt.Text = CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].teamName.ToUpper();
 		MyTeamScore.Text = gameOverView.GetScore(CONTROLLER.myTeamIndex);
@@ -261,7 +261,7 @@ public class GameOverView : MonoBehaviour
 		int wickets = CONTROLLER.TeamList[TeamID].currentMatchWickets;
 		int overs = CONTROLLER.TeamList[TeamID].currentMatchBalls / 6;
 		int balls = CONTROLLER.TeamList[TeamID].currentMatchBalls % 6;
-		return RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(runs, "/"), wickets), "\t"), " in "), overs), "."), balls), " Overs");
+		return runs + "/" + wickets + "\t" + " in " + overs + "." + balls + " Overs";
 	}
 
 	/// <summary>
@@ -286,13 +286,13 @@ public class GameOverView : MonoBehaviour
 			// player wins by 7 wickets.
 			if (CONTROLLER.meFirstBatting == 1)
 			{
-				MatchResultTxt.Text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("You WON the match", "\n"), " by "), checked(myScore - oppScore)), " runs");
-				result = RuntimeServices.op_Addition(RuntimeServices.op_Addition("You won by ", checked(myScore - oppScore)), " runs");
+				MatchResultTxt.Text = "You WON the match" + "\n" + " by " + (myScore - oppScore) + " runs";
+				result = "You won by " + (myScore - oppScore) + " runs";
 			}
 			else
 			{
-				MatchResultTxt.Text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("You WON the match", "\n"), " by "), checked(CONTROLLER.totalWickets - myWickets)), " wicket");
-				result = RuntimeServices.op_Addition(RuntimeServices.op_Addition("You won by ", checked(CONTROLLER.totalWickets - myWickets)), " wicket");
+				MatchResultTxt.Text = "You WON the match" + "\n" + " by " + (CONTROLLER.totalWickets - myWickets) + " wicket";
+				result = "You won by " + (CONTROLLER.totalWickets - myWickets) + " wicket";
 			}
 		}
 		else if (myScore < oppScore)
@@ -302,13 +302,13 @@ public class GameOverView : MonoBehaviour
 			// Otherwise the opponent chased and won by the wickets it had left.
 			if (CONTROLLER.meFirstBatting == 0)
 			{
-				MatchResultTxt.Text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(oppName, " WON the match"), "\n"), " by "), checked(oppScore - myScore)), " runs");
-				result = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(oppAbbrev, " won by "), checked(oppScore - myScore)), " runs");
+				MatchResultTxt.Text = oppName + " WON the match" + "\n" + " by " + (oppScore - myScore) + " runs";
+				result = oppAbbrev + " won by " + (oppScore - myScore) + " runs";
 			}
 			else
 			{
-				MatchResultTxt.Text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(oppName, " WON the match"), "\n"), " by "), checked(CONTROLLER.totalWickets - oppWickets)), " wicket");
-				result = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(oppAbbrev, " won by "), checked(CONTROLLER.totalWickets - oppWickets)), " wicket");
+				MatchResultTxt.Text = oppName + " WON the match" + "\n" + " by " + (CONTROLLER.totalWickets - oppWickets) + " wicket";
+				result = oppAbbrev + " won by " + (CONTROLLER.totalWickets - oppWickets) + " wicket";
 			}
 		}
 		else
@@ -316,7 +316,7 @@ public class GameOverView : MonoBehaviour
 			// A tie is recorded as gameWonBy 1. It therefore never counts toward WinCount and
 			// never posts a win, and in knockout stages it ends the tournament.
 			CONTROLLER.gameWonBy = 1;
-			MatchResultTxt.Text = RuntimeServices.op_Addition("\n", "Match was tie");
+			MatchResultTxt.Text = "\n" + "Match was tie";
 			result = "Match was tie";
 		}
 		// In tournament mode only the tournament messages are posted. The generic win post below
@@ -334,15 +334,15 @@ public class GameOverView : MonoBehaviour
 			string message = null;
 			if (pick == 0)
 			{
-				message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Great work! ", username), "'s team has won a World Cricket Championship match.");
+				message = "Great work! " + username + "'s team has won a World Cricket Championship match.";
 			}
 			else if (pick == 1)
 			{
-				message = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(username, "'s team just won a match in World Cricket Championship. Good game "), username), "!");
+				message = username + "'s team just won a match in World Cricket Championship. Good game " + username + "!";
 			}
 			else
 			{
-				message = RuntimeServices.op_Addition(username, "'s team is the winner of World Cricket Championship match. Well done!");
+				message = username + "'s team is the winner of World Cricket Championship match. Well done!";
 			}
 			gameOverView.FacebookUpdates(message);
 		}
@@ -368,7 +368,7 @@ public class GameOverView : MonoBehaviour
 				if (PlayerPrefs.HasKey("WinCount"))
 				{
 					int winCount = PlayerPrefs.GetInt("WinCount");
-					winCount = checked(winCount + 1);
+					winCount = winCount + 1;
 					PlayerPrefs.SetInt("WinCount", winCount);
 				}
 				else
@@ -384,7 +384,7 @@ public class GameOverView : MonoBehaviour
 			{
 				string results = PlayerPrefs.GetString("ResultStr");
 				// ResultStr keeps every league result in match order, joined with '|'.
-				results = RuntimeServices.op_Addition(RuntimeServices.op_Addition(results, "|"), result);
+				results = results + "|" + result;
 				PlayerPrefs.SetString("ResultStr", results);
 			}
 			else
@@ -393,7 +393,7 @@ public class GameOverView : MonoBehaviour
 			}
 			// GroupMatchID is advanced before the bounds check. After the last group match it
 			// equals MatchList.Length, and the league is then judged instead of continuing.
-			CONTROLLER.GroupMatchID = checked(CONTROLLER.GroupMatchID + 1);
+			CONTROLLER.GroupMatchID = CONTROLLER.GroupMatchID + 1;
 			if (CONTROLLER.GroupMatchID < CONTROLLER.TeamList[CONTROLLER.myTeamIndex].MatchList.Length)
 			{
 				if (CONTROLLER.gameWonBy == 0)
@@ -402,15 +402,15 @@ public class GameOverView : MonoBehaviour
 					string message = null;
 					if (pick == 0)
 					{
-						message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Bravo! ", username), "'s team has won a league match in World Cricket Championship.");
+						message = "Bravo! " + username + "'s team has won a league match in World Cricket Championship.";
 					}
 					else if (pick == 1)
 					{
-						message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Fantastic! ", username), "'s team is the undisputed winner of a league match in World Cricket Championship.");
+						message = "Fantastic! " + username + "'s team is the undisputed winner of a league match in World Cricket Championship.";
 					}
 					else
 					{
-						message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Congratulations ", username), "'s team on winning your league match in World Cricket Championship.");
+						message = "Congratulations " + username + "'s team on winning your league match in World Cricket Championship.";
 					}
 					gameOverView.FacebookUpdates(message);
 				}
@@ -446,11 +446,11 @@ public class GameOverView : MonoBehaviour
 				pick = UnityEngine.Random.Range(0, 2);
 				if (pick == 0)
 				{
-					message = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(username, " did it! "), username), "'s team is now in the quater finals of World Cricket Championship. Congratulation!");
+					message = username + " did it! " + username + "'s team is now in the quater finals of World Cricket Championship. Congratulation!";
 				}
 				else if (pick == 1)
 				{
-					message = RuntimeServices.op_Addition(username, "'s team is now in the quarter finals of World Cricket Championship. Dreams do come true.");
+					message = username + "'s team is now in the quarter finals of World Cricket Championship. Dreams do come true.";
 				}
 				gameOverView.FacebookUpdates(message);
 				// The league keys are cleared before the draw, so a reload after this point
@@ -472,11 +472,11 @@ public class GameOverView : MonoBehaviour
 				pick = UnityEngine.Random.Range(0, 2);
 				if (pick == 0)
 				{
-					message = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(username, " did it! "), username), "'s team is now in the semi finals of World Cricket Championship. Congratulation!");
+					message = username + " did it! " + username + "'s team is now in the semi finals of World Cricket Championship. Congratulation!";
 				}
 				else if (pick == 1)
 				{
-					message = RuntimeServices.op_Addition(username, "'s team is now in the semi finals of World Cricket Championship. Dreams do come true.");
+					message = username + "'s team is now in the semi finals of World Cricket Championship. Dreams do come true.";
 				}
 				gameOverView.FacebookUpdates(message);
 				gameOverView.PickNextRoundTeamList(0);
@@ -493,11 +493,11 @@ public class GameOverView : MonoBehaviour
 				pick = UnityEngine.Random.Range(0, 2);
 				if (pick == 0)
 				{
-					message = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(username, " did it! "), username), "'s team is now in the finals of World Cricket Championship. Congratulation!");
+					message = username + " did it! " + username + "'s team is now in the finals of World Cricket Championship. Congratulation!";
 				}
 				else if (pick == 1)
 				{
-					message = RuntimeServices.op_Addition(username, "'s team is now in the finals of World Cricket Championship. Dreams do come true.");
+					message = username + "'s team is now in the finals of World Cricket Championship. Dreams do come true.";
 				}
 				gameOverView.FacebookUpdates(message);
 				gameOverView.PickNextRoundTeamList(0);
@@ -514,18 +514,18 @@ public class GameOverView : MonoBehaviour
 				pick = UnityEngine.Random.Range(0, 3);
 				if (pick == 0)
 				{
-					message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("This is Fantastic! ", username), "'s team is the Champion of World Cricket Championship Tournament! It doesn't get better than this. Congratulations!");
+					message = "This is Fantastic! " + username + "'s team is the Champion of World Cricket Championship Tournament! It doesn't get better than this. Congratulations!";
 				}
 				else if (pick == 1)
 				{
-					message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Fantastic! It doesn't get better. ", username), "'s team just became the champion of World Cricket Championship.");
+					message = "Fantastic! It doesn't get better. " + username + "'s team just became the champion of World Cricket Championship.";
 				}
 				else
 				{
-					message = RuntimeServices.op_Addition(username, "'s team is the Champion of Champions in World Cricket Championship! Well done and Congratulations!");
+					message = username + "'s team is the Champion of Champions in World Cricket Championship! Well done and Congratulations!";
 				}
 				gameOverView.FacebookUpdates(message);
-				MatchResultTxt.Text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("CONGRAGULATIONS!", "\n"), "YOU HAVE WON "), "\n"), "THE TOURNAMENT");
+				MatchResultTxt.Text = "CONGRAGULATIONS!" + "\n" + "YOU HAVE WON " + "\n" + "THE TOURNAMENT";
 			}
 			// The tournament ends after the final whether it was won or lost.
 			gameOverView.TournamentCompleted();
@@ -583,12 +583,12 @@ public class GameOverView : MonoBehaviour
 	/// </summary>
 	private void PickQuaterFinalist(int totalWins)
 	{
-		int mySlot = checked(6 - totalWins);
+		int mySlot = 6 - totalWins;
 		int myRank = int.Parse(CONTROLLER.TeamList[CONTROLLER.myTeamIndex].rank);
 		string myGroup = CONTROLLER.TeamList[CONTROLLER.myTeamIndex].teamGroup;
 		UnityScript.Lang.Array groupA = new UnityScript.Lang.Array();
 		UnityScript.Lang.Array groupB = new UnityScript.Lang.Array();
-		for (int i = 0; i < CONTROLLER.TeamList.Length; i = checked(i + 1))
+		for (int i = 0; i < CONTROLLER.TeamList.Length; i++)
 		{
 			// The rank is stored as text, and int.Parse throws if it is not a number.
 			int rank = int.Parse(CONTROLLER.TeamList[i].rank);
@@ -629,7 +629,7 @@ public class GameOverView : MonoBehaviour
 		// Each pass takes one team from A and one from B. At the player's slot, the player goes
 		// into its own group's column and a random team fills the other column. Each group needs
 		// enough candidates for 4 draws.
-		for (int j = 0; j < 4; j = checked(j + 1))
+		for (int j = 0; j < 4; j++)
 		{
 			if (j == mySlot)
 			{
@@ -661,7 +661,7 @@ public class GameOverView : MonoBehaviour
 		UnityScript.Lang.Array fixtures = new UnityScript.Lang.Array();
 		// The fixture list interleaves the columns as A0|B0|A1|B1|... The stored string of team
 		// indices is the format that the semi-final step splits again.
-		for (int k = 0; k < groupB.length; k = checked(k + 1))
+		for (int k = 0; k < groupB.length; k++)
 		{
 			fixtures.Push(groupA[k]);
 			fixtures.Push(groupB[k]);
@@ -672,19 +672,19 @@ public class GameOverView : MonoBehaviour
 		int oppPosition = default(int);
 		if (myGroup == "A")
 		{
-			myPosition = checked(2 * mySlot);
+			myPosition = 2 * mySlot;
 		}
 		else
 		{
-			myPosition = checked(2 * mySlot + 1);
+			myPosition = 2 * mySlot + 1;
 		}
 		// Opponents mirror each other in the list, so the opponent sits at position 7 minus the
 		// player's position. For example, slot 1 in group B gives position 3 and an opponent at 4.
-		oppPosition = checked(8 - myPosition - 1);
+		oppPosition = 8 - myPosition - 1;
 		CONTROLLER.currentPageIndex = 11;
 		CONTROLLER.TournamentStage = 1;
 		// TournamentStage is saved as a string, while the positions are saved as ints.
-		PlayerPrefs.SetString("TournamentStage", RuntimeServices.op_Addition(string.Empty, CONTROLLER.TournamentStage));
+		PlayerPrefs.SetString("TournamentStage", string.Empty + CONTROLLER.TournamentStage);
 		PlayerPrefs.SetString("List", CONTROLLER.QuaterFinalList);
 		PlayerPrefs.SetInt("MyTeamPosition", myPosition);
 		PlayerPrefs.SetInt("OppTeamPosition", oppPosition);
@@ -705,17 +705,17 @@ public class GameOverView : MonoBehaviour
 		});
 		UnityScript.Lang.Array firstTeams = new UnityScript.Lang.Array();
 		UnityScript.Lang.Array secondTeams = new UnityScript.Lang.Array();
-		for (int i = 0; i < teams.Length / 2; i = checked(i + 1))
+		for (int i = 0; i < teams.Length / 2; i++)
 		{
-			index = checked(i * 2);
+			index = i * 2;
 			firstTeams.Push(int.Parse(teams[index]));
-			secondTeams.Push(int.Parse(teams[checked(index + 1)]));
+			secondTeams.Push(int.Parse(teams[index + 1]));
 		}
 		// Reversing the odd entries pairs list position p with 7 - p, matching the OppTeamPosition
 		// rule. For example, firstTeams[0] (position 0) meets secondTeams[0] (position 7).
 		secondTeams.Reverse();
 		UnityScript.Lang.Array winners = new UnityScript.Lang.Array();
-		for (int j = 0; j < 4; j = checked(j + 1))
+		for (int j = 0; j < 4; j++)
 		{
 			if (RuntimeServices.EqualityOperator(firstTeams[j], CONTROLLER.myTeamIndex))
 			{
@@ -743,10 +743,10 @@ public class GameOverView : MonoBehaviour
 		myPosition = mySlot;
 		// The semi-final list of 4 mirrors the same way: the opponent sits at position 3 minus the
 		// player's position.
-		oppPosition = checked(4 - myPosition - 1);
+		oppPosition = 4 - myPosition - 1;
 		CONTROLLER.currentPageIndex = 12;
 		CONTROLLER.TournamentStage = 2;
-		PlayerPrefs.SetString("TournamentStage", RuntimeServices.op_Addition(string.Empty, CONTROLLER.TournamentStage));
+		PlayerPrefs.SetString("TournamentStage", string.Empty + CONTROLLER.TournamentStage);
 		PlayerPrefs.SetString("List", CONTROLLER.SemiFinalList);
 		PlayerPrefs.SetInt("MyTeamPosition", myPosition);
 		PlayerPrefs.SetInt("OppTeamPosition", oppPosition);
@@ -767,15 +767,15 @@ public class GameOverView : MonoBehaviour
 		});
 		UnityScript.Lang.Array firstTeams = new UnityScript.Lang.Array();
 		UnityScript.Lang.Array secondTeams = new UnityScript.Lang.Array();
-		for (int i = 0; i < teams.Length / 2; i = checked(i + 1))
+		for (int i = 0; i < teams.Length / 2; i++)
 		{
-			index = checked(i * 2);
+			index = i * 2;
 			firstTeams.Push(int.Parse(teams[index]));
-			secondTeams.Push(int.Parse(teams[checked(index + 1)]));
+			secondTeams.Push(int.Parse(teams[index + 1]));
 		}
 		secondTeams.Reverse();
 		UnityScript.Lang.Array winners = new UnityScript.Lang.Array();
-		for (int j = 0; j < 2; j = checked(j + 1))
+		for (int j = 0; j < 2; j++)
 		{
 			if (RuntimeServices.EqualityOperator(firstTeams[j], CONTROLLER.myTeamIndex))
 			{
@@ -802,10 +802,10 @@ public class GameOverView : MonoBehaviour
 		int oppPosition = default(int);
 		myPosition = mySlot;
 		// With 2 finalists the opponent's position is 1 minus the player's position.
-		oppPosition = checked(2 - myPosition - 1);
+		oppPosition = 2 - myPosition - 1;
 		CONTROLLER.currentPageIndex = 13;
 		CONTROLLER.TournamentStage = 3;
-		PlayerPrefs.SetString("TournamentStage", RuntimeServices.op_Addition(string.Empty, CONTROLLER.TournamentStage));
+		PlayerPrefs.SetString("TournamentStage", string.Empty + CONTROLLER.TournamentStage);
 		PlayerPrefs.SetString("List", CONTROLLER.FinalList);
 		PlayerPrefs.SetInt("MyTeamPosition", myPosition);
 		PlayerPrefs.SetInt("OppTeamPosition", oppPosition);

@@ -218,10 +218,10 @@ public class GamePauseView : MonoBehaviour
 		// The flag toggle buttons hold one state per team, named "State " plus the team index; for
 		// example, index 3 selects the state "State 3". The scene's flag states must follow the
 		// order of CONTROLLER.TeamList.
-		toggleState = RuntimeServices.op_Addition("State ",(CONTROLLER.myTeamIndex));
+		toggleState = "State " + CONTROLLER.myTeamIndex;
 		// set my team flag state
 		MyTeamFlag.SetToggleState(toggleState);
-		toggleState = RuntimeServices.op_Addition("State ",(CONTROLLER.opponentTeamIndex));
+		toggleState = "State " + CONTROLLER.opponentTeamIndex;
 		// set MyOpponentTeam Flag
 		OppTeamFlag.SetToggleState(toggleState);
 		//set my team and name
@@ -231,7 +231,7 @@ public class GamePauseView : MonoBehaviour
 		//set Team Score
 		TeamName.Text = CONTROLLER.BattingTeamName.ToUpper();
 		// Builds text such as "120/3 in 15.2" from the strings GameModel keeps.
-		ScoreTxt.Text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameModel.ScoreStr,(" in ")),GameModel.OversStr);
+		ScoreTxt.Text = GameModel.ScoreStr + " in " + GameModel.OversStr;
 	}
 	
 	public virtual void menuClicked(IUIObject Control)

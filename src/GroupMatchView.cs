@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -271,7 +270,7 @@ public class GroupMatchView : MonoBehaviour
 		
 		// Flag toggle states are named "State <team index>", so each flag button needs one state
 		// per team in TeamList, in the same order.
-		StateID = RuntimeServices.op_Addition("State ", CONTROLLER.myTeamIndex);
+		StateID = "State " + CONTROLLER.myTeamIndex;
 		MyTeamFlag.controlIsEnabled	= false;
 		MyTeamFlag.SetToggleState(StateID);
 		MyTeamName.Text = CONTROLLER.TeamList[CONTROLLER.myTeamIndex].teamName.ToUpper();
@@ -308,7 +307,7 @@ public class GroupMatchView : MonoBehaviour
 			}
 			
 			// Uses the same "State <team index>" naming as the player's flag.
-			StateID = RuntimeServices.op_Addition("State ", OppTeamID);
+			StateID = "State " + OppTeamID;
 			OppTeams[i].TeamFlag.controlIsEnabled = false;
 			OppTeams[i].TeamFlag.SetToggleState(StateID);
 			OppTeams[i].TeamName.Text = CONTROLLER.TeamList[OppTeamID].teamName.ToUpper();

@@ -17,7 +17,7 @@ public class MainMenuController
 	{
 		UIButton button = Control as UIButton;
 		// Values outside 0 to 5, or a control that is not a UIButton, are silently ignored.
-		if (button != null) if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 0)) MenuModel.instance.QuickPlay(); else if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 1)) MenuModel.instance.TournamentPlay(); else if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 2)) MenuModel.instance.ControlMenu(); else if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 3)) MenuModel.instance.HelpMenu(); else if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 4)) MenuModel.instance.QuitMenu(); else if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 5)) MenuModel.instance.BuyFullVersion();
+		if (button != null) if (RuntimeServices.EqualityOperator(button.Data, 0)) MenuModel.instance.QuickPlay(); else if (RuntimeServices.EqualityOperator(button.Data, 1)) MenuModel.instance.TournamentPlay(); else if (RuntimeServices.EqualityOperator(button.Data, 2)) MenuModel.instance.ControlMenu(); else if (RuntimeServices.EqualityOperator(button.Data, 3)) MenuModel.instance.HelpMenu(); else if (RuntimeServices.EqualityOperator(button.Data, 4)) MenuModel.instance.QuitMenu(); else if (RuntimeServices.EqualityOperator(button.Data, 5)) MenuModel.instance.BuyFullVersion();
 	}
 
 	public virtual void ARSelected(IUIObject Control)

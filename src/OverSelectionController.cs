@@ -18,7 +18,7 @@ public class OverSelectionController
 		UIButton button = Control as UIButton;
 		if (button != null)
 		{
-			CONTROLLER.oversSelectedIndex = RuntimeServices.UnboxInt32(((AutoSpriteControlBase)button).Data);
+			CONTROLLER.oversSelectedIndex = RuntimeServices.UnboxInt32(button.Data);
 			MenuModel.instance.OversSelected();
 		}
 	}

@@ -16,19 +16,19 @@ public class QuickPlayController
 	public virtual void LeftArrowSelected(IUIObject Control)
 	{
 		UIButton button = Control as UIButton;
-		if (button != null) if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 0))
+		if (button != null) if (RuntimeServices.EqualityOperator(button.Data, 0))
 		{
-			CONTROLLER.myTeamIndex = checked(CONTROLLER.myTeamIndex - 1);
+			CONTROLLER.myTeamIndex = CONTROLLER.myTeamIndex - 1;
 			// One extra step skips over the team already taken by the other side, so both indices
 			// never end up equal after a single step.
-			if (CONTROLLER.myTeamIndex == CONTROLLER.opponentTeamIndex) CONTROLLER.myTeamIndex = checked(CONTROLLER.myTeamIndex - 1);
+			if (CONTROLLER.myTeamIndex == CONTROLLER.opponentTeamIndex) CONTROLLER.myTeamIndex = CONTROLLER.myTeamIndex - 1;
 		}
-		else if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 1))
+		else if (RuntimeServices.EqualityOperator(button.Data, 1))
 		{
-			CONTROLLER.opponentTeamIndex = checked(CONTROLLER.opponentTeamIndex - 1);
-			if (CONTROLLER.myTeamIndex == CONTROLLER.opponentTeamIndex) CONTROLLER.opponentTeamIndex = checked(CONTROLLER.opponentTeamIndex - 1);
+			CONTROLLER.opponentTeamIndex = CONTROLLER.opponentTeamIndex - 1;
+			if (CONTROLLER.myTeamIndex == CONTROLLER.opponentTeamIndex) CONTROLLER.opponentTeamIndex = CONTROLLER.opponentTeamIndex - 1;
 		}
-		else if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 2)) CONTROLLER.oversSelectedIndex = checked(CONTROLLER.oversSelectedIndex - 1);
+		else if (RuntimeServices.EqualityOperator(button.Data, 2)) CONTROLLER.oversSelectedIndex = CONTROLLER.oversSelectedIndex - 1;
 		// Runs even when the sender is not a button, so the display refreshes either way.
 		MenuModel.instance.UpdateQuickPlay();
 	}
@@ -39,18 +39,18 @@ public class QuickPlayController
 	public virtual void RightArrowSelected(IUIObject Control)
 	{
 		UIButton button = Control as UIButton;
-		if (button != null) if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 0))
+		if (button != null) if (RuntimeServices.EqualityOperator(button.Data, 0))
 		{
-			CONTROLLER.myTeamIndex = checked(CONTROLLER.myTeamIndex + 1);
-			if (CONTROLLER.myTeamIndex == CONTROLLER.opponentTeamIndex) CONTROLLER.myTeamIndex = checked(CONTROLLER.myTeamIndex + 1);
+			CONTROLLER.myTeamIndex = CONTROLLER.myTeamIndex + 1;
+			if (CONTROLLER.myTeamIndex == CONTROLLER.opponentTeamIndex) CONTROLLER.myTeamIndex = CONTROLLER.myTeamIndex + 1;
 		}
-		else if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 1))
+		else if (RuntimeServices.EqualityOperator(button.Data, 1))
 		{
 			// checked arithmetic throws on int overflow rather than wrapping.
-			CONTROLLER.opponentTeamIndex = checked(CONTROLLER.opponentTeamIndex + 1);
-			if (CONTROLLER.myTeamIndex == CONTROLLER.opponentTeamIndex) CONTROLLER.opponentTeamIndex = checked(CONTROLLER.opponentTeamIndex + 1);
+			CONTROLLER.opponentTeamIndex = CONTROLLER.opponentTeamIndex + 1;
+			if (CONTROLLER.myTeamIndex == CONTROLLER.opponentTeamIndex) CONTROLLER.opponentTeamIndex = CONTROLLER.opponentTeamIndex + 1;
 		}
-		else if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 2)) CONTROLLER.oversSelectedIndex = checked(CONTROLLER.oversSelectedIndex + 1);
+		else if (RuntimeServices.EqualityOperator(button.Data, 2)) CONTROLLER.oversSelectedIndex = CONTROLLER.oversSelectedIndex + 1;
 		MenuModel.instance.UpdateQuickPlay();
 	}
 

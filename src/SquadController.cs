@@ -15,7 +15,7 @@ public class SquadController
 	public virtual void BtnClicked(IUIObject Control)
 	{
 		UIButton button = Control as UIButton;
-		if (button != null) if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 0)) MenuModel.instance.BackFromSquad(); else if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 1)) MenuModel.instance.ContinueFromSquad();
+		if (button != null) if (RuntimeServices.EqualityOperator(button.Data, 0)) MenuModel.instance.BackFromSquad(); else if (RuntimeServices.EqualityOperator(button.Data, 1)) MenuModel.instance.ContinueFromSquad();
 	}
 
 	public virtual void Main()

@@ -16,7 +16,7 @@ public class TournamentController
 	public virtual void _MenuSelected(IUIObject Control)
 	{
 		UIButton button = Control as UIButton;
-		if (button != null) if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 0)) MenuModel.instance.ContinueTournament(); else if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 1)) MenuModel.instance.NewTournament(); else if (RuntimeServices.EqualityOperator(((AutoSpriteControlBase)button).Data, 2)) MenuModel.instance.BackFromTournament();
+		if (button != null) if (RuntimeServices.EqualityOperator(button.Data, 0)) MenuModel.instance.ContinueTournament(); else if (RuntimeServices.EqualityOperator(button.Data, 1)) MenuModel.instance.NewTournament(); else if (RuntimeServices.EqualityOperator(button.Data, 2)) MenuModel.instance.BackFromTournament();
 	}
 
 	public virtual void Main()

@@ -253,7 +253,7 @@ public class TutorialModeView : MonoBehaviour {
 		// offButtonMethod is registered here once; PageLayout running again would register it
 		// again.
 		offBtn.SetValueChangedDelegate (new EZValueChangedDelegate (this.offButtonMethod));
-		((AutoSpriteControlBase)offBtn).Hide (true);
+		offBtn.Hide (true);
 		// Key icons follow the same scaling rule as the panels, applied to the icon's own game
 		// object.
 		scaledWidth = this.SkeySpeed.width * CONTROLLER.MinScaleRatio;

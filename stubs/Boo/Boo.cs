@@ -7,9 +7,6 @@ namespace Boo.Lang.Runtime
 {
     public static class RuntimeServices
     {
-        public static string op_Addition(string lhs, string rhs) => string.Concat(lhs, rhs);
-        public static string op_Addition(string lhs, object rhs) => string.Concat(lhs, rhs);
-        public static string op_Addition(object lhs, string rhs) => string.Concat(lhs, rhs);
 
         private static bool IsNumber(object o) =>
             o is sbyte || o is byte || o is short || o is ushort || o is int || o is uint || o is long || o is ulong ||
