@@ -18,7 +18,7 @@ public class BowlControlView : MonoBehaviour
 	private UIStateToggleBtn topStateToggleBtn;
 	private TutorialModeView tutorialAnimation;
 	private GameObject tutorialGO;
-	private bool flag = true;
+	private bool tutorialOn = true;
 	private GroundController GC;
 	public GameObject BallGO;
 	public UIStateToggleBtn blocker;
@@ -239,7 +239,7 @@ public class BowlControlView : MonoBehaviour
 		else
 		{
 			counter = 1;
-			if (flag == true)
+			if (tutorialOn == true)
 				tutorialAnimation.StartCoroutine(tutorialAnimation.BowlingTut(1));
 			// The player stops the meter via LockSpeed, which cancels this repeating call; without
 			// that it runs every 0.05 seconds indefinitely.
@@ -343,7 +343,7 @@ public class BowlControlView : MonoBehaviour
 		{
 			endAngle = -60;
 			InitAngleOMeter();
-			if(CONTROLLER.BowlingTeamIndex == CONTROLLER.myTeamIndex && flag == true)
+			if(CONTROLLER.BowlingTeamIndex == CONTROLLER.myTeamIndex && tutorialOn == true)
 			{
 				tutorialAnimation.StartCoroutine(tutorialAnimation.BowlingTut(2));
 			}
@@ -352,7 +352,7 @@ public class BowlControlView : MonoBehaviour
 		{
 			endAngle = 60;
 			InitAngleOMeter();
-			if(CONTROLLER.BowlingTeamIndex == CONTROLLER.myTeamIndex && flag == true)
+			if(CONTROLLER.BowlingTeamIndex == CONTROLLER.myTeamIndex && tutorialOn == true)
 			{
 				tutorialAnimation.StartCoroutine(tutorialAnimation.BowlingTut(2));
 			}
@@ -488,12 +488,12 @@ public class BowlControlView : MonoBehaviour
 	//TutorialOn
 	public virtual void BowlingTutorialOn()
 	{
-		flag = true;
+		tutorialOn = true;
 	}
 	
 	public virtual void BowlingTutorialOff()
 	{
-		flag = false;
+		tutorialOn = false;
 		GCFlag = true;
 	}
 	
@@ -509,13 +509,13 @@ public class BowlControlView : MonoBehaviour
 			GCballReleased = GC.ballReleased;
 			GCcounter = GC.counter;
 			//0.SpeedOMeter if false hide tutorial
-			if(flag == false)
+			if(tutorialOn == false)
 			{
 				tutorialAnimation.StartCoroutine(tutorialAnimation.BowlingTut(4));
 				mainFlag = 1;
 			}
 			//true tutorail
-			else if(flag==true)
+			else if(tutorialOn==true)
 			{
 				if(mainFlag == 1)
 				{
@@ -541,15 +541,15 @@ public class BowlControlView : MonoBehaviour
 					mainFlag = 0;
 				}
 				
-				if(counter == 4 && flag == true)
+				if(counter == 4 && tutorialOn == true)
 				{
 					counter = 1;
 				}
-				else if(counter == 5 && flag == true)
+				else if(counter == 5 && tutorialOn == true)
 				{
 					counter = 2;
 				}
-				else if(counter == 6 && flag == true)
+				else if(counter == 6 && tutorialOn == true)
 				{
 					counter = 3;
 				}

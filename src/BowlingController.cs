@@ -111,13 +111,11 @@ public class BowlingController : MonoBehaviour
         var ballPos = transform.position;
         ballPos.y = projectileHeight;
         transform.position = ballPos;
-        var num2 = transform.position.x + moveX;
         var ballPos2 = transform.position;
-        ballPos2.x = num2;
+        ballPos2.x = transform.position.x + moveX;
         transform.position = ballPos2;
-        var num4 = transform.position.z + moveZ;
         var ballPos3 = transform.position;
-        ballPos3.z = num4;
+        ballPos3.z = transform.position.z + moveZ;
         transform.position = ballPos3;
         ballProjectileAngle += ballProjectileAnglePerSecond * Time.deltaTime;
         // The ball reaches the ground at 360, so the arc restarts at 180. Each bounce is then 10%
@@ -175,13 +173,11 @@ public class BowlingController : MonoBehaviour
             bowlerRunningSpeed = bowlerRunupMaxSpeed;
         var moveX = Mathf.Cos(bowlingAngle * DEG2RAD) * bowlerRunningSpeed * Time.deltaTime;
         var moveZ = Mathf.Sin(bowlingAngle * DEG2RAD) * bowlerRunningSpeed * Time.deltaTime;
-        var num = bowler.transform.position.x + moveX;
         var bowlerPos = bowler.transform.position;
-        bowlerPos.x = num;
+        bowlerPos.x = bowler.transform.position.x + moveX;
         bowler.transform.position = bowlerPos;
-        var num3 = bowler.transform.position.z + moveZ;
         var bowlerPos2 = bowler.transform.position;
-        bowlerPos2.z = num3;
+        bowlerPos2.z = bowler.transform.position.z + moveZ;
         bowler.transform.position = bowlerPos2;
         var ballReleaseLength = (bowler.transform.position - bowlerBallReleasePointGO.transform.position).magnitude;
         // The ball is released within 0.33 units of the release point. Parameters are computed
@@ -204,13 +200,11 @@ public class BowlingController : MonoBehaviour
             bowlerRunningSpeed = 0;
         var moveX = Mathf.Cos(bowlingAngle * DEG2RAD) * bowlerRunningSpeed * Time.deltaTime;
         var moveZ = Mathf.Sin(bowlingAngle * DEG2RAD) * bowlerRunningSpeed * Time.deltaTime;
-        var num = bowler.transform.position.x + moveX;
         var bowlerPos = bowler.transform.position;
-        bowlerPos.x = num;
+        bowlerPos.x = bowler.transform.position.x + moveX;
         bowler.transform.position = bowlerPos;
-        var num3 = bowler.transform.position.z + moveZ;
         var bowlerPos2 = bowler.transform.position;
-        bowlerPos2.z = num3;
+        bowlerPos2.z = bowler.transform.position.z + moveZ;
         bowler.transform.position = bowlerPos2;
         var releaseToFinalStayLength = (bowler.transform.position - bowlerFinalStayPointGO.transform.position).magnitude;
         if (!(releaseToFinalStayLength >= 0.33f))

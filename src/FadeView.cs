@@ -57,10 +57,10 @@ public class FadeView : MonoBehaviour
 		else
 		{
 			gameObject.transform.localPosition = CONTROLLER.SHOWPOS;
-			float z;
 			Vector3 v3 = gameObject.transform.localPosition;
 			// Forces the shown overlay to z = 1 whatever depth SHOWPOS holds.
-			v3.z = z = 1;
+			v3.z = 1;
+
 			gameObject.transform.localPosition = v3;
 		}
 	}

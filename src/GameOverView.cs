@@ -76,9 +76,9 @@ public class GameOverView : MonoBehaviour
 	{
 		UIButton button = null;
 		UIStateToggleBtn toggleBtn = null;
-		float width = default(float);
-		float height = default(float);
-		int charSize = default(int);
+		float width = 0;
+		float height = 0;
+		int charSize = 0;
 		toggleBtn = (UIStateToggleBtn)GameOverBG.GetComponent("UIStateToggleBtn");
 		width = toggleBtn.width * CONTROLLER.MinScaleRatio;
 		height = toggleBtn.height * CONTROLLER.MinScaleRatio;
@@ -433,7 +433,7 @@ public class GameOverView : MonoBehaviour
 	private void CheckQualificationForNextRound()
 	{
 		GameOverView gameOverView = this;
-		int pick = default(int);
+		int pick = 0;
 		string message = null;
 		if (CONTROLLER.TournamentStage == 0)
 		{
@@ -607,7 +607,7 @@ public class GameOverView : MonoBehaviour
 				}
 			}
 		}
-		int removeIndex = default(int);
+		int removeIndex = 0;
 		if (myGroup == "A")
 		{
 			// When the player's team is ranked below 8, one random team from its own group is
@@ -625,7 +625,7 @@ public class GameOverView : MonoBehaviour
 		}
 		UnityScript.Lang.Array drawA = new UnityScript.Lang.Array();
 		UnityScript.Lang.Array drawB = new UnityScript.Lang.Array();
-		int pick = default(int);
+		int pick = 0;
 		// Each pass takes one team from A and one from B. At the player's slot, the player goes
 		// into its own group's column and a random team fills the other column. Each group needs
 		// enough candidates for 4 draws.
@@ -668,8 +668,8 @@ public class GameOverView : MonoBehaviour
 		}
 		string listStr = fixtures.Join("|");
 		CONTROLLER.QuaterFinalList = listStr;
-		int myPosition = default(int);
-		int oppPosition = default(int);
+		int myPosition = 0;
+		int oppPosition = 0;
 		if (myGroup == "A")
 		{
 			myPosition = 2 * mySlot;
@@ -697,8 +697,8 @@ public class GameOverView : MonoBehaviour
 	private void PickSemiFinalist()
 	{
 		string savedList = PlayerPrefs.GetString("List");
-		int index = default(int);
-		int mySlot = default(int);
+		int index = 0;
+		int mySlot = 0;
 		string[] teams = savedList.Split(new char[1]
 		{
 			"|"[0]
@@ -738,8 +738,8 @@ public class GameOverView : MonoBehaviour
 		}
 		string listStr = winners.Join("|");
 		CONTROLLER.SemiFinalList = listStr;
-		int myPosition = default(int);
-		int oppPosition = default(int);
+		int myPosition = 0;
+		int oppPosition = 0;
 		myPosition = mySlot;
 		// The semi-final list of 4 mirrors the same way: the opponent sits at position 3 minus the
 		// player's position.
@@ -759,8 +759,8 @@ public class GameOverView : MonoBehaviour
 	private void PickFinalist()
 	{
 		string savedList = PlayerPrefs.GetString("List");
-		int index = default(int);
-		int mySlot = default(int);
+		int index = 0;
+		int mySlot = 0;
 		string[] teams = savedList.Split(new char[1]
 		{
 			"|"[0]
@@ -798,8 +798,8 @@ public class GameOverView : MonoBehaviour
 		}
 		string listStr = winners.Join("|");
 		CONTROLLER.FinalList = listStr;
-		int myPosition = default(int);
-		int oppPosition = default(int);
+		int myPosition = 0;
+		int oppPosition = 0;
 		myPosition = mySlot;
 		// With 2 finalists the opponent's position is 1 minus the player's position.
 		oppPosition = 2 - myPosition - 1;
@@ -822,9 +822,8 @@ public class GameOverView : MonoBehaviour
 	/// </summary>
 	public void Hide(bool @bool)
 	{
-		bool flag = default(bool);
-		flag = true;
-		if (flag == @bool)
+		if (@bool == true)
+
 		{
 			gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 			return;

@@ -42,10 +42,10 @@ public class GamePauseView : MonoBehaviour
 	{
 		UIButton objAsUIbutton = null;
 		UIStateToggleBtn objAsStateToggleBtn = null;
-		float width = default(float);
-		float height = default(float);
-		int tempInt = default(int);
-		int i = default(int);
+		float width = 0;
+		float height = 0;
+		int tempInt = 0;
+		int i = 0;
 		// set properties for PauseBG
 		objAsStateToggleBtn = (UIStateToggleBtn)PauseBG.GetComponent("UIStateToggleBtn");
 		// Every size and position in this method is multiplied by MinScaleRatio in place, so
@@ -55,35 +55,35 @@ public class GamePauseView : MonoBehaviour
 		height = objAsStateToggleBtn.height * CONTROLLER.MinScaleRatio;
 		objAsStateToggleBtn.SetSize(width,height);
 		//localposx
-		PauseBG.transform.localPosition = new Vector3((float)(PauseBG.transform.localPosition.x*CONTROLLER.MinScaleRatio), PauseBG.transform.localPosition.y, PauseBG.transform.localPosition.z);
+		PauseBG.transform.localPosition = new Vector3(PauseBG.transform.localPosition.x*CONTROLLER.MinScaleRatio, PauseBG.transform.localPosition.y, PauseBG.transform.localPosition.z);
 		//localposy
-		PauseBG.transform.localPosition = new Vector3(PauseBG.transform.localPosition.x,(float)(PauseBG.transform.localPosition.y*CONTROLLER.MinScaleRatio), PauseBG.transform.localPosition.z);
+		PauseBG.transform.localPosition = new Vector3(PauseBG.transform.localPosition.x,PauseBG.transform.localPosition.y*CONTROLLER.MinScaleRatio, PauseBG.transform.localPosition.z);
 		// set properties for TitleTxt
 		tempInt = (int)(TitleTxt.characterSize*CONTROLLER.MinScaleRatio);
 		// Character size is cut down to an int, so small sizes lose precision; for example, 15 ×
 		// 0.75 = 11.25 becomes 11.
 		TitleTxt.SetCharacterSize(tempInt);
 		//localposx
-		TitleTxt.gameObject.transform.localPosition = new Vector3((float)(TitleTxt.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio), TitleTxt.gameObject.transform.localPosition.y, TitleTxt.gameObject.transform.localPosition.z);
+		TitleTxt.gameObject.transform.localPosition = new Vector3(TitleTxt.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio, TitleTxt.gameObject.transform.localPosition.y, TitleTxt.gameObject.transform.localPosition.z);
 		//localposy
-		TitleTxt.gameObject.transform.localPosition = new Vector3(TitleTxt.gameObject.transform.localPosition.x,(float)(TitleTxt.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio), TitleTxt.gameObject.transform.localPosition.z);
+		TitleTxt.gameObject.transform.localPosition = new Vector3(TitleTxt.gameObject.transform.localPosition.x,TitleTxt.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio, TitleTxt.gameObject.transform.localPosition.z);
 		// set properties for MyTeamBG
 		objAsStateToggleBtn = (UIStateToggleBtn)MyTeamBG.GetComponent("UIStateToggleBtn");
 		width = objAsStateToggleBtn.width * CONTROLLER.MinScaleRatio;
 		height = objAsStateToggleBtn.height * CONTROLLER.MinScaleRatio;
 		objAsStateToggleBtn.SetSize(width,height);
 		//localposx
-		MyTeamBG.transform.localPosition = new Vector3((float)(MyTeamBG.transform.localPosition.x*CONTROLLER.MinScaleRatio), MyTeamBG.transform.localPosition.y, MyTeamBG.transform.localPosition.z);
+		MyTeamBG.transform.localPosition = new Vector3(MyTeamBG.transform.localPosition.x*CONTROLLER.MinScaleRatio, MyTeamBG.transform.localPosition.y, MyTeamBG.transform.localPosition.z);
 		//localposy
-		MyTeamBG.transform.localPosition = new Vector3(MyTeamBG.transform.localPosition.x,(float)(MyTeamBG.transform.localPosition.y*CONTROLLER.MinScaleRatio), MyTeamBG.transform.localPosition.z);
+		MyTeamBG.transform.localPosition = new Vector3(MyTeamBG.transform.localPosition.x,MyTeamBG.transform.localPosition.y*CONTROLLER.MinScaleRatio, MyTeamBG.transform.localPosition.z);
 		// set properties for MyTeamFlag
 		width = MyTeamFlag.width * CONTROLLER.MinScaleRatio;
 		height = MyTeamFlag.height * CONTROLLER.MinScaleRatio;
 		MyTeamFlag.SetSize(width,height);
 		//localposx
-		MyTeamFlag.gameObject.transform.localPosition = new Vector3((float)(MyTeamFlag.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio), MyTeamFlag.gameObject.transform.localPosition.y, MyTeamFlag.gameObject.transform.localPosition.z);
+		MyTeamFlag.gameObject.transform.localPosition = new Vector3(MyTeamFlag.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio, MyTeamFlag.gameObject.transform.localPosition.y, MyTeamFlag.gameObject.transform.localPosition.z);
 		//localposy
-		MyTeamFlag.gameObject.transform.localPosition = new Vector3(MyTeamFlag.gameObject.transform.localPosition.x,(float)(MyTeamFlag.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio), MyTeamFlag.gameObject.transform.localPosition.z);
+		MyTeamFlag.gameObject.transform.localPosition = new Vector3(MyTeamFlag.gameObject.transform.localPosition.x,MyTeamFlag.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio, MyTeamFlag.gameObject.transform.localPosition.z);
 		// The flags only show a team and are not clickable; the opponent flag is treated the same
 		// way.
 		MyTeamFlag.controlIsEnabled = false;
@@ -91,57 +91,57 @@ public class GamePauseView : MonoBehaviour
 		tempInt = (int)(MyTeamName.characterSize*CONTROLLER.MinScaleRatio);
 		MyTeamName.SetCharacterSize(tempInt);
 		//localposx
-		MyTeamName.gameObject.transform.localPosition = new Vector3((float)(MyTeamName.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio), MyTeamName.gameObject.transform.localPosition.y, MyTeamName.gameObject.transform.localPosition.z);
+		MyTeamName.gameObject.transform.localPosition = new Vector3(MyTeamName.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio, MyTeamName.gameObject.transform.localPosition.y, MyTeamName.gameObject.transform.localPosition.z);
 		//localposy
-		MyTeamName.gameObject.transform.localPosition = new Vector3(MyTeamName.gameObject.transform.localPosition.x,(float)(MyTeamName.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio), MyTeamName.gameObject.transform.localPosition.z);
+		MyTeamName.gameObject.transform.localPosition = new Vector3(MyTeamName.gameObject.transform.localPosition.x,MyTeamName.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio, MyTeamName.gameObject.transform.localPosition.z);
 		// set properties for OppTeamBG
 		objAsStateToggleBtn = (UIStateToggleBtn)OppTeamBG.GetComponent("UIStateToggleBtn");
 		width = objAsStateToggleBtn.width * CONTROLLER.MinScaleRatio;
 		height = objAsStateToggleBtn.height * CONTROLLER.MinScaleRatio;
 		objAsStateToggleBtn.SetSize(width,height);
 		//localposx
-		OppTeamBG.transform.localPosition = new Vector3((float)(OppTeamBG.transform.localPosition.x*CONTROLLER.MinScaleRatio), OppTeamBG.transform.localPosition.y, OppTeamBG.transform.localPosition.z);
+		OppTeamBG.transform.localPosition = new Vector3(OppTeamBG.transform.localPosition.x*CONTROLLER.MinScaleRatio, OppTeamBG.transform.localPosition.y, OppTeamBG.transform.localPosition.z);
 		//localposy
-		OppTeamBG.transform.localPosition = new Vector3(OppTeamBG.transform.localPosition.x,(float)(OppTeamBG.transform.localPosition.y*CONTROLLER.MinScaleRatio), OppTeamBG.transform.localPosition.z);
+		OppTeamBG.transform.localPosition = new Vector3(OppTeamBG.transform.localPosition.x,OppTeamBG.transform.localPosition.y*CONTROLLER.MinScaleRatio, OppTeamBG.transform.localPosition.z);
 		// set properties for OppTeamFlag
 		width = OppTeamFlag.width * CONTROLLER.MinScaleRatio;
 		height = OppTeamFlag.height * CONTROLLER.MinScaleRatio;
 		OppTeamFlag.SetSize(width,height);
 		//localposx
-		OppTeamFlag.gameObject.transform.localPosition = new Vector3((float)(OppTeamFlag.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio), OppTeamFlag.gameObject.transform.localPosition.y, OppTeamFlag.gameObject.transform.localPosition.z);
+		OppTeamFlag.gameObject.transform.localPosition = new Vector3(OppTeamFlag.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio, OppTeamFlag.gameObject.transform.localPosition.y, OppTeamFlag.gameObject.transform.localPosition.z);
 		//localposy
-		OppTeamFlag.gameObject.transform.localPosition = new Vector3(OppTeamFlag.gameObject.transform.localPosition.x,(float)(OppTeamFlag.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio), OppTeamFlag.gameObject.transform.localPosition.z);
+		OppTeamFlag.gameObject.transform.localPosition = new Vector3(OppTeamFlag.gameObject.transform.localPosition.x,OppTeamFlag.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio, OppTeamFlag.gameObject.transform.localPosition.z);
 		OppTeamFlag.controlIsEnabled = false;
 		// set properties for OppTeamTxt
 		tempInt = (int)(OppTeamTxt.characterSize*CONTROLLER.MinScaleRatio);
 		OppTeamTxt.SetCharacterSize(tempInt);
 		//localposx
-		OppTeamTxt.gameObject.transform.localPosition = new Vector3((float)(OppTeamTxt.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio), OppTeamTxt.gameObject.transform.localPosition.y, OppTeamTxt.gameObject.transform.localPosition.z);
+		OppTeamTxt.gameObject.transform.localPosition = new Vector3(OppTeamTxt.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio, OppTeamTxt.gameObject.transform.localPosition.y, OppTeamTxt.gameObject.transform.localPosition.z);
 		//localposy
-		OppTeamTxt.gameObject.transform.localPosition = new Vector3(OppTeamTxt.gameObject.transform.localPosition.x,(float)(OppTeamTxt.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio), OppTeamTxt.gameObject.transform.localPosition.z);
+		OppTeamTxt.gameObject.transform.localPosition = new Vector3(OppTeamTxt.gameObject.transform.localPosition.x,OppTeamTxt.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio, OppTeamTxt.gameObject.transform.localPosition.z);
 		// set properties for TeamName
 		tempInt = (int)(TeamName.characterSize*CONTROLLER.MinScaleRatio);
 		TeamName.SetCharacterSize(tempInt);
 		//localposx
-		TeamName.gameObject.transform.localPosition = new Vector3((float)(TeamName.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio), TeamName.gameObject.transform.localPosition.y, TeamName.gameObject.transform.localPosition.z);
+		TeamName.gameObject.transform.localPosition = new Vector3(TeamName.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio, TeamName.gameObject.transform.localPosition.y, TeamName.gameObject.transform.localPosition.z);
 		//localposy
-		TeamName.gameObject.transform.localPosition = new Vector3(TeamName.gameObject.transform.localPosition.x,(float)(TeamName.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio), TeamName.gameObject.transform.localPosition.z);
+		TeamName.gameObject.transform.localPosition = new Vector3(TeamName.gameObject.transform.localPosition.x,TeamName.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio, TeamName.gameObject.transform.localPosition.z);
 		// set properties for ScoreTxt
 		tempInt = (int)(ScoreTxt.characterSize*CONTROLLER.MinScaleRatio);
 		ScoreTxt.SetCharacterSize(tempInt);
 		//localposx
-		ScoreTxt.gameObject.transform.localPosition = new Vector3((float)(ScoreTxt.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio), ScoreTxt.gameObject.transform.localPosition.y, ScoreTxt.gameObject.transform.localPosition.z);
+		ScoreTxt.gameObject.transform.localPosition = new Vector3(ScoreTxt.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio, ScoreTxt.gameObject.transform.localPosition.y, ScoreTxt.gameObject.transform.localPosition.z);
 		//localposy
-		ScoreTxt.gameObject.transform.localPosition = new Vector3(ScoreTxt.gameObject.transform.localPosition.x,(float)(ScoreTxt.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio), ScoreTxt.gameObject.transform.localPosition.z);
+		ScoreTxt.gameObject.transform.localPosition = new Vector3(ScoreTxt.gameObject.transform.localPosition.x,ScoreTxt.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio, ScoreTxt.gameObject.transform.localPosition.z);
 		// set properties for TeamInfoBG
 		objAsStateToggleBtn = (UIStateToggleBtn)TeamInfoBG.GetComponent("UIStateToggleBtn");
 		width = objAsStateToggleBtn.width * CONTROLLER.MinScaleRatio;
 		height = objAsStateToggleBtn.height * CONTROLLER.MinScaleRatio;
 		objAsStateToggleBtn.SetSize(width,height);
 		//localposx
-		TeamInfoBG.transform.localPosition = new Vector3((float)(TeamInfoBG.transform.localPosition.x*CONTROLLER.MinScaleRatio), TeamInfoBG.transform.localPosition.y, TeamInfoBG.transform.localPosition.z);
+		TeamInfoBG.transform.localPosition = new Vector3(TeamInfoBG.transform.localPosition.x*CONTROLLER.MinScaleRatio, TeamInfoBG.transform.localPosition.y, TeamInfoBG.transform.localPosition.z);
 		//localposy
-		TeamInfoBG.transform.localPosition = new Vector3(TeamInfoBG.transform.localPosition.x,(float)(TeamInfoBG.transform.localPosition.y*CONTROLLER.MinScaleRatio), TeamInfoBG.transform.localPosition.z);
+		TeamInfoBG.transform.localPosition = new Vector3(TeamInfoBG.transform.localPosition.x,TeamInfoBG.transform.localPosition.y*CONTROLLER.MinScaleRatio, TeamInfoBG.transform.localPosition.z);
 		// set properties for NavigationBtns
 		for(i=0; i<NavigationBtns.Length; i++)
 		{
@@ -157,16 +157,16 @@ public class GamePauseView : MonoBehaviour
 			objAsUIbutton.Data = i;
 			objAsUIbutton.SetValueChangedDelegate(menuClicked);
 			//localposx
-			NavigationBtns[i].transform.localPosition = new Vector3((float)(NavigationBtns[i].transform.localPosition.x*CONTROLLER.MinScaleRatio), NavigationBtns[i].transform.localPosition.y, NavigationBtns[i].transform.localPosition.z);
+			NavigationBtns[i].transform.localPosition = new Vector3(NavigationBtns[i].transform.localPosition.x*CONTROLLER.MinScaleRatio, NavigationBtns[i].transform.localPosition.y, NavigationBtns[i].transform.localPosition.z);
 			//localposy
-			NavigationBtns[i].transform.localPosition = new Vector3(NavigationBtns[i].transform.localPosition.x,(float)(NavigationBtns[i].transform.localPosition.y*CONTROLLER.MinScaleRatio), NavigationBtns[i].transform.localPosition.z);
+			NavigationBtns[i].transform.localPosition = new Vector3(NavigationBtns[i].transform.localPosition.x,NavigationBtns[i].transform.localPosition.y*CONTROLLER.MinScaleRatio, NavigationBtns[i].transform.localPosition.z);
 			// set properties for NavigationTxts
 			tempInt = (int)(NavigationTxts[i].characterSize*CONTROLLER.MinScaleRatio);
 			NavigationTxts[i].SetCharacterSize(tempInt);
 			//localposx
-			NavigationTxts[i].gameObject.transform.localPosition = new Vector3((float)(NavigationTxts[i].gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio), NavigationTxts[i].gameObject.transform.localPosition.y, NavigationTxts[i].gameObject.transform.localPosition.z);
+			NavigationTxts[i].gameObject.transform.localPosition = new Vector3(NavigationTxts[i].gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio, NavigationTxts[i].gameObject.transform.localPosition.y, NavigationTxts[i].gameObject.transform.localPosition.z);
 			//localposy
-			NavigationTxts[i].gameObject.transform.localPosition = new Vector3(NavigationTxts[i].gameObject.transform.localPosition.x,(float)(NavigationTxts[i].gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio), NavigationTxts[i].gameObject.transform.localPosition.z);
+			NavigationTxts[i].gameObject.transform.localPosition = new Vector3(NavigationTxts[i].gameObject.transform.localPosition.x,NavigationTxts[i].gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio, NavigationTxts[i].gameObject.transform.localPosition.z);
 		}
 		//SET CHECK BOX
 		width = CheckBox.width * CONTROLLER.MinScaleRatio;
@@ -174,15 +174,15 @@ public class GamePauseView : MonoBehaviour
 		CheckBox.SetSize(width, height);
 		CheckBox.SetValueChangedDelegate(AutoUpdateDisabled);
 		//localposx
-		CheckBox.gameObject.transform.localPosition = new Vector3((float)(CheckBox.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio), CheckBox.gameObject.transform.localPosition.y, CheckBox.gameObject.transform.localPosition.z);
+		CheckBox.gameObject.transform.localPosition = new Vector3(CheckBox.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio, CheckBox.gameObject.transform.localPosition.y, CheckBox.gameObject.transform.localPosition.z);
 		//localposy
-		CheckBox.gameObject.transform.localPosition = new Vector3(CheckBox.gameObject.transform.localPosition.x,(float)(CheckBox.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio), CheckBox.gameObject.transform.localPosition.z);
+		CheckBox.gameObject.transform.localPosition = new Vector3(CheckBox.gameObject.transform.localPosition.x,CheckBox.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio, CheckBox.gameObject.transform.localPosition.z);
 		tempInt = (int)(CheckBoxText.characterSize*CONTROLLER.MinScaleRatio);
 		CheckBoxText.SetCharacterSize(tempInt);
 		//localposx
-		CheckBoxText.gameObject.transform.localPosition = new Vector3((float)(CheckBoxText.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio), CheckBoxText.gameObject.transform.localPosition.y, CheckBoxText.gameObject.transform.localPosition.z);
+		CheckBoxText.gameObject.transform.localPosition = new Vector3(CheckBoxText.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio, CheckBoxText.gameObject.transform.localPosition.y, CheckBoxText.gameObject.transform.localPosition.z);
 		//localposy
-		CheckBoxText.gameObject.transform.localPosition = new Vector3(CheckBoxText.gameObject.transform.localPosition.x,(float)(CheckBoxText.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio), CheckBoxText.gameObject.transform.localPosition.z);
+		CheckBoxText.gameObject.transform.localPosition = new Vector3(CheckBoxText.gameObject.transform.localPosition.x,CheckBoxText.gameObject.transform.localPosition.y*CONTROLLER.MinScaleRatio, CheckBoxText.gameObject.transform.localPosition.z);
 		// The label is set before the check so that the text is only kept when posting is on.
 		CheckBoxText.Text = "Enable Facebook auto updates";
 		// When posting is off at layout time, the box is hidden and its label is blanked, so it
@@ -196,11 +196,9 @@ public class GamePauseView : MonoBehaviour
 	
 	public virtual void AutoUpdateDisabled(IUIObject Control)
 	{
-		bool state = true;
-		UIStateToggleBtn obj = Control as UIStateToggleBtn;
 		// The box flips CONTROLLER.postToFB and sets the box's look to match, so the visual state
 		// follows the stored flag rather than EZ GUI's own toggle order.
-		if(CONTROLLER.postToFB == state)
+		if(CONTROLLER.postToFB == true)
 		{
 			CheckBox.SetToggleState("Disabled");
 			CONTROLLER.postToFB = false;
@@ -239,19 +237,19 @@ public class GamePauseView : MonoBehaviour
 		// Every button hides the pause view first, so the scorecard and control screens open with
 		// this view already out of the way and must call Hide(false) to bring it back.
 		Hide(true);
-		UIButton obj = Control as UIButton;
+		UIButton button = Control as UIButton;
 		// A sender that is not a UIButton does nothing beyond the Hide(true) above, so the view
 		// stays hidden with the game still paused.
-		if(obj != null)
-		if(RuntimeServices.EqualityOperator(obj.Data, (0)))
+		if(button != null)
+		if(RuntimeServices.EqualityOperator(button.Data, 0))
 			GameModel.instance.GamePaused(false);
-		else if(RuntimeServices.EqualityOperator(obj.Data, (1)))
+		else if(RuntimeServices.EqualityOperator(button.Data, 1))
 			GameModel.instance.ShowBattingScoreCard();
-		else if(RuntimeServices.EqualityOperator(obj.Data, (2)))
+		else if(RuntimeServices.EqualityOperator(button.Data, 2))
 			GameModel.instance.ShowBowlingScoreCard();
-		else if(RuntimeServices.EqualityOperator(obj.Data, (3)))
+		else if(RuntimeServices.EqualityOperator(button.Data, 3))
 			GameModel.instance.ShowControl(true);
-		else if(RuntimeServices.EqualityOperator(obj.Data, (4)))
+		else if(RuntimeServices.EqualityOperator(button.Data, 4))
 		{
 			// The ad is hidden on quit only when CONTROLLER.CanShowAd is false; when it is true,
 			// whatever ad Hide(false) showed is left up.

@@ -450,7 +450,7 @@ public partial class GroundController : MonoBehaviour{
 			if(canMakeShot == touchInput && batsmanTriggeredShot == false){
 				batsmanTriggeredShot = true;	
 				powerShot = powerKeyDown;
-				float currentBatsmanAlignment = default(float);
+				float currentBatsmanAlignment = 0;
 				if(currentBatsmanHand == "right"){
 					// Alignment is how far the batsman stepped from his start, less the ball's
 					// crease-line x. It is mirrored for left-handers so a positive value means the

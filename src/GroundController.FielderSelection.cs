@@ -12,15 +12,15 @@ public partial class GroundController : MonoBehaviour
 	public virtual void SetActiveFielders()
 	{
 		float activeAngleLimit = 25;
-		float angleDiff = default(float);
+		float angleDiff = 0;
 		// Starts high so the first fielder who can beat the ball to the catching spot is always
 		// taken as the catcher.
 		float shortestCatchTime = 100;
-		int fielderIndex = default(int);
+		int fielderIndex = 0;
 		fielderToCatchTheBall = null;
 		activeFielderNumber.Clear();
 		activeFielderAction.Clear();
-		float angle = default(float);
+		float angle = 0;
 		fielderIndex = 1;
 		for (; fielderIndex <= noOfFielders; fielderIndex = fielderIndex + 1)
 		{
@@ -190,7 +190,7 @@ public partial class GroundController : MonoBehaviour
 	/// </summary>
 	public virtual void makeFieldersToCelebrate(GameObject fielderToAvoid)
 	{
-		int index = default(int);
+		int index = 0;
 		GameObject fielderObject = null;
 		index = 1;
 		for (; index <= noOfFielders; index = index + 1)

@@ -34,7 +34,6 @@ public class QuickPlayView : MonoBehaviour
 	/// </summary>
 	public void PageLayout()
 	{
-		bool flag=true;
 		UIButton button;
 		UIStateToggleBtn toggleBtn;
 		float w;
@@ -137,7 +136,8 @@ public class QuickPlayView : MonoBehaviour
 		if(!CONTROLLER.isFreeVersion || !CONTROLLER.buyFullVersion)
 			toggleBtn.Hide(true);
 		// In the free version the overs row is locked in both directions.
-		if(CONTROLLER.isFreeVersion == flag)
+		if(CONTROLLER.isFreeVersion == true)
+
 		{
 			RightArrowBtns[2].controlIsEnabled = false;
 			LeftArrowBtns[2].controlIsEnabled = false;

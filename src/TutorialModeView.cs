@@ -368,61 +368,61 @@ public class TutorialModeView : MonoBehaviour {
 		// 1025 the left edge term is -512. With width 1024 and a panel 200 wide, x = -512 - 100 =
 		// -612: the panel's right edge sits exactly on the left screen edge, out of view.
 		// BowlingTut compares against this same expression to tell that the handle is parked.
-		float speedHandleX = (float)((0 - Screen.width) / 2) - (float)this.BGBowlingSpeed.width / 2f;
+		float speedHandleX = (0 - Screen.width) / 2 - this.BGBowlingSpeed.width / 2f;
 		localPosition = this.MovementHandleSpeed.gameObject.transform.position;
 		localPosition.x = speedHandleX;
 		this.MovementHandleSpeed.gameObject.transform.position = localPosition;
 		// Simplifies to height/2 - panelHeight/2 - 20, which puts the panel's top 20 units below
 		// the top of the screen. With height 768 and panel height 100, y = 384 - 50 - 20 = 314.
-		float speedHandleY = (float)((0 - Screen.height) / 2) + ((float)Screen.height - ((float)this.BGBowlingSpeed.height / 2f + 20f));
+		float speedHandleY = (0 - Screen.height) / 2 + (Screen.height - (this.BGBowlingSpeed.height / 2f + 20f));
 		localPosition = this.MovementHandleSpeed.gameObject.transform.position;
 		localPosition.y = speedHandleY;
 		this.MovementHandleSpeed.gameObject.transform.position = localPosition;
-		float spinHandleX = (float)((0 - Screen.width) / 2) - (float)this.BGBowlingSpin.width / 2f;
+		float spinHandleX = (0 - Screen.width) / 2 - this.BGBowlingSpin.width / 2f;
 		localPosition = this.MovementHandleSpin.gameObject.transform.position;
 		localPosition.x = spinHandleX;
 		this.MovementHandleSpin.gameObject.transform.position = localPosition;
-		float spinHandleY = (float)((0 - Screen.height) / 2) + ((float)Screen.height - ((float)this.BGBowlingSpin.height / 2f + 20f));
+		float spinHandleY = (0 - Screen.height) / 2 + (Screen.height - (this.BGBowlingSpin.height / 2f + 20f));
 		localPosition = this.MovementHandleSpin.gameObject.transform.position;
 		localPosition.y = spinHandleY;
 		this.MovementHandleSpin.gameObject.transform.position = localPosition;
-		float positionHandleX = (float)((0 - Screen.width) / 2) - (float)this.BGBowlingPosition.width / 2f;
+		float positionHandleX = (0 - Screen.width) / 2 - this.BGBowlingPosition.width / 2f;
 		localPosition = this.MovementHandlePosition.gameObject.transform.position;
 		localPosition.x = positionHandleX;
 		this.MovementHandlePosition.gameObject.transform.position = localPosition;
 		// Same as the speed and spin handles but with a 10 unit top margin instead of 20.
-		float positionHandleY = (float)((0 - Screen.height) / 2) + ((float)Screen.height - ((float)this.BGBowlingPosition.height / 2f + 10f));
+		float positionHandleY = (0 - Screen.height) / 2 + (Screen.height - (this.BGBowlingPosition.height / 2f + 10f));
 		localPosition = this.MovementHandlePosition.gameObject.transform.position;
 		localPosition.y = positionHandleY;
 		this.MovementHandlePosition.gameObject.transform.position = localPosition;
 		// Places the batting panel's bottom edge on the top screen edge so it starts above the
 		// view. With height 768 and panel height 100, y = 384 + 50 = 434. BattingTut slides it
 		// down from here.
-		float batPositionHandleY = (float)(Screen.height / 2) + (float)this.BGBattingPosition.height / 2f;
+		float batPositionHandleY = Screen.height / 2 + this.BGBattingPosition.height / 2f;
 		localPosition = this.Bat_MovementHandlePosition.gameObject.transform.position;
 		localPosition.y = batPositionHandleY;
 		this.Bat_MovementHandlePosition.gameObject.transform.position = localPosition;
 		// Simplifies to -width/2 + panelWidth/2 + 50, so the panel's left edge is 50 units in from
 		// the left side. With width 1024 and panel width 200, x = -512 + 100 + 50 = -362.
-		float batPositionHandleX = (float)(Screen.width / 2) - ((float)Screen.width - ((float)this.BGBattingPosition.width / 2f + 50f));
+		float batPositionHandleX = Screen.width / 2 - (Screen.width - (this.BGBattingPosition.width / 2f + 50f));
 		localPosition = this.Bat_MovementHandlePosition.gameObject.transform.position;
 		localPosition.x = batPositionHandleX;
 		this.Bat_MovementHandlePosition.gameObject.transform.position = localPosition;
-		float batAngleHandleY = (float)(Screen.height / 2) + (float)this.BGBattingAngle.height / 2f;
+		float batAngleHandleY = Screen.height / 2 + this.BGBattingAngle.height / 2f;
 		localPosition = this.Bat_MovementHandleAngle.gameObject.transform.position;
 		localPosition.y = batAngleHandleY;
 		this.Bat_MovementHandleAngle.gameObject.transform.position = localPosition;
-		float batAngleHandleX = (float)(Screen.width / 2) - ((float)Screen.width - ((float)this.BGBattingAngle.width / 2f + 50f));
+		float batAngleHandleX = Screen.width / 2 - (Screen.width - (this.BGBattingAngle.width / 2f + 50f));
 		localPosition = this.Bat_MovementHandleAngle.gameObject.transform.position;
 		localPosition.x = batAngleHandleX;
 		this.Bat_MovementHandleAngle.gameObject.transform.position = localPosition;
-		float batRunHandleY = (float)(Screen.height / 2) + (float)this.BGBattingRun.height / 2f;
+		float batRunHandleY = Screen.height / 2 + this.BGBattingRun.height / 2f;
 		localPosition = this.Bat_MovementHandleRun.gameObject.transform.position;
 		localPosition.y = batRunHandleY;
 		this.Bat_MovementHandleRun.gameObject.transform.position = localPosition;
 		// Uses the run panel's height, not its width, with a 150 unit offset. With width 1024 and
 		// run panel height 80, x = -512 + 40 + 150 = -322.
-		float batRunHandleX = (float)(Screen.width / 2) - ((float)Screen.width - ((float)this.BGBattingRun.height / 2f + 150f));
+		float batRunHandleX = Screen.width / 2 - (Screen.width - (this.BGBattingRun.height / 2f + 150f));
 		localPosition = this.Bat_MovementHandleRun.gameObject.transform.position;
 		localPosition.x = batRunHandleX;
 		this.Bat_MovementHandleRun.gameObject.transform.position = localPosition;
@@ -430,18 +430,18 @@ public class TutorialModeView : MonoBehaviour {
 		// BattingTut slide it in.
 		int offSwitchX = Screen.width / 2 + 75;
 		localPosition = this.TutorialOffSwitch.gameObject.transform.position;
-		localPosition.x = (float)offSwitchX;
+		localPosition.x = offSwitchX;
 		this.TutorialOffSwitch.gameObject.transform.position = localPosition;
 		// Simplifies to -height/2 + 45, 45 units above the bottom edge. With height 768, y = 384 -
 		// 723 = -339.
 		int offSwitchY = Screen.height / 2 - (Screen.height - 45);
 		localPosition = this.TutorialOffSwitch.gameObject.transform.position;
-		localPosition.y = (float)offSwitchY;
+		localPosition.y = offSwitchY;
 		this.TutorialOffSwitch.gameObject.transform.position = localPosition;
 		// The cast to int truncates, so sizes round down: 18 x 0.7 = 12.6 becomes 12. Small sizes
 		// with a small ratio can reach 0.
-		charSize = (int)((float)this.SpeedTxt1.characterSize * CONTROLLER.MinScaleRatio);
-		this.SpeedTxt1.SetCharacterSize ((float)charSize);
+		charSize = (int)(this.SpeedTxt1.characterSize * CONTROLLER.MinScaleRatio);
+		this.SpeedTxt1.SetCharacterSize (charSize);
 		// Text positions are scaled like the panels so each text stays on its panel after the
 		// panel was scaled.
 		float speedTxt1X = this.SpeedTxt1.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
@@ -452,8 +452,8 @@ public class TutorialModeView : MonoBehaviour {
 		localPosition = this.SpeedTxt1.gameObject.transform.localPosition;
 		localPosition.y = speedTxt1Y;
 		this.SpeedTxt1.gameObject.transform.localPosition = localPosition;
-		charSize = (int)((float)this.SpeedTxt2.characterSize * CONTROLLER.MinScaleRatio);
-		this.SpeedTxt2.SetCharacterSize ((float)charSize);
+		charSize = (int)(this.SpeedTxt2.characterSize * CONTROLLER.MinScaleRatio);
+		this.SpeedTxt2.SetCharacterSize (charSize);
 		float speedTxt2X = this.SpeedTxt2.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		localPosition = this.SpeedTxt2.gameObject.transform.localPosition;
 		localPosition.x = speedTxt2X;
@@ -462,8 +462,8 @@ public class TutorialModeView : MonoBehaviour {
 		localPosition = this.SpeedTxt2.gameObject.transform.localPosition;
 		localPosition.y = speedTxt2Y;
 		this.SpeedTxt2.gameObject.transform.localPosition = localPosition;
-		charSize = (int)((float)this.SpinTxt1.characterSize * CONTROLLER.MinScaleRatio);
-		this.SpinTxt1.SetCharacterSize ((float)charSize);
+		charSize = (int)(this.SpinTxt1.characterSize * CONTROLLER.MinScaleRatio);
+		this.SpinTxt1.SetCharacterSize (charSize);
 		float spinTxt1X = this.SpinTxt1.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		localPosition = this.SpinTxt1.gameObject.transform.localPosition;
 		localPosition.x = spinTxt1X;
@@ -472,8 +472,8 @@ public class TutorialModeView : MonoBehaviour {
 		localPosition = this.SpinTxt1.gameObject.transform.localPosition;
 		localPosition.y = spinTxt1Y;
 		this.SpinTxt1.gameObject.transform.localPosition = localPosition;
-		charSize = (int)((float)this.SpinTxt2.characterSize * CONTROLLER.MinScaleRatio);
-		this.SpinTxt2.SetCharacterSize ((float)charSize);
+		charSize = (int)(this.SpinTxt2.characterSize * CONTROLLER.MinScaleRatio);
+		this.SpinTxt2.SetCharacterSize (charSize);
 		float spinTxt2X = this.SpinTxt2.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		localPosition = this.SpinTxt2.gameObject.transform.localPosition;
 		localPosition.x = spinTxt2X;
@@ -482,8 +482,8 @@ public class TutorialModeView : MonoBehaviour {
 		localPosition = this.SpinTxt2.gameObject.transform.localPosition;
 		localPosition.y = spinTxt2Y;
 		this.SpinTxt2.gameObject.transform.localPosition = localPosition;
-		charSize = (int)((float)this.PositionTxt1.characterSize * CONTROLLER.MinScaleRatio);
-		this.PositionTxt1.SetCharacterSize ((float)charSize);
+		charSize = (int)(this.PositionTxt1.characterSize * CONTROLLER.MinScaleRatio);
+		this.PositionTxt1.SetCharacterSize (charSize);
 		float positionTxt1X = this.PositionTxt1.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		localPosition = this.PositionTxt1.gameObject.transform.localPosition;
 		localPosition.x = positionTxt1X;
@@ -492,8 +492,8 @@ public class TutorialModeView : MonoBehaviour {
 		localPosition = this.PositionTxt1.gameObject.transform.localPosition;
 		localPosition.y = positionTxt1Y;
 		this.PositionTxt1.gameObject.transform.localPosition = localPosition;
-		charSize = (int)((float)this.PositionTxt2.characterSize * CONTROLLER.MinScaleRatio);
-		this.PositionTxt2.SetCharacterSize ((float)charSize);
+		charSize = (int)(this.PositionTxt2.characterSize * CONTROLLER.MinScaleRatio);
+		this.PositionTxt2.SetCharacterSize (charSize);
 		float positionTxt2X = this.PositionTxt2.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		localPosition = this.PositionTxt2.gameObject.transform.localPosition;
 		localPosition.x = positionTxt2X;
@@ -502,8 +502,8 @@ public class TutorialModeView : MonoBehaviour {
 		localPosition = this.PositionTxt2.gameObject.transform.localPosition;
 		localPosition.y = positionTxt2Y;
 		this.PositionTxt2.gameObject.transform.localPosition = localPosition;
-		charSize = (int)((float)this.AngleTxt1.characterSize * CONTROLLER.MinScaleRatio);
-		this.AngleTxt1.SetCharacterSize ((float)charSize);
+		charSize = (int)(this.AngleTxt1.characterSize * CONTROLLER.MinScaleRatio);
+		this.AngleTxt1.SetCharacterSize (charSize);
 		float angleTxt1X = this.AngleTxt1.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		localPosition = this.AngleTxt1.gameObject.transform.localPosition;
 		localPosition.x = angleTxt1X;
@@ -512,8 +512,8 @@ public class TutorialModeView : MonoBehaviour {
 		localPosition = this.AngleTxt1.gameObject.transform.localPosition;
 		localPosition.y = angleTxt1Y;
 		this.AngleTxt1.gameObject.transform.localPosition = localPosition;
-		charSize = (int)((float)this.AngleTxt2.characterSize * CONTROLLER.MinScaleRatio);
-		this.AngleTxt2.SetCharacterSize ((float)charSize);
+		charSize = (int)(this.AngleTxt2.characterSize * CONTROLLER.MinScaleRatio);
+		this.AngleTxt2.SetCharacterSize (charSize);
 		float angleTxt2X = this.AngleTxt2.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		localPosition = this.AngleTxt2.gameObject.transform.localPosition;
 		localPosition.x = angleTxt2X;
@@ -522,8 +522,8 @@ public class TutorialModeView : MonoBehaviour {
 		localPosition = this.AngleTxt2.gameObject.transform.localPosition;
 		localPosition.y = angleTxt2Y;
 		this.AngleTxt2.gameObject.transform.localPosition = localPosition;
-		charSize = (int)((float)this.AngleTxt3.characterSize * CONTROLLER.MinScaleRatio);
-		this.AngleTxt3.SetCharacterSize ((float)charSize);
+		charSize = (int)(this.AngleTxt3.characterSize * CONTROLLER.MinScaleRatio);
+		this.AngleTxt3.SetCharacterSize (charSize);
 		float angleTxt3X = this.AngleTxt3.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		localPosition = this.AngleTxt3.gameObject.transform.localPosition;
 		localPosition.x = angleTxt3X;
@@ -532,8 +532,8 @@ public class TutorialModeView : MonoBehaviour {
 		localPosition = this.AngleTxt3.gameObject.transform.localPosition;
 		localPosition.y = angleTxt3Y;
 		this.AngleTxt3.gameObject.transform.localPosition = localPosition;
-		charSize = (int)((float)this.BattingPositionTxt1.characterSize * CONTROLLER.MinScaleRatio);
-		this.BattingPositionTxt1.SetCharacterSize ((float)charSize);
+		charSize = (int)(this.BattingPositionTxt1.characterSize * CONTROLLER.MinScaleRatio);
+		this.BattingPositionTxt1.SetCharacterSize (charSize);
 		float battingPositionTxt1X = this.BattingPositionTxt1.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		localPosition = this.BattingPositionTxt1.gameObject.transform.localPosition;
 		localPosition.x = battingPositionTxt1X;
@@ -542,8 +542,8 @@ public class TutorialModeView : MonoBehaviour {
 		localPosition = this.BattingPositionTxt1.gameObject.transform.localPosition;
 		localPosition.y = battingPositionTxt1Y;
 		this.BattingPositionTxt1.gameObject.transform.localPosition = localPosition;
-		charSize = (int)((float)this.RunTxt1.characterSize * CONTROLLER.MinScaleRatio);
-		this.RunTxt1.SetCharacterSize ((float)charSize);
+		charSize = (int)(this.RunTxt1.characterSize * CONTROLLER.MinScaleRatio);
+		this.RunTxt1.SetCharacterSize (charSize);
 		float runTxt1X = this.RunTxt1.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		localPosition = this.RunTxt1.gameObject.transform.localPosition;
 		localPosition.x = runTxt1X;
@@ -586,24 +586,24 @@ public class TutorialModeView : MonoBehaviour {
 			// Slides the off switch from its parked spot to 110 scaled units left of the right
 			// screen edge. With width 1024 and ratio 0.75, x = 512 - 82.5 = 429.5.
 			this.newPos2 = this.TutorialOffSwitch.transform.position;
-			this.newPos2.x = (float)(Screen.width / 2) - 110f * CONTROLLER.MinScaleRatio;
+			this.newPos2.x = Screen.width / 2 - 110f * CONTROLLER.MinScaleRatio;
 			this.newPos2.y = this.TutorialOffSwitch.transform.position.y;
 			this.newPos2.z = this.TutorialOffSwitch.transform.position.z;
 			iTween.MoveTo (this.TutorialOffSwitch, this.newPos2, 0.1f);
 			this.position1 = this.MovementHandleSpeed.transform.position.x;
-			this.handle1 = (float)((0 - Screen.width) / 2) - (float)this.BGBowlingSpeed.width / 2f;
+			this.handle1 = (0 - Screen.width) / 2 - this.BGBowlingSpeed.width / 2f;
 			// The return spot is recorded only when the handle sits exactly at its parked x. If it
 			// is elsewhere, for example still mid tween, oldPos1 keeps its earlier value, which is
 			// the zero vector if it was never set.
 			if (this.position1 == this.handle1) {
-				this.oldPos1.x = (float)((0 - Screen.width) / 2) - (float)this.BGBowlingSpeed.width / 2f;
+				this.oldPos1.x = (0 - Screen.width) / 2 - this.BGBowlingSpeed.width / 2f;
 				this.oldPos1.y = this.MovementHandleSpeed.transform.position.y;
 				this.oldPos1.z = this.MovementHandleSpeed.transform.position.z;
 			}
 			this.newPos = this.MovementHandleSpeed.transform.position;
 			// The slide target mirrors the parked x: with width 1024 and panel width 200, -512 +
 			// 100 = -412, so the panel's left edge lands on the screen's left edge.
-			this.newPos.x = (float)((0 - Screen.width) / 2) + (float)this.BGBowlingSpeed.width / 2f;
+			this.newPos.x = (0 - Screen.width) / 2 + this.BGBowlingSpeed.width / 2f;
 			iTween.MoveTo (this.MovementHandleSpeed, this.newPos, 0.1f);
 			// Waits 0.2 seconds, twice the 0.1 second tween, so the slide has finished before flag
 			// is updated.
@@ -619,14 +619,14 @@ public class TutorialModeView : MonoBehaviour {
 				yield return new WaitForSeconds (0.2f);
 			}
 			this.position2 = this.MovementHandleSpin.transform.position.x;
-			this.handle2 = (float)((0 - Screen.width) / 2) - (float)this.BGBowlingSpin.width / 2f;
+			this.handle2 = (0 - Screen.width) / 2 - this.BGBowlingSpin.width / 2f;
 			if (this.position2 == this.handle2) {
-				this.oldPos2.x = (float)((0 - Screen.width) / 2) - (float)this.BGBowlingSpin.width / 2f;
+				this.oldPos2.x = (0 - Screen.width) / 2 - this.BGBowlingSpin.width / 2f;
 				this.oldPos2.y = this.MovementHandleSpin.transform.position.y;
 				this.oldPos2.z = this.MovementHandleSpin.transform.position.z;
 			}
 			this.newPos = this.MovementHandleSpin.transform.position;
-			this.newPos.x = (float)((0 - Screen.width) / 2) + (float)this.BGBowlingSpin.width / 2f;
+			this.newPos.x = (0 - Screen.width) / 2 + this.BGBowlingSpin.width / 2f;
 			iTween.MoveTo (this.MovementHandleSpin, this.newPos, 0.1f);
 			yield return new WaitForSeconds (0.2f);
 			this.flag = 2;
@@ -645,14 +645,14 @@ public class TutorialModeView : MonoBehaviour {
 			// Same parked-position check and slide as the speed and spin cases, for the position
 			// panel and oldPos3.
 			this.position3 = this.MovementHandlePosition.transform.position.x;
-			this.handle3 = (float)((0 - Screen.width) / 2) - (float)this.BGBowlingPosition.width / 2f;
+			this.handle3 = (0 - Screen.width) / 2 - this.BGBowlingPosition.width / 2f;
 			if (this.position3 == this.handle3) {
-				this.oldPos3.x = (float)((0 - Screen.width) / 2) - (float)this.BGBowlingPosition.width / 2f;
+				this.oldPos3.x = (0 - Screen.width) / 2 - this.BGBowlingPosition.width / 2f;
 				this.oldPos3.y = this.MovementHandlePosition.transform.position.y;
 				this.oldPos3.z = this.MovementHandlePosition.transform.position.z;
 			}
 			this.newPos = this.MovementHandlePosition.transform.position;
-			this.newPos.x = (float)((0 - Screen.width) / 2) + (float)this.BGBowlingPosition.width / 2f;
+			this.newPos.x = (0 - Screen.width) / 2 + this.BGBowlingPosition.width / 2f;
 			iTween.MoveTo (this.MovementHandlePosition, this.newPos, 0.1f);
 			yield return new WaitForSeconds (0.2f);
 			this.flag = 3;
@@ -690,7 +690,7 @@ public class TutorialModeView : MonoBehaviour {
 			this.newPos2 = this.TutorialOffSwitch.transform.position;
 			// Brings the off switch to 100 scaled units left of the right edge, 10 units less
 			// inset than in the bowling tutorial.
-			this.newPos2.x = (float)(Screen.width / 2) - 100f * CONTROLLER.MinScaleRatio;
+			this.newPos2.x = Screen.width / 2 - 100f * CONTROLLER.MinScaleRatio;
 			this.newPos2.y = this.TutorialOffSwitch.transform.position.y;
 			this.newPos2.z = this.TutorialOffSwitch.transform.position.z;
 			iTween.MoveTo (this.TutorialOffSwitch, this.newPos2, 0.1f);
@@ -705,7 +705,7 @@ public class TutorialModeView : MonoBehaviour {
 			this.newPos = this.Bat_MovementHandlePosition.transform.position;
 			// Lowers the panel so its target center is 68 scaled units below the top edge. With
 			// height 768 and ratio 0.75, y = 384 - 51 = 333.
-			this.newPos.y = (float)(Screen.height / 2) - 68f * CONTROLLER.MinScaleRatio;
+			this.newPos.y = Screen.height / 2 - 68f * CONTROLLER.MinScaleRatio;
 			iTween.MoveTo (this.Bat_MovementHandlePosition, this.newPos, 0.1f);
 			this.flag2 = 1;
 			break;
@@ -717,7 +717,7 @@ public class TutorialModeView : MonoBehaviour {
 			}
 			this.oldPos5 = this.Bat_MovementHandleAngle.transform.position;
 			this.newPos = this.Bat_MovementHandleAngle.transform.position;
-			this.newPos.y = (float)(Screen.height / 2) - 68f * CONTROLLER.MinScaleRatio;
+			this.newPos.y = Screen.height / 2 - 68f * CONTROLLER.MinScaleRatio;
 			iTween.MoveTo (this.Bat_MovementHandleAngle, this.newPos, 0.1f);
 			this.flag2 = 2;
 			break;
@@ -730,7 +730,7 @@ public class TutorialModeView : MonoBehaviour {
 			this.newPos = this.Bat_MovementHandleRun.transform.position;
 			// The run panel comes down less far than the others, 46 scaled units below the top
 			// edge. With height 768 and ratio 0.75, y = 384 - 34.5 = 349.5.
-			this.newPos.y = (float)(Screen.height / 2) - 46f * CONTROLLER.MinScaleRatio;
+			this.newPos.y = Screen.height / 2 - 46f * CONTROLLER.MinScaleRatio;
 			iTween.MoveTo (this.Bat_MovementHandleRun, this.newPos, 0.1f);
 			this.flag2 = 3;
 			break;
@@ -791,8 +791,8 @@ public class TutorialModeView : MonoBehaviour {
 	/// </summary>
 	public virtual void Hide (bool @bool)
 	{
-		bool flag = true;
-		if (@bool == flag) {
+		if (@bool == true) {
+
 			this.gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 		} else {
 			this.gameObject.transform.localPosition = CONTROLLER.SHOWPOS;
