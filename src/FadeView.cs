@@ -60,7 +60,6 @@ public class FadeView : MonoBehaviour
 			Vector3 v3 = gameObject.transform.localPosition;
 			// Forces the shown overlay to z = 1 whatever depth SHOWPOS holds.
 			v3.z = 1;
-
 			gameObject.transform.localPosition = v3;
 		}
 	}

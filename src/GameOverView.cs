@@ -86,30 +86,25 @@ public class GameOverView : MonoBehaviour
 		// The background and the flags use toggle buttons only to swap images, so they are
 		// disabled so that touches do not change them.
 		toggleBtn.controlIsEnabled = false;
-		// Font sizes are truncated to whole numbers. For example, 27 * 0.5 gives 13. The checked
-		// cast throws on overflow instead of wrapping.
+		// Font sizes are truncated to whole numbers. For example, 27 * 0.5 gives 13.
 		charSize = (int)(TitleTxt.characterSize * CONTROLLER.MinScaleRatio);
 		TitleTxt.SetCharacterSize(charSize);
-		float x = TitleTxt.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		Vector3 localPosition = TitleTxt.gameObject.transform.localPosition;
-		localPosition.x = x;
+		localPosition.x = TitleTxt.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
 		TitleTxt.gameObject.transform.localPosition = localPosition;
-		float y = TitleTxt.gameObject.transform.localPosition.y * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition2 = TitleTxt.gameObject.transform.localPosition;
-		localPosition2.y = y;
-		TitleTxt.gameObject.transform.localPosition = localPosition2;
+		localPosition = TitleTxt.gameObject.transform.localPosition;
+		localPosition.y = TitleTxt.gameObject.transform.localPosition.y * CONTROLLER.MinScaleRatio;
+		TitleTxt.gameObject.transform.localPosition = localPosition;
 		button = (UIButton)ContinueBtn.GetComponent("UIButton");
 		width = button.width * CONTROLLER.MinScaleRatio;
 		height = button.height * CONTROLLER.MinScaleRatio;
 		button.SetSize(width, height);
-		float x2 = ContinueBtn.transform.localPosition.x * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition3 = ContinueBtn.transform.localPosition;
-		localPosition3.x = x2;
-		ContinueBtn.transform.localPosition = localPosition3;
-		float y2 = ContinueBtn.transform.localPosition.y * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition4 = ContinueBtn.transform.localPosition;
-		localPosition4.y = y2;
-		ContinueBtn.transform.localPosition = localPosition4;
+		localPosition = ContinueBtn.transform.localPosition;
+		localPosition.x = ContinueBtn.transform.localPosition.x * CONTROLLER.MinScaleRatio;
+		ContinueBtn.transform.localPosition = localPosition;
+		localPosition = ContinueBtn.transform.localPosition;
+		localPosition.y = ContinueBtn.transform.localPosition.y * CONTROLLER.MinScaleRatio;
+		ContinueBtn.transform.localPosition = localPosition;
 		// Continue is the only interactive control on this screen. It leaves through
 		// GameModel.GameQuitted.
 		button.SetValueChangedDelegate(new EZValueChangedDelegate(GameQuit));
@@ -117,124 +112,102 @@ public class GameOverView : MonoBehaviour
 		width = toggleBtn.width * CONTROLLER.MinScaleRatio;
 		height = toggleBtn.height * CONTROLLER.MinScaleRatio;
 		toggleBtn.SetSize(width, height);
-		float x3 = MyTeamInfo.transform.localPosition.x * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition5 = MyTeamInfo.transform.localPosition;
-		localPosition5.x = x3;
-		MyTeamInfo.transform.localPosition = localPosition5;
-		float y3 = MyTeamInfo.transform.localPosition.y * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition6 = MyTeamInfo.transform.localPosition;
-		localPosition6.y = y3;
-		MyTeamInfo.transform.localPosition = localPosition6;
+		localPosition = MyTeamInfo.transform.localPosition;
+		localPosition.x = MyTeamInfo.transform.localPosition.x * CONTROLLER.MinScaleRatio;
+		MyTeamInfo.transform.localPosition = localPosition;
+		localPosition = MyTeamInfo.transform.localPosition;
+		localPosition.y = MyTeamInfo.transform.localPosition.y * CONTROLLER.MinScaleRatio;
+		MyTeamInfo.transform.localPosition = localPosition;
 		toggleBtn = (UIStateToggleBtn)MyTeamBG.GetComponent("UIStateToggleBtn");
 		width = toggleBtn.width * CONTROLLER.MinScaleRatio;
 		height = toggleBtn.height * CONTROLLER.MinScaleRatio;
 		toggleBtn.SetSize(width, height);
-		float x4 = MyTeamBG.transform.localPosition.x * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition7 = MyTeamBG.transform.localPosition;
-		localPosition7.x = x4;
-		MyTeamBG.transform.localPosition = localPosition7;
-		float y4 = MyTeamBG.transform.localPosition.y * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition8 = MyTeamBG.transform.localPosition;
-		localPosition8.y = y4;
-		MyTeamBG.transform.localPosition = localPosition8;
+		localPosition = MyTeamBG.transform.localPosition;
+		localPosition.x = MyTeamBG.transform.localPosition.x * CONTROLLER.MinScaleRatio;
+		MyTeamBG.transform.localPosition = localPosition;
+		localPosition = MyTeamBG.transform.localPosition;
+		localPosition.y = MyTeamBG.transform.localPosition.y * CONTROLLER.MinScaleRatio;
+		MyTeamBG.transform.localPosition = localPosition;
 		width = MyTeamFlag.width * CONTROLLER.MinScaleRatio;
 		height = MyTeamFlag.height * CONTROLLER.MinScaleRatio;
 		MyTeamFlag.SetSize(width, height);
-		float x5 = MyTeamFlag.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition9 = MyTeamFlag.gameObject.transform.localPosition;
-		localPosition9.x = x5;
-		MyTeamFlag.gameObject.transform.localPosition = localPosition9;
-		float y5 = MyTeamFlag.gameObject.transform.localPosition.y * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition10 = MyTeamFlag.gameObject.transform.localPosition;
-		localPosition10.y = y5;
-		MyTeamFlag.gameObject.transform.localPosition = localPosition10;
+		localPosition = MyTeamFlag.gameObject.transform.localPosition;
+		localPosition.x = MyTeamFlag.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
+		MyTeamFlag.gameObject.transform.localPosition = localPosition;
+		localPosition = MyTeamFlag.gameObject.transform.localPosition;
+		localPosition.y = MyTeamFlag.gameObject.transform.localPosition.y * CONTROLLER.MinScaleRatio;
+		MyTeamFlag.gameObject.transform.localPosition = localPosition;
 		MyTeamFlag.controlIsEnabled = false;
 		charSize = (int)(MyTeamName.characterSize * CONTROLLER.MinScaleRatio);
 		MyTeamName.SetCharacterSize(charSize);
-		float x6 = MyTeamName.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition11 = MyTeamName.gameObject.transform.localPosition;
-		localPosition11.x = x6;
-		MyTeamName.gameObject.transform.localPosition = localPosition11;
-		float y6 = MyTeamName.gameObject.transform.localPosition.y * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition12 = MyTeamName.gameObject.transform.localPosition;
-		localPosition12.y = y6;
-		MyTeamName.gameObject.transform.localPosition = localPosition12;
+		localPosition = MyTeamName.gameObject.transform.localPosition;
+		localPosition.x = MyTeamName.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
+		MyTeamName.gameObject.transform.localPosition = localPosition;
+		localPosition = MyTeamName.gameObject.transform.localPosition;
+		localPosition.y = MyTeamName.gameObject.transform.localPosition.y * CONTROLLER.MinScaleRatio;
+		MyTeamName.gameObject.transform.localPosition = localPosition;
 		charSize = (int)(MyTeamScore.characterSize * CONTROLLER.MinScaleRatio);
 		MyTeamScore.SetCharacterSize(charSize);
-		float x7 = MyTeamScore.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition13 = MyTeamScore.gameObject.transform.localPosition;
-		localPosition13.x = x7;
-		MyTeamScore.gameObject.transform.localPosition = localPosition13;
-		float y7 = MyTeamScore.gameObject.transform.localPosition.y * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition14 = MyTeamScore.gameObject.transform.localPosition;
-		localPosition14.y = y7;
-		MyTeamScore.gameObject.transform.localPosition = localPosition14;
+		localPosition = MyTeamScore.gameObject.transform.localPosition;
+		localPosition.x = MyTeamScore.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
+		MyTeamScore.gameObject.transform.localPosition = localPosition;
+		localPosition = MyTeamScore.gameObject.transform.localPosition;
+		localPosition.y = MyTeamScore.gameObject.transform.localPosition.y * CONTROLLER.MinScaleRatio;
+		MyTeamScore.gameObject.transform.localPosition = localPosition;
 		toggleBtn = (UIStateToggleBtn)OppTeamInfo.GetComponent("UIStateToggleBtn");
 		width = toggleBtn.width * CONTROLLER.MinScaleRatio;
 		height = toggleBtn.height * CONTROLLER.MinScaleRatio;
 		toggleBtn.SetSize(width, height);
-		float x8 = OppTeamInfo.transform.localPosition.x * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition15 = OppTeamInfo.transform.localPosition;
-		localPosition15.x = x8;
-		OppTeamInfo.transform.localPosition = localPosition15;
-		float y8 = OppTeamInfo.transform.localPosition.y * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition16 = OppTeamInfo.transform.localPosition;
-		localPosition16.y = y8;
-		OppTeamInfo.transform.localPosition = localPosition16;
+		localPosition = OppTeamInfo.transform.localPosition;
+		localPosition.x = OppTeamInfo.transform.localPosition.x * CONTROLLER.MinScaleRatio;
+		OppTeamInfo.transform.localPosition = localPosition;
+		localPosition = OppTeamInfo.transform.localPosition;
+		localPosition.y = OppTeamInfo.transform.localPosition.y * CONTROLLER.MinScaleRatio;
+		OppTeamInfo.transform.localPosition = localPosition;
 		toggleBtn = (UIStateToggleBtn)OppTeamBG.GetComponent("UIStateToggleBtn");
 		width = toggleBtn.width * CONTROLLER.MinScaleRatio;
 		height = toggleBtn.height * CONTROLLER.MinScaleRatio;
 		toggleBtn.SetSize(width, height);
-		float x9 = OppTeamBG.transform.localPosition.x * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition17 = OppTeamBG.transform.localPosition;
-		localPosition17.x = x9;
-		OppTeamBG.transform.localPosition = localPosition17;
-		float y9 = OppTeamBG.transform.localPosition.y * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition18 = OppTeamBG.transform.localPosition;
-		localPosition18.y = y9;
-		OppTeamBG.transform.localPosition = localPosition18;
+		localPosition = OppTeamBG.transform.localPosition;
+		localPosition.x = OppTeamBG.transform.localPosition.x * CONTROLLER.MinScaleRatio;
+		OppTeamBG.transform.localPosition = localPosition;
+		localPosition = OppTeamBG.transform.localPosition;
+		localPosition.y = OppTeamBG.transform.localPosition.y * CONTROLLER.MinScaleRatio;
+		OppTeamBG.transform.localPosition = localPosition;
 		width = OppTeamFlag.width * CONTROLLER.MinScaleRatio;
 		height = OppTeamFlag.height * CONTROLLER.MinScaleRatio;
 		OppTeamFlag.SetSize(width, height);
-		float x10 = OppTeamFlag.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition19 = OppTeamFlag.gameObject.transform.localPosition;
-		localPosition19.x = x10;
-		OppTeamFlag.gameObject.transform.localPosition = localPosition19;
-		float y10 = OppTeamFlag.gameObject.transform.localPosition.y * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition20 = OppTeamFlag.gameObject.transform.localPosition;
-		localPosition20.y = y10;
-		OppTeamFlag.gameObject.transform.localPosition = localPosition20;
+		localPosition = OppTeamFlag.gameObject.transform.localPosition;
+		localPosition.x = OppTeamFlag.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
+		OppTeamFlag.gameObject.transform.localPosition = localPosition;
+		localPosition = OppTeamFlag.gameObject.transform.localPosition;
+		localPosition.y = OppTeamFlag.gameObject.transform.localPosition.y * CONTROLLER.MinScaleRatio;
+		OppTeamFlag.gameObject.transform.localPosition = localPosition;
 		OppTeamFlag.controlIsEnabled = false;
 		charSize = (int)(OppTeamTxt.characterSize * CONTROLLER.MinScaleRatio);
 		OppTeamTxt.SetCharacterSize(charSize);
-		float x11 = OppTeamTxt.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition21 = OppTeamTxt.gameObject.transform.localPosition;
-		localPosition21.x = x11;
-		OppTeamTxt.gameObject.transform.localPosition = localPosition21;
-		float y11 = OppTeamTxt.gameObject.transform.localPosition.y * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition22 = OppTeamTxt.gameObject.transform.localPosition;
-		localPosition22.y = y11;
-		OppTeamTxt.gameObject.transform.localPosition = localPosition22;
+		localPosition = OppTeamTxt.gameObject.transform.localPosition;
+		localPosition.x = OppTeamTxt.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
+		OppTeamTxt.gameObject.transform.localPosition = localPosition;
+		localPosition = OppTeamTxt.gameObject.transform.localPosition;
+		localPosition.y = OppTeamTxt.gameObject.transform.localPosition.y * CONTROLLER.MinScaleRatio;
+		OppTeamTxt.gameObject.transform.localPosition = localPosition;
 		charSize = (int)(OppTeamScore.characterSize * CONTROLLER.MinScaleRatio);
 		OppTeamScore.SetCharacterSize(charSize);
-		float x12 = OppTeamScore.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition23 = OppTeamScore.gameObject.transform.localPosition;
-		localPosition23.x = x12;
-		OppTeamScore.gameObject.transform.localPosition = localPosition23;
-		float y12 = OppTeamScore.gameObject.transform.localPosition.y * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition24 = OppTeamScore.gameObject.transform.localPosition;
-		localPosition24.y = y12;
-		OppTeamScore.gameObject.transform.localPosition = localPosition24;
+		localPosition = OppTeamScore.gameObject.transform.localPosition;
+		localPosition.x = OppTeamScore.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
+		OppTeamScore.gameObject.transform.localPosition = localPosition;
+		localPosition = OppTeamScore.gameObject.transform.localPosition;
+		localPosition.y = OppTeamScore.gameObject.transform.localPosition.y * CONTROLLER.MinScaleRatio;
+		OppTeamScore.gameObject.transform.localPosition = localPosition;
 		charSize = (int)(MatchResultTxt.characterSize * CONTROLLER.MinScaleRatio);
 		MatchResultTxt.SetCharacterSize(charSize);
-		float x13 = MatchResultTxt.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition25 = MatchResultTxt.gameObject.transform.localPosition;
-		localPosition25.x = x13;
-		MatchResultTxt.gameObject.transform.localPosition = localPosition25;
-		float y13 = MatchResultTxt.gameObject.transform.localPosition.y * CONTROLLER.MinScaleRatio;
-		Vector3 localPosition26 = MatchResultTxt.gameObject.transform.localPosition;
-		localPosition26.y = y13;
-		MatchResultTxt.gameObject.transform.localPosition = localPosition26;
+		localPosition = MatchResultTxt.gameObject.transform.localPosition;
+		localPosition.x = MatchResultTxt.gameObject.transform.localPosition.x * CONTROLLER.MinScaleRatio;
+		MatchResultTxt.gameObject.transform.localPosition = localPosition;
+		localPosition = MatchResultTxt.gameObject.transform.localPosition;
+		localPosition.y = MatchResultTxt.gameObject.transform.localPosition.y * CONTROLLER.MinScaleRatio;
+		MatchResultTxt.gameObject.transform.localPosition = localPosition;
 	}
 
 	public void UpdateGameOver()
@@ -368,7 +341,7 @@ public class GameOverView : MonoBehaviour
 				if (PlayerPrefs.HasKey("WinCount"))
 				{
 					int winCount = PlayerPrefs.GetInt("WinCount");
-					winCount = winCount + 1;
+					winCount++;
 					PlayerPrefs.SetInt("WinCount", winCount);
 				}
 				else
@@ -393,7 +366,7 @@ public class GameOverView : MonoBehaviour
 			}
 			// GroupMatchID is advanced before the bounds check. After the last group match it
 			// equals MatchList.Length, and the league is then judged instead of continuing.
-			CONTROLLER.GroupMatchID = CONTROLLER.GroupMatchID + 1;
+			CONTROLLER.GroupMatchID++;
 			if (CONTROLLER.GroupMatchID < CONTROLLER.TeamList[CONTROLLER.myTeamIndex].MatchList.Length)
 			{
 				if (CONTROLLER.gameWonBy == 0)
@@ -823,7 +796,6 @@ public class GameOverView : MonoBehaviour
 	public void Hide(bool @bool)
 	{
 		if (@bool == true)
-
 		{
 			gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 			return;

@@ -522,7 +522,6 @@ public partial class GroundController : MonoBehaviour
 		closeUpCamera.enabled=false;
 		umpireCamera.enabled=true;
 		Vector3 v3;
-
 		//Change default umpire direction
 		if(currentBallNoOfRuns==0)
 			umpireRunDirection=0;

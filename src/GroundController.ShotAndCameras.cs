@@ -766,7 +766,6 @@ public partial class GroundController : MonoBehaviour
             this.horizontalSpeed *= 0.2f;
             this.applyBallFiction = true;
             this.ballBoundaryReflection = true;
-
         }
     }
 

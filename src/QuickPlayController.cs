@@ -18,17 +18,17 @@ public class QuickPlayController
 		UIButton button = Control as UIButton;
 		if (button != null) if (RuntimeServices.EqualityOperator(button.Data, 0))
 		{
-			CONTROLLER.myTeamIndex = CONTROLLER.myTeamIndex - 1;
+			CONTROLLER.myTeamIndex--;
 			// One extra step skips over the team already taken by the other side, so both indices
 			// never end up equal after a single step.
-			if (CONTROLLER.myTeamIndex == CONTROLLER.opponentTeamIndex) CONTROLLER.myTeamIndex = CONTROLLER.myTeamIndex - 1;
+			if (CONTROLLER.myTeamIndex == CONTROLLER.opponentTeamIndex) CONTROLLER.myTeamIndex--;
 		}
 		else if (RuntimeServices.EqualityOperator(button.Data, 1))
 		{
-			CONTROLLER.opponentTeamIndex = CONTROLLER.opponentTeamIndex - 1;
-			if (CONTROLLER.myTeamIndex == CONTROLLER.opponentTeamIndex) CONTROLLER.opponentTeamIndex = CONTROLLER.opponentTeamIndex - 1;
+			CONTROLLER.opponentTeamIndex--;
+			if (CONTROLLER.myTeamIndex == CONTROLLER.opponentTeamIndex) CONTROLLER.opponentTeamIndex--;
 		}
-		else if (RuntimeServices.EqualityOperator(button.Data, 2)) CONTROLLER.oversSelectedIndex = CONTROLLER.oversSelectedIndex - 1;
+		else if (RuntimeServices.EqualityOperator(button.Data, 2)) CONTROLLER.oversSelectedIndex--;
 		// Runs even when the sender is not a button, so the display refreshes either way.
 		MenuModel.instance.UpdateQuickPlay();
 	}
@@ -41,16 +41,15 @@ public class QuickPlayController
 		UIButton button = Control as UIButton;
 		if (button != null) if (RuntimeServices.EqualityOperator(button.Data, 0))
 		{
-			CONTROLLER.myTeamIndex = CONTROLLER.myTeamIndex + 1;
-			if (CONTROLLER.myTeamIndex == CONTROLLER.opponentTeamIndex) CONTROLLER.myTeamIndex = CONTROLLER.myTeamIndex + 1;
+			CONTROLLER.myTeamIndex++;
+			if (CONTROLLER.myTeamIndex == CONTROLLER.opponentTeamIndex) CONTROLLER.myTeamIndex++;
 		}
 		else if (RuntimeServices.EqualityOperator(button.Data, 1))
 		{
-			// checked arithmetic throws on int overflow rather than wrapping.
-			CONTROLLER.opponentTeamIndex = CONTROLLER.opponentTeamIndex + 1;
-			if (CONTROLLER.myTeamIndex == CONTROLLER.opponentTeamIndex) CONTROLLER.opponentTeamIndex = CONTROLLER.opponentTeamIndex + 1;
+			CONTROLLER.opponentTeamIndex++;
+			if (CONTROLLER.myTeamIndex == CONTROLLER.opponentTeamIndex) CONTROLLER.opponentTeamIndex++;
 		}
-		else if (RuntimeServices.EqualityOperator(button.Data, 2)) CONTROLLER.oversSelectedIndex = CONTROLLER.oversSelectedIndex + 1;
+		else if (RuntimeServices.EqualityOperator(button.Data, 2)) CONTROLLER.oversSelectedIndex++;
 		MenuModel.instance.UpdateQuickPlay();
 	}
 

@@ -137,7 +137,6 @@ public class QuickPlayView : MonoBehaviour
 			toggleBtn.Hide(true);
 		// In the free version the overs row is locked in both directions.
 		if(CONTROLLER.isFreeVersion == true)
-
 		{
 			RightArrowBtns[2].controlIsEnabled = false;
 			LeftArrowBtns[2].controlIsEnabled = false;

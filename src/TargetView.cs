@@ -134,7 +134,6 @@ public class TargetView : MonoBehaviour
 			BatBtn.Hide(true);
 			BowlBtn.Hide(false);
 			TargetTxt.Text = CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].teamName + " need " + CONTROLLER.TargetToChase + "\n" + "runs to win the match.";
-
 		}
 	}
 

@@ -792,7 +792,6 @@ public class TutorialModeView : MonoBehaviour {
 	public virtual void Hide (bool @bool)
 	{
 		if (@bool == true) {
-
 			this.gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 		} else {
 			this.gameObject.transform.localPosition = CONTROLLER.SHOWPOS;
