@@ -45,17 +45,17 @@ public partial class GroundController : MonoBehaviour
             // Transform.position returns a Vector3 struct. It must be changed in a local copy and
             // assigned back, because setting position.x on the property would not move the ball.
             Vector3 position = ball.transform.position;
-            position.x = (float) -0.6;
+            position.x = -0.6f;
             ball.transform.position = position;
         }
         else if (currentBowlerHand == "left")
         {
             Vector3 position = ball.transform.position;
-            position.x = (float) -0.84;
+            position.x = -0.84f;
             ball.transform.position = position;
         }
 
-        ball.transform.eulerAngles = new Vector3((float) 0, (float) 2, (float) 90);
+        ball.transform.eulerAngles = new Vector3(0, 2, 90);
         ActivateStadiumAndSkybox(false);
         // currentBallStartTime and action 0 mark the start of this delivery.
         currentBallStartTime = Time.time;
@@ -351,7 +351,7 @@ public partial class GroundController : MonoBehaviour
                 fielderInLeg.animation.CrossFade("warmUp" + here);
                 // CompleteOthers holds getReadyInSlip until the warm-up finishes, then fades in
                 // over 0.3 s. Fielder 1 plays it at double speed, fielder 2 at normal speed.
-                fielderInLeg.animation.CrossFadeQueued("getReadyInSlip", (float) 0.3, QueueMode.CompleteOthers);
+                fielderInLeg.animation.CrossFadeQueued("getReadyInSlip", 0.3f, QueueMode.CompleteOthers);
                 fielderInLeg.animation["getReadyInSlip"].speed = 2;
                 this.slipFielderWarmUpAction = true;
             }
@@ -369,7 +369,7 @@ public partial class GroundController : MonoBehaviour
             {
                 fielderInLeg = ((GameObject) this.fielder[2] as GameObject);
                 fielderInLeg.animation.CrossFade("warmUp" + here);
-                fielderInLeg.animation.CrossFadeQueued("getReadyInSlip", (float) 0.3, QueueMode.CompleteOthers);
+                fielderInLeg.animation.CrossFadeQueued("getReadyInSlip", 0.3f, QueueMode.CompleteOthers);
                 fielderInLeg.animation["getReadyInSlip"].speed = 1;
                 this.slipFielder2WarmUpAction = true;
             }

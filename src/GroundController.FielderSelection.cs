@@ -41,7 +41,7 @@ public partial class GroundController : MonoBehaviour
 				GameObject fielderObject = fielder[fielderIndex] as GameObject;
 				fielderObject.animation.Play("run");
 				float length = fielderObject.animation["run"].length;
-				fielderObject.animation["run"].time = UnityEngine.Random.Range((float)0, length);
+				fielderObject.animation["run"].time = UnityEngine.Random.Range(0f, length);
 				float catchDistance = Vector3.Distance(fielderObject.transform.position, ballCatchingSpot.transform.position);
 				float fielderCatchTime = catchDistance / fielderSpeed;
 				// Time the ball needs to reach the catching spot before its first bounce. A
@@ -69,7 +69,7 @@ public partial class GroundController : MonoBehaviour
 					// example, distance 30 at 20 degrees gives a side offset of about 10.3 and a
 					// projection of about 28.2.
 					float sideOffset = Mathf.Sin(diffInAngle * DEG2RAD) * distance;
-					float chaseDistance = Mathf.Sqrt(Mathf.Pow(RuntimeServices.UnboxSingle(fielderDistance[fielderIndex]), (float)2) - Mathf.Pow(sideOffset, (float)2));
+					float chaseDistance = Mathf.Sqrt(Mathf.Pow(RuntimeServices.UnboxSingle(fielderDistance[fielderIndex]), 2) - Mathf.Pow(sideOffset, 2));
 					float chaseX = ballTimingOrigin.transform.position.x + chaseDistance * Mathf.Cos(ballAngle * DEG2RAD);
 					float chaseZ = ballTimingOrigin.transform.position.z + chaseDistance * Mathf.Sin(ballAngle * DEG2RAD);
 					GameObject chasePoint = null;
@@ -199,7 +199,7 @@ public partial class GroundController : MonoBehaviour
 			if ((UnityEngine.Object)fielderObject != (UnityEngine.Object)fielderToAvoid)
 			{
 				fielderObject.animation.Play("appeal");
-				fielderObject.animation["appeal"].speed = 1.3f + UnityEngine.Random.Range((float)0, 1f);
+				fielderObject.animation["appeal"].speed = 1.3f + UnityEngine.Random.Range(0f, 1f);
 			}
 		}
 	}

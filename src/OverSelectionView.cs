@@ -35,8 +35,8 @@ private void PageLayout()
    	(BG.GetComponent("UIButton") as UIButton).SetSize(backWidth,backHeight);	
    }
 
-int __titleSize = (int)(MenuTitle.characterSize*CONTROLLER.MinScaleRatio);
-MenuTitle.SetCharacterSize(__titleSize);
+int titleSize = (int)(MenuTitle.characterSize*CONTROLLER.MinScaleRatio);
+MenuTitle.SetCharacterSize(titleSize);
 float labelTitlePosX = (MenuTitle.gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio);
 pos = MenuTitle.gameObject.transform.localPosition;
 pos.x = labelTitlePosX;
@@ -71,8 +71,8 @@ for(int i = 0;i< MenuBtns.Length;++ i)
   Btn.Data = i;
   Btn.SetValueChangedDelegate(_controller.OverSelected);
   
-  int __tempSize = (int)(BtnsTitle[i].characterSize*CONTROLLER.MinScaleRatio);
-  BtnsTitle[i].SetCharacterSize(__tempSize);
+  int textSize = (int)(BtnsTitle[i].characterSize*CONTROLLER.MinScaleRatio);
+  BtnsTitle[i].SetCharacterSize(textSize);
   float btnlabelPosX = (BtnsTitle[i].gameObject.transform.localPosition.x*CONTROLLER.MinScaleRatio);
   pos = BtnsTitle[i].gameObject.transform.localPosition;
   pos.x = btnlabelPosX;
