@@ -196,8 +196,7 @@ using UnityEngine;
         /// </summary>
         public virtual void Hide(bool @bool)
 		{	 
-		    bool t = true;
-			if(@bool == t)
+			if(@bool == true)
 				gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 			else
 				gameObject.transform.localPosition = CONTROLLER.SHOWPOS;

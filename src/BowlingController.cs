@@ -150,16 +150,15 @@ public class BowlingController : MonoBehaviour
 
     public virtual void GetUserInputs()
     {
-        bool yes = true;
-        if (Input.GetKeyDown(KeyCode.Space) == yes)
+        if (Input.GetKeyDown(KeyCode.Space) == true)
             action = 1;
         // Return releases the ball straight away, skipping the run-up.
-        if (Input.GetKeyDown(KeyCode.Return) == yes)
+        if (Input.GetKeyDown(KeyCode.Return) == true)
         {
             FindBowlingParameters();
             action = 2;
         }
-        if (Input.GetKeyDown(KeyCode.Q) == yes)
+        if (Input.GetKeyDown(KeyCode.Q) == true)
             ResetTheBall();
     }
 

@@ -48,8 +48,7 @@ public class FadeView : MonoBehaviour
 
 	public void Hide(bool @bool)
 	{
-		bool is_true = true;
-		if (@bool == is_true)
+		if (@bool == true)
 		{
 			FadeOut(1);
 			gameObject.transform.localPosition = CONTROLLER.HIDEPOS;

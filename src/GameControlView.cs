@@ -63,8 +63,7 @@ public class GameControlView : MonoBehaviour
 
 	public void Hide(bool @bool)
 	{
-		bool is_true = true;
-		if (@bool == is_true)
+		if (@bool == true)
 			gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 		else
 			gameObject.transform.localPosition = CONTROLLER.SHOWPOS;

@@ -265,8 +265,7 @@ public class GamePauseView : MonoBehaviour
 	/// </summary>
 	public virtual void Hide(bool @bool)
 	{
-		bool hide = true;
-		if(@bool == hide)
+		if(@bool == true)
 			gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 		else
 		{

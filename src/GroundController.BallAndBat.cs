@@ -191,7 +191,6 @@ public partial class GroundController : MonoBehaviour{
 	}
 	
 	public virtual void GetComputerBattingKeyInput (){
-		bool confidentPlayer = true;
 		leftArrowKeyDown = false;
 		upArrowKeyDown = false;
 		downArrowKeyDown = false;
@@ -204,7 +203,7 @@ public partial class GroundController : MonoBehaviour{
 		float playerConfidence = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[CONTROLLER.StrikerIndex].ConfidenceVal;
 		// Random.Range with ints gives 0 to 9, so the first test alone sets power 40% of the time.
 		// The other tests raise that to 70% or 90% when their match conditions hold.
-		if(randomShotProbability < 4 || (randomShotProbability < 7 && (CONTROLLER.ReqRunRate >= 6 || CONTROLLER.ReqRunRate == 0) && (playerConfidence > 7 || CONTROLLER.PowerPlay == false)) || (CONTROLLER.SlogOvers == confidentPlayer && randomShotProbability < 9)){
+		if(randomShotProbability < 4 || (randomShotProbability < 7 && (CONTROLLER.ReqRunRate >= 6 || CONTROLLER.ReqRunRate == 0) && (playerConfidence > 7 || CONTROLLER.PowerPlay == false)) || (CONTROLLER.SlogOvers == true && randomShotProbability < 9)){
 			powerKeyDown = true;
 		}
 		else{
@@ -271,16 +270,15 @@ public partial class GroundController : MonoBehaviour{
 	}
 	
 	public virtual void BattingBallMovement (){
-		bool applyBallFictionOn = true;
 		if(!pauseTheBall && ballStatus!="throw"){
 			BallMovement();
 			if(ballProjectileAngle >= 360){
 				ballNoOfBounce ++;
 				ballProjectileAngle = 180;
-				if(!applyBallFiction){
+				if(!applyBallFriction){
 					ballProjectileAnglePerSecond = ballProjectileAnglePerSecond*1.1f;
 				}
-				else if(applyBallFiction == applyBallFictionOn) {
+				else if(applyBallFriction == true) {
 					// With friction the arc is swept twice as fast after each bounce, so bounces
 					// get short quickly as the height halves.
 					ballProjectileAnglePerSecond = ballProjectileAnglePerSecond*2;
@@ -292,7 +290,7 @@ public partial class GroundController : MonoBehaviour{
 			}
 			// Friction keeps (100 - 90*dt)% of the speed each frame: at dt 0.0167 that is about
 			// 98.5%, so about 40% is left after one second at 60 fps.
-			if(applyBallFiction == applyBallFictionOn){
+			if(applyBallFriction == true){
 				horizontalSpeed = horizontalSpeed*(100-(90*Time.deltaTime))/100;
 			}
 			// After a fourth bounce the arc stops advancing and the ball rolls. The last speed
@@ -307,10 +305,9 @@ public partial class GroundController : MonoBehaviour{
 	}
 	
 	public virtual void UpdateBallShadow (){
-		bool TRUE = true;
 		// Entry 15 in both arrays is the ball. The shadow follows its x and z on the ground plane.
 		GameObject shadowBall = ShadowsArray[15] as GameObject;
-		if(ball.renderer.enabled == TRUE){
+		if(ball.renderer.enabled == true){
 			shadowBall.active = true;
 			GameObject normalBall = ShadowRefArray[15] as GameObject;
 			float temp1 = normalBall.transform.position.x;
@@ -326,60 +323,59 @@ public partial class GroundController : MonoBehaviour{
 			temp2.z = temp1;
 			shadowBall.transform.position = temp2;
 		}
-		else if(showShadows == TRUE){
+		else if(showShadows == true){
 			shadowBall.active = false;
 		}
 	}
 	
 	public virtual void GetUserBattingInput (){
-		bool TRUE = true;
-		if(Input.GetKeyDown("up") == TRUE)
+		if(Input.GetKeyDown("up") == true)
 			upArrowKeyDown = true;
-		if(Input.GetKeyDown("down") == TRUE)
+		if(Input.GetKeyDown("down") == true)
 			downArrowKeyDown = true;
 		// For a left-hander the arrow keys are swapped, so leftArrowKeyDown names the same kind of
 		// shot for both hands.
-		if(Input.GetKeyDown("left") == TRUE){
+		if(Input.GetKeyDown("left") == true){
 			if(currentBatsmanHand == "right")
 				leftArrowKeyDown = true;
 			else
 				rightArrowKeyDown = true;
 		}
-		if(Input.GetKeyDown("right") == TRUE){
+		if(Input.GetKeyDown("right") == true){
 			if(currentBatsmanHand == "right")
 				rightArrowKeyDown = true;
 			else
 				leftArrowKeyDown = true;
 		}
-		if(Input.GetKeyDown("a") == TRUE)
+		if(Input.GetKeyDown("a") == true)
 			powerKeyDown = true;
-		if(Input.GetKeyDown("d") == TRUE)
+		if(Input.GetKeyDown("d") == true)
 			takeRun = true;
 		
 		
-		if(Input.GetKeyUp("up") == TRUE)
+		if(Input.GetKeyUp("up") == true)
 			upArrowKeyDown = false;
-		if(Input.GetKeyUp("down") == TRUE)
+		if(Input.GetKeyUp("down") == true)
 			downArrowKeyDown = false;
-		if(Input.GetKeyUp("left") == TRUE){
+		if(Input.GetKeyUp("left") == true){
 			if(currentBatsmanHand == "right")
 				leftArrowKeyDown = false;
 			else
 				rightArrowKeyDown = false;
 		}
-		if(Input.GetKeyUp("right") == TRUE){
+		if(Input.GetKeyUp("right") == true){
 			if(currentBatsmanHand == "right")
 				rightArrowKeyDown = false;
 			else
 				leftArrowKeyDown = false;
 		}
-		if(Input.GetKeyUp("a") == TRUE)
+		if(Input.GetKeyUp("a") == true)
 			powerKeyDown = false;
-		if(Input.GetKeyUp("d") == TRUE)
+		if(Input.GetKeyUp("d") == true)
 			takeRun = false;
 		
-		if(batsmanCanMoveLeftRight == TRUE){
-			if(leftArrowKeyDown == TRUE){
+		if(batsmanCanMoveLeftRight == true){
+			if(leftArrowKeyDown == true){
 				if(currentBatsmanHand == "right"){
 					if(RHBatsmanForwardLimit.transform.position.x < batsman.transform.position.x){
 						Vector3 tempPos = batsman.transform.position;
@@ -405,7 +401,7 @@ public partial class GroundController : MonoBehaviour{
 					batsmanOnLeftRightMovement = true;
 				}
 			}
-			else if(rightArrowKeyDown == TRUE){
+			else if(rightArrowKeyDown == true){
 				if(currentBatsmanHand == "right"){
 					if(RHBatsmanBackwardLimit.transform.position.x > batsman.transform.position.x){
 						Vector3 tempPos = batsman.transform.position;
@@ -428,26 +424,25 @@ public partial class GroundController : MonoBehaviour{
 				}
 			}	
 			
-			else if(batsmanOnLeftRightMovement == TRUE){
+			else if(batsmanOnLeftRightMovement == true){
 				batsmanOnLeftRightMovement = false;
 				batsman.animation.CrossFade("bt6Idle");
 			}
 		}
-		else if(batsmanCanMoveLeftRight == false && batsmanOnLeftRightMovement == TRUE){
+		else if(batsmanCanMoveLeftRight == false && batsmanOnLeftRightMovement == true){
 			batsmanOnLeftRightMovement = false;
 			batsman.animation.CrossFade("bt6Idle");
 		}
 	}
 	
 	public virtual void GetBattingInput (){
-		bool touchInput = true;
 		if(battingBy == "user"){
 			GetUserBattingInput();
 		}
-		if(((Input.GetKeyDown("s") == touchInput || touchDeviceShotInput == touchInput ) && battingBy == "user") || battingBy == "computer"){
+		if(((Input.GetKeyDown("s") == true || touchDeviceShotInput == true ) && battingBy == "user") || battingBy == "computer"){
 			// batsmanTriggeredShot makes the shot choice happen once per ball, whether the user or
 			// the computer picks it.
-			if(canMakeShot == touchInput && batsmanTriggeredShot == false){
+			if(canMakeShot == true && batsmanTriggeredShot == false){
 				batsmanTriggeredShot = true;	
 				powerShot = powerKeyDown;
 				float currentBatsmanAlignment = 0;
@@ -460,7 +455,7 @@ public partial class GroundController : MonoBehaviour{
 				else if(currentBatsmanHand == "left"){
 					currentBatsmanAlignment = batsmanInitXPos - batsman.transform.position.x + ballSpotAtCreaseLine.transform.position.x;
 				}
-				if(leftArrowKeyDown == touchInput && upArrowKeyDown == touchInput){
+				if(leftArrowKeyDown == true && upArrowKeyDown == true){
 					if(ballSpotLength < 15f){
 						batsmanAnimation = "bt6LateCut";
 						shotPlayed = "lateCut";
@@ -475,8 +470,8 @@ public partial class GroundController : MonoBehaviour{
 					}
 				}
 				 
-				else if(leftArrowKeyDown == touchInput && downArrowKeyDown == touchInput){
-					if(powerShot == touchInput){
+				else if(leftArrowKeyDown == true && downArrowKeyDown == true){
+					if(powerShot == true){
 						batsmanAnimation = "loftOffSide";
 						shotPlayed = "loftOffSide";
 					}
@@ -506,7 +501,7 @@ public partial class GroundController : MonoBehaviour{
 					}
 				}
 				
-				else if(rightArrowKeyDown == touchInput && upArrowKeyDown == touchInput){
+				else if(rightArrowKeyDown == true && upArrowKeyDown == true){
 					if(ballSpotLength < 12){
 						batsmanAnimation = "bt6HookShot";
 						shotPlayed = "hookShot";
@@ -517,7 +512,7 @@ public partial class GroundController : MonoBehaviour{
 					}
 					else{
 						if(currentBowlerType == "spin"){
-							if(powerShot == touchInput){
+							if(powerShot == true){
 								batsmanAnimation = "bt6Sweep";
 								shotPlayed = "sweep";
 							}
@@ -533,8 +528,8 @@ public partial class GroundController : MonoBehaviour{
 					}
 				}
 				
-				else if(rightArrowKeyDown == touchInput && downArrowKeyDown == touchInput){
-					if(powerShot == touchInput){
+				else if(rightArrowKeyDown == true && downArrowKeyDown == true){
+					if(powerShot == true){
 						batsmanAnimation = "loftLegSide";
 						shotPlayed = "loftLegSide";
 					}
@@ -548,8 +543,8 @@ public partial class GroundController : MonoBehaviour{
 					}
 				}
 				 
-				else if(downArrowKeyDown == touchInput){
-					if(powerShot == touchInput){
+				else if(downArrowKeyDown == true){
+					if(powerShot == true){
 						batsmanAnimation = "loftStraight";
 						shotPlayed = "loftStraight";
 					}
@@ -563,7 +558,7 @@ public partial class GroundController : MonoBehaviour{
 					}
 				}
 				
-				else if(rightArrowKeyDown == touchInput){
+				else if(rightArrowKeyDown == true){
 					// This branch is taken only when alignment is at least 0.5 and the length is
 					// at least 12.
 					if ((currentBatsmanAlignment < 0.5f || ballSpotLength < 12) == false){
@@ -587,7 +582,7 @@ public partial class GroundController : MonoBehaviour{
 					}
 				}
 				
-				else if(leftArrowKeyDown == touchInput){
+				else if(leftArrowKeyDown == true){
 					if ((currentBatsmanAlignment <= 0.3f && powerShot == false) == true){
 						if(ballSpotLength < 16){
 							batsmanAnimation = "lateSquareDrive";
@@ -652,11 +647,10 @@ public partial class GroundController : MonoBehaviour{
 	}
 	
 	public virtual void ExecuteTheShot (){
-		bool TRUE = true;
 		GameObject tempObj = null;
 		// batsmanMadeShot makes this run once per ball, after release time plus the activation
 		// offset.
-		if(batsmanTriggeredShot == TRUE && Time.time > (ballReleasedTime + optimalShotActivationTime) && batsmanMadeShot == false){
+		if(batsmanTriggeredShot == true && Time.time > (ballReleasedTime + optimalShotActivationTime) && batsmanMadeShot == false){
 			batsmanMadeShot = true;
 			batsman.animation.Play(batsmanAnimation);
 			if(shotPlayed != "leave"){
@@ -690,11 +684,10 @@ public partial class GroundController : MonoBehaviour{
 	}
 	
 	public virtual void CommentaryForShotMade (){
-		bool TRUE = true;
 		if(interfaceConnector != null){
 			// Commentary plays once, half a second after the shot, and only when the nearest
 			// pickup is far enough away.
-			if(Time.time > (shotExecutionTime + 0.5f) && playShotCommentary == TRUE){
+			if(Time.time > (shotExecutionTime + 0.5f) && playShotCommentary == true){
 				playShotCommentary = false;
 				if(shotPlayed == "offDrive" || shotPlayed == "coverDrive" || shotPlayed == "extraCoverDrive"){
 					if(powerShot == false && shortestBallPickupDistance > 45){
@@ -731,11 +724,10 @@ public partial class GroundController : MonoBehaviour{
 	/// when a fielder could pick up within 42.
 	/// </summary>
 	public virtual void LookForRunByComputerBatsman (){
-		bool TRUE = true;
 		if(battingBy == "computer"){
-			if(canTakeRun == TRUE){
+			if(canTakeRun == true){
 				if(Time.time > (shotExecutionTime + shotCompletionDuration)){
-					if(computerBatsmanNewRunAttempt == TRUE){
+					if(computerBatsmanNewRunAttempt == true){
 						if(shortestBallPickupDistance > 42){//If in Catching Area Do not Run
 							takeRun = true;
 							computerBatsmanNewRunAttempt = false;

@@ -229,10 +229,9 @@ public partial class GroundController : MonoBehaviour
     //it moves the player left or right depending on the hand orientation of the batsman
     public virtual void MoveLeftSide(bool @bool)
     {
-        bool pressed = true;
         // For a left-handed batsman the key is mirrored. Release clears the same mirrored key that
         // the press set, so the hand must not change between press and release.
-        if (@bool == pressed)
+        if (@bool == true)
             if (currentBatsmanHand == "right")
                 leftArrowKeyDown = true;
             else
@@ -248,10 +247,9 @@ public partial class GroundController : MonoBehaviour
     //it moves the player left or right depending on the hand orientation of the batsman
     public virtual void MoveRightSide(bool @bool)
     {
-        bool pressed = true;
         // This mirrors MoveLeftSide. A right-hander drives the right key and a left-hander drives
         // the left key.
-        if (@bool == pressed)
+        if (@bool == true)
             if (currentBatsmanHand == "right")
                 rightArrowKeyDown = true;
             else
@@ -268,7 +266,6 @@ public partial class GroundController : MonoBehaviour
     //shots need to be played towards the direction in which the touch controls were applied
     public virtual void ShotSelected(bool isPower, int SelectedAngle)
     {
-        bool pressed = true;
 
         // The power flag and the touch-input flag are set before the angle is checked, so they
         // apply even when no direction results.
@@ -325,13 +322,13 @@ public partial class GroundController : MonoBehaviour
         // kept. For example, angle 2 (left and down) becomes right and down, and angle 4 (up and
         // left) becomes up and right.
         if (currentBatsmanHand == "left")
-            if (leftArrowKeyDown == pressed)
+            if (leftArrowKeyDown == true)
         {
             leftArrowKeyDown = false;
             rightArrowKeyDown = true;
         }
             else
-                if (rightArrowKeyDown == pressed)
+                if (rightArrowKeyDown == true)
         {
             leftArrowKeyDown = true;
             rightArrowKeyDown = false;

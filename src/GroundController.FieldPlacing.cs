@@ -18,14 +18,13 @@ public partial class GroundController : MonoBehaviour
 
     public virtual void StartBowling()
     {
-        bool cv = true;
         CONTROLLER.CanShowAd = false;
         if (AdIntegrate.instance)
             AdIntegrate.instance.HideAd();
         float ax = Mathf.Abs(CONTROLLER.BowlingAngle) / 10;
         float bm = 4;
         bowlingSpeed = CONTROLLER.BowlingSpeed;
-        if (noBall == cv)
+        if (noBall == true)
         {
             freeHit = true;
             noBall = false;
@@ -68,7 +67,6 @@ public partial class GroundController : MonoBehaviour
     /// </summary>
     public virtual void ResetFielders()
     {
-        bool nt = true;
         int index;
         index = 0;
         GameObject i = null;
@@ -82,7 +80,7 @@ public partial class GroundController : MonoBehaviour
             // was.
             if ((CONTROLLER.myTeamIndex == CONTROLLER.BowlingTeamIndex))
             {
-                if (this.fieldRestriction == nt)
+                if (this.fieldRestriction == true)
                 {
                     if ((CONTROLLER.fielderChangeIndex == 1))
                         i.transform.position = this.fieldRestriction1FielderPosition[index];
@@ -220,7 +218,7 @@ public partial class GroundController : MonoBehaviour
                 // The else-if chain binds to this inner if, so slips are set only under field
                 // restriction. A branch is chosen when either the player's or the computer's index
                 // matches.
-                if ((this.fieldRestriction == nt))
+                if ((this.fieldRestriction == true))
                     if ((CONTROLLER.fielderChangeIndex == 1 || CONTROLLER.computerFielderChangeIndex == 1))
                     {
                         // With index 1 both slip spots are filled, index 2 uses only the first
@@ -246,7 +244,7 @@ public partial class GroundController : MonoBehaviour
                         i.transform.LookAt(this.groundCenterPoint.transform);
                     }
             }
-            else if ((this.currentBatsmanHand == "left" && this.fieldRestriction == nt))
+            else if ((this.currentBatsmanHand == "left" && this.fieldRestriction == true))
                 if ((CONTROLLER.fielderChangeIndex == 1 || CONTROLLER.computerFielderChangeIndex == 1))
                 {
                     i = ((GameObject) this.fielder[1] as GameObject);
@@ -278,7 +276,7 @@ public partial class GroundController : MonoBehaviour
         else if ((this.currentBowlerType == "fast"))
             if ((this.currentBatsmanHand == "right"))
             {
-                if ((this.fieldRestriction == nt))
+                if ((this.fieldRestriction == true))
                     if ((CONTROLLER.fielderChangeIndex == 1 || CONTROLLER.computerFielderChangeIndex == 1))
                     {
                         // Fast bowling reuses set 1's entries 1 and 2 as slip positions. With
@@ -303,7 +301,7 @@ public partial class GroundController : MonoBehaviour
                         i.transform.LookAt(this.groundCenterPoint.transform);
                     }
             }
-            else if ((this.currentBatsmanHand == "left" && this.fieldRestriction == nt))
+            else if ((this.currentBatsmanHand == "left" && this.fieldRestriction == true))
                 if ((CONTROLLER.fielderChangeIndex == 1 || CONTROLLER.computerFielderChangeIndex == 1))
                 {
                     i = ((GameObject) this.fielder[1] as GameObject);

@@ -352,7 +352,7 @@ public partial class GroundController : MonoBehaviour
 			horizontalSpeed*=0.05f;
 			ballProjectileAnglePerSecond*=1.5f;
 			ballProjectileHeight*=0.5f;
-			applyBallFiction=true;
+			applyBallFriction=true;
 			// An appeal needs the ball below 0.7 and within 0.2 of the middle of the stump line.
 			// LBW is given only inside the stricter 0.6 / 0.1 window.
 			if(ball.transform.position.y<0.7f && Mathf.Abs(ballSpotAtStump.transform.position.x)<0.2f){

@@ -764,7 +764,7 @@ public partial class GroundController : MonoBehaviour
         if (!(distanceFromCenter <= this.groundRadius + 15) && !this.ballBoundaryReflection && this.ballOverTheFence == true)
         {
             this.horizontalSpeed *= 0.2f;
-            this.applyBallFiction = true;
+            this.applyBallFriction = true;
             this.ballBoundaryReflection = true;
         }
     }
@@ -776,7 +776,7 @@ public partial class GroundController : MonoBehaviour
         this.ballAngle = this.ballAngle + 180 + UnityEngine.Random.Range(-20, 20);
         this.ballAngle %= 360;
         this.horizontalSpeed *= 0.2f;
-        this.applyBallFiction = true;
+        this.applyBallFriction = true;
         this.ballBoundaryReflection = true;
     }
 }

@@ -4,37 +4,36 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 {
 	public virtual void  UserChangingBowlingSpot()
 	{
-		bool fv = true;
-		if (this.bowlingBy == "user" && this.userBowlerCanMoveBowlingSpot == fv) {
+		if (this.bowlingBy == "user" && this.userBowlerCanMoveBowlingSpot == true) {
 			// Key flags persist between frames, so holding a key keeps the spot moving until its
 			// key-up arrives.
-			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.UpArrow) == fv) {
+			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.UpArrow) == true) {
 				this.upArrowKeyDown = true;
 			}
-			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.DownArrow) == fv) {
+			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.DownArrow) == true) {
 				this.downArrowKeyDown = true;
 			}
-			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.LeftArrow) == fv) {
+			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.LeftArrow) == true) {
 				this.leftArrowKeyDown = true;
 			}
-			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.RightArrow) == fv) {
+			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.RightArrow) == true) {
 				this.rightArrowKeyDown = true;
 			}
-			if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.UpArrow) == fv) {
+			if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.UpArrow) == true) {
 				this.upArrowKeyDown = false;
 			}
-			if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.DownArrow) == fv) {
+			if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.DownArrow) == true) {
 				this.downArrowKeyDown = false;
 			}
-			if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.LeftArrow) == fv) {
+			if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.LeftArrow) == true) {
 				this.leftArrowKeyDown = false;
 			}
-			if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.RightArrow) == fv) {
+			if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.RightArrow) == true) {
 				this.rightArrowKeyDown = false;
 			}
 			// S fixes the spot once. It also clears userBowlerCanMoveBowlingSpot, so this method
 			// does nothing more for the delivery.
-			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.S) == fv && this.userBowlingSpotSelected == false) {
+			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.S) == true && this.userBowlingSpotSelected == false) {
 				this.userBowlingSpotSelected = true;
 				this.userBowlerCanMoveBowlingSpot = false;
 				this.bowlingSpotScript.FreezeBowlingSpot();
@@ -84,7 +83,7 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 							this.downArrowKeyDown = false;
 						}
 					}
-					if (this.leftArrowKeyDown == fv) {
+					if (this.leftArrowKeyDown == true) {
 						// Increments are in units per second, scaled by deltaTime to be frame-rate
 						// independent.
 						this.bowlingSpotGO.transform.position = new UnityEngine.Vector3(this.bowlingSpotGO.transform.position.x - horizontalIncrement * UnityEngine.Time.deltaTime, this.bowlingSpotGO.transform.position.y, this.bowlingSpotGO.transform.position.z);
@@ -92,13 +91,13 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 							this.bowlingSpotGO.transform.position = new UnityEngine.Vector3(this.userBowlingMinLimit.transform.position.x, this.bowlingSpotGO.transform.position.y, this.bowlingSpotGO.transform.position.z);
 						}
 					}
-					if (this.rightArrowKeyDown == fv) {
+					if (this.rightArrowKeyDown == true) {
 						this.bowlingSpotGO.transform.position = new UnityEngine.Vector3(this.bowlingSpotGO.transform.position.x + horizontalIncrement * UnityEngine.Time.deltaTime, this.bowlingSpotGO.transform.position.y, this.bowlingSpotGO.transform.position.z);
 						if (this.bowlingSpotGO.transform.position.x > this.userBowlingMaxLimit.transform.position.x) {
 							this.bowlingSpotGO.transform.position = new UnityEngine.Vector3(this.userBowlingMaxLimit.transform.position.x, this.bowlingSpotGO.transform.position.y, this.bowlingSpotGO.transform.position.z);
 						}
 					}
-					if (this.upArrowKeyDown == fv) {
+					if (this.upArrowKeyDown == true) {
 						this.bowlingSpotGO.transform.position = new UnityEngine.Vector3(this.bowlingSpotGO.transform.position.x, this.bowlingSpotGO.transform.position.y, this.bowlingSpotGO.transform.position.z + deeperIncrement * UnityEngine.Time.deltaTime);
 						// Up raises z and clamps to userBowlingMinLimit, while down clamps to
 						// userBowlingMaxLimit. The min limit must therefore sit at higher z and
@@ -107,7 +106,7 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 							this.bowlingSpotGO.transform.position = new UnityEngine.Vector3(this.bowlingSpotGO.transform.position.x, this.bowlingSpotGO.transform.position.y, this.userBowlingMinLimit.transform.position.z);
 						}
 					}
-					if (this.downArrowKeyDown == fv) {
+					if (this.downArrowKeyDown == true) {
 						this.bowlingSpotGO.transform.position = new UnityEngine.Vector3(this.bowlingSpotGO.transform.position.x, this.bowlingSpotGO.transform.position.y, this.bowlingSpotGO.transform.position.z - deeperIncrement * UnityEngine.Time.deltaTime);
 						if (this.bowlingSpotGO.transform.position.z < this.userBowlingMaxLimit.transform.position.z) {
 							this.bowlingSpotGO.transform.position = new UnityEngine.Vector3(this.bowlingSpotGO.transform.position.x, this.bowlingSpotGO.transform.position.y, this.userBowlingMaxLimit.transform.position.z);
@@ -173,8 +172,7 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 	}
 	public virtual void  WicketKeeperPreBattingActions()
 	{
-		bool fc = true;
-		if (this.wicketKeeperIsActive == fc) {
+		if (this.wicketKeeperIsActive == true) {
 			var temp1 = this.wicketKeeper.transform.position.x - this.ball.transform.position.x;
 			var temp2 = this.wicketKeeper.transform.position.z - this.ball.transform.position.z;
 			var currentWicketKeeperToBallLength = UnityEngine.Mathf.Sqrt(temp1 * temp1 + temp2 * temp2);
@@ -317,7 +315,7 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 				if (this.wicketKeeperStatus == "bowledEnd") {
 					// waitForCommentary makes this play once, 0.7 s after the appeal.
 					if (this.stayStartTime + 0.7f < UnityEngine.Time.time 
-					    && this.waitForCommentary == fc) {
+					    && this.waitForCommentary == true) {
 						this.waitForCommentary = false;
 						if (this.hattrickBall == false
 						    && this.ballSpotLength > 17.5f
@@ -339,9 +337,9 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 						if (this.interfaceConnector != null) {
 							// noBall is tested before freeHit, so a ball with both set is scored
 							// as a no-ball.
-							if (this.noBall == fc) {
+							if (this.noBall == true) {
 								this.interfaceConnector.UpdateCurrentBall(0, 1, 0, 1, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, CONTROLLER.StrikerIndex, false);
-							} else if (this.freeHit == fc) {
+							} else if (this.freeHit == true) {
 								this.interfaceConnector.UpdateCurrentBall(1, 1, 0, 0, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, CONTROLLER.StrikerIndex, false);
 							} else if (this.noBall == false && this.freeHit == false) {
 								this.interfaceConnector.UpdateCurrentBall(1, 1, 0, 0, CONTROLLER.StrikerIndex, 1, 1, CONTROLLER.CurrentBowlerIndex, 0, CONTROLLER.StrikerIndex, false);
@@ -350,7 +348,7 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 					}
 				} else if (this.wicketKeeperStatus == "catchEnd") {
 					if (this.stayStartTime + 1 + this.timeBetweenBalls < UnityEngine.Time.time) {
-						if (this.wideBall == fc) {
+						if (this.wideBall == true) {
 							this.stayStartTime = UnityEngine.Time.time;
 							this.wicketKeeperStatus = "waitForWideSignal";
 							this.mainCamera.enabled = false;
@@ -368,7 +366,7 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 							this.umpireCamera.transform.position = new UnityEngine.Vector3(this.umpireCamera.transform.position.x, this.umpireCamera.transform.position.y, this.umpireCamera.transform.position.z + 3);
 							this.umpireCamera.transform.eulerAngles = new UnityEngine.Vector3(this.umpireCamera.transform.eulerAngles.x, 180, this.umpireCamera.transform.eulerAngles.z);
 							this.umpireCamera.transform.eulerAngles = new UnityEngine.Vector3(5 + UnityEngine.Random.Range(0, 5), this.umpireCamera.transform.eulerAngles.y, this.umpireCamera.transform.eulerAngles.z);
-							if (this.noBall == fc) {
+							if (this.noBall == true) {
 								this.mainUmpire.animation.Play("noBall");
 							} else {
 								this.mainUmpire.animation.Play("wide");
@@ -379,9 +377,9 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 						} else {
 							this.wicketKeeperStatus = "loopEnd";
 							if (this.interfaceConnector != null) {
-								if (this.noBall == fc) {
+								if (this.noBall == true) {
 									this.interfaceConnector.UpdateCurrentBall(0, 1, 0, 1, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
-								} else if (this.freeHit == fc) {
+								} else if (this.freeHit == true) {
 									this.interfaceConnector.UpdateCurrentBall(1, 1, 0, 0, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
 								} else if (this.noBall == false && this.freeHit == false) {
 									this.interfaceConnector.UpdateCurrentBall(1, 1, 0, 0, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
@@ -403,9 +401,8 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 	}
 	public virtual void  WicketKeeperPostBattingActions()
 	{
-		bool dc = true;
 		if (this.wicketKeeperStatus == "waitForBall") {
-			if (this.ballOnboundaryLine == dc) {
+			if (this.ballOnboundaryLine == true) {
 				this.wicketKeeper.animation.CrossFade("idle");
 				this.wicketKeeperStatus = "finish";
 			}
@@ -421,7 +418,7 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 				if (this.interfaceConnector != null) {
 					this.interfaceConnector.EnableRun(false);
 				}
-				if (this.runOut == dc) {
+				if (this.runOut == true) {
 					if (this.interfaceConnector != null) {
 						this.interfaceConnector.PlayGameSound("Cheer");
 						this.interfaceConnector.PlayGameSound("Bowled");
@@ -463,7 +460,7 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 						this.stayStartTime = UnityEngine.Time.time;
 						this.wicketKeeperStatus = "runOutAppeal";
 						
-						if (this.isRunOut == dc
+						if (this.isRunOut == true
 						    && (UnityEngine.Random.Range(1,10) > 5) && this.interfaceConnector != null) {
 							this.interfaceConnector.PlayCommentarySound(("RunOut/Poor running between"));
 						}
@@ -485,9 +482,9 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 			if (this.stayStartTime + 1 + this.timeBetweenBalls < UnityEngine.Time.time) {
 				this.wicketKeeperStatus = "loopEnd";
 				if (this.interfaceConnector != null) {
-					if (this.noBall == dc) {
+					if (this.noBall == true) {
 						this.interfaceConnector.UpdateCurrentBall(0, 1, this.currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
-					} else if (this.freeHit == dc) {
+					} else if (this.freeHit == true) {
 						this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
 					} else if (this.noBall == false && this.freeHit == false) {
 						this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
@@ -511,7 +508,7 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 				this.umpireCamera.transform.position = new UnityEngine.Vector3(this.umpireCamera.transform.position.x, 1.5f, this.umpireCamera.transform.position.z);
 				this.umpireCamera.transform.eulerAngles = new UnityEngine.Vector3(this.umpireCamera.transform.eulerAngles.x, 90, this.umpireCamera.transform.eulerAngles.z);
 				iTween.MoveTo(this.umpireCamera.gameObject, new Boo.Lang.Hash { { "x", this.umpireCamera.transform.position.x + 3 }, { "time", 2 }, { "easetype", "easeInOutSine" } });
-				if (this.isRunOut == dc) {
+				if (this.isRunOut == true) {
 					this.sideUmpire.animation.Play("runOut");
 					if (this.interfaceConnector != null) {
 						this.interfaceConnector.PlayGameSound("Cheer");
@@ -527,7 +524,7 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 		} else if (this.wicketKeeperStatus == "waitForResult") {
 			// Run-out commentary waits until 1 + timeBetweenBalls, and the state ends at 3 +
 			// timeBetweenBalls.
-			if (this.isRunOut == dc && this.waitForCommentary == dc) {
+			if (this.isRunOut == true && this.waitForCommentary == true) {
 				if (this.stayStartTime + 1 + this.timeBetweenBalls < UnityEngine.Time.time) {
 					this.waitForCommentary = false;
 					if (this.interfaceConnector != null) {
@@ -537,7 +534,7 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 			}
 			if (this.stayStartTime + 3 + this.timeBetweenBalls < UnityEngine.Time.time) {
 				this.wicketKeeperStatus = "loopEnd";
-				if (this.isRunOut == dc) {
+				if (this.isRunOut == true) {
 					int streakerIDTemp;
 					// An odd run count passes StrikerIndex and an even one NonStrikerIndex.
 					if (this.currentBallNoOfRuns % 2 == 0) {
@@ -546,16 +543,16 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 						streakerIDTemp = CONTROLLER.StrikerIndex;
 					}
 					if (this.interfaceConnector != null) {
-						if (this.noBall == dc) {
+						if (this.noBall == true) {
 							this.interfaceConnector.UpdateCurrentBall(0, 1, this.currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, streakerIDTemp, false);
 						} else if (this.noBall == false) {
 							this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, streakerIDTemp, false);
 						}
 					}
 				} else if (this.interfaceConnector != null) {
-					if (this.noBall == dc) {
+					if (this.noBall == true) {
 						this.interfaceConnector.UpdateCurrentBall(0, 1, this.currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
-					} else if (this.freeHit == dc) {
+					} else if (this.freeHit == true) {
 						this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
 					} else if (this.freeHit == false && this.noBall == false) {
 						this.interfaceConnector.UpdateCurrentBall(1, 1, this.currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);

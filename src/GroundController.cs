@@ -167,7 +167,7 @@ public partial class GroundController : MonoBehaviour
 	private UnityScript.Lang.Array ShadowRefArray = new UnityScript.Lang.Array();
 	private UnityScript.Lang.Array ShadowsArray = new UnityScript.Lang.Array();
 	private UnityScript.Lang.Array squareCommentary = new UnityScript.Lang.Array("Square/Square1", "Square/Square2");
-	private bool applyBallFiction;
+	private bool applyBallFriction;
 	private bool ballBoundaryReflection;
 	private bool ballOnboundaryLine;
 	private bool ballOverTheFence;
@@ -301,7 +301,6 @@ public partial class GroundController : MonoBehaviour
 
 	public virtual void Awake()
 	{		
-		bool cs = true;
 		
 		//Get the main gameobjects	
 		outFieldGO = GameObject.Find("Outfield");
@@ -530,7 +529,7 @@ public partial class GroundController : MonoBehaviour
         // The two arrays are pushed in the same order, so each index in ShadowsArray pairs with
         // the reference at the same index in ShadowRefArray. Add or remove entries in both lists
         // together.
-        if(showShadows == cs)
+        if(showShadows == true)
         {
             //Push the fielders' shadows
             for(int no = 1; no <= noOfFielders;no++)
@@ -599,10 +598,9 @@ public partial class GroundController : MonoBehaviour
   
     public virtual void Start()
 	{
-		bool a = true;
 		// IgnoreLayerCollision is a global physics setting. It affects every object on layers 11
 		// and 8, not only this ball.
-		Physics.IgnoreLayerCollision(11, 8, a); //from ball to ground // Ball collider to Ground collider IgnoreLayerCollision
+		Physics.IgnoreLayerCollision(11, 8, true); //from ball to ground // Ball collider to Ground collider IgnoreLayerCollision
 		
 		// Side, preview, umpire and close-up cameras start off. ResetAll turns them off again and
 		// enables only the main or intro camera.
@@ -615,7 +613,7 @@ public partial class GroundController : MonoBehaviour
 		
 		ShowFielder10(false,false);
 		
-		if((CONTROLLER.GoodMatch == a)&&(interfaceConnector != null))
+		if((CONTROLLER.GoodMatch == true)&&(interfaceConnector != null))
 			interfaceConnector.PlayCommentarySound("Intro/StrongTeamsIntro");
 		else if(interfaceConnector != null)
 			interfaceConnector.PlayCommentarySound("Intro/WeakTeamsIntro");
@@ -632,14 +630,13 @@ public partial class GroundController : MonoBehaviour
     //Show / Hide the fielder		   
 	public virtual void ShowFielder10(bool fielder10Status, bool ball10Status)
 	{
-		bool a = true;		
 		// Only renderers are toggled. Fielder10 keeps its position, animation and state while
 		// hidden.
 		fielder10Skin.renderer.enabled = fielder10Status;
 		fielder10Ball.renderer.enabled = ball10Status;
 		
 		//Move the Fielder10 to target location on the onset
-		if(fielder10Status == a)
+		if(fielder10Status == true)
 		{
 		canActivateBowler = true;
 		fielder10Action = "idle";
@@ -652,7 +649,7 @@ public partial class GroundController : MonoBehaviour
 		
 		// This comes after the bowled check. When both apply, lbwAppeal replaces the appeal
 		// animation and fielder10Action, and stayStartTime marks when it began.
-		if(lbwAppeal == a)
+		if(lbwAppeal == true)
 		{
 		stayStartTime = Time.time;
 		fielder10Action = "lbwAppeal";
@@ -675,7 +672,6 @@ public partial class GroundController : MonoBehaviour
 	//Reset everything
 	public virtual void ResetAll()
 	{
-		bool a = true;
 		
 		misFieldRandom = UnityEngine.Random.Range(0,100);
 		touchDeviceShotInput = false;
@@ -690,7 +686,7 @@ public partial class GroundController : MonoBehaviour
 		shotPlayed = string.Empty;
 		ballResult = string.Empty;
 		canTakeRun = false;
-		applyBallFiction = false;
+		applyBallFriction = false;
 		currentBallNoOfRuns = 0;
 		wideBall = false;
 		freeHit = false;
@@ -915,7 +911,7 @@ public partial class GroundController : MonoBehaviour
 		// With an intro the main camera stays off and the action is kStageToBall. Without one the
 		// camera is set up here and the main camera is switched on only when AR mode 0 is
 		// selected.
-		if(playIntro == a)
+		if(playIntro == true)
 		{			
 			action = ACTIONS.kStageToBall;
 			mainCamera.enabled = false;

@@ -34,7 +34,6 @@ protected virtual void Start(){
 /// calling it twice shrinks or grows the layout twice.
 /// </summary>
 public virtual void PageLayout(){
-  bool ji = true;
   Vector3 pos;
 
 // Passing false deactivates the AR button, text and title, so the AR controls end up hidden even
@@ -206,7 +205,7 @@ hide(false);
 	}
 
 	// The web build hides the fifth menu entry, so both arrays need at least five entries there.
-	if(CONTROLLER.isWebVersion == ji)
+	if(CONTROLLER.isWebVersion == true)
 	{
       AnimBtn2 =  (MenuBtns[4].GetComponent("UIButton")) as UIButton;
 	  AnimBtn2.Hide(true);

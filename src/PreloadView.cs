@@ -118,8 +118,7 @@ public class PreloadView : MonoBehaviour
 	/// </summary>
 	public void Hide(bool @bool)
     {
-        bool hideValue = true;
-        if (@bool == hideValue)
+        if (@bool == true)
         {
             gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
         }
