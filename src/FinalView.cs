@@ -122,20 +122,20 @@ public class FinalView : MonoBehaviour
         string[] qTeams = new string[8];
         qTeams = MenuModel.instance.GetQualifiedTeams();
         var i = 0;
-        int t;
+        int teamIndex;
         string str;
         // Assumes GetQualifiedTeams returns at least Teams.Length entries, each an integer string;
         // a non-number makes int.Parse throw.
         for (i = 0; i < Teams.Length; i++)
         {
             Teams[i].TeamFlag.controlIsEnabled = false;
-            t = int.Parse(qTeams[i]);
+            teamIndex = int.Parse(qTeams[i]);
             // The flag toggle state is chosen by name, so team index 3 selects the state named
             // "State 3"; a team with no such state is not covered here.
-            str = "State " + t;
+            str = "State " + teamIndex;
             Teams[i].TeamFlag.SetToggleState(str);
             // The parsed id also indexes TeamList, so it must lie within that list.
-            Teams[i].TeamName.Text = CONTROLLER.TeamList[t].teamName.ToUpper();
+            Teams[i].TeamName.Text = CONTROLLER.TeamList[teamIndex].teamName.ToUpper();
         }
         i = 0;
         // The stored preferences hold positions in the qualified list, not team ids; a position of

@@ -310,18 +310,15 @@ public partial class GroundController : MonoBehaviour{
 		if(ball.renderer.enabled == true){
 			shadowBall.active = true;
 			GameObject normalBall = ShadowRefArray[15] as GameObject;
-			float temp1 = normalBall.transform.position.x;
-			Vector3 temp2 = shadowBall.transform.position;
-			temp2.x = temp1;
-			shadowBall.transform.position = temp2;
-			temp1 = 0;
-			temp2 = shadowBall.transform.position;
-			temp2.y = temp1;
-			shadowBall.transform.position = temp2;
-			temp1 = normalBall.transform.position.z;
-			temp2 = shadowBall.transform.position;
-			temp2.z = temp1;
-			shadowBall.transform.position = temp2;
+			Vector3 shadowPosition = shadowBall.transform.position;
+			shadowPosition.x = normalBall.transform.position.x;
+			shadowBall.transform.position = shadowPosition;
+			shadowPosition = shadowBall.transform.position;
+			shadowPosition.y = 0;
+			shadowBall.transform.position = shadowPosition;
+			shadowPosition = shadowBall.transform.position;
+			shadowPosition.z = normalBall.transform.position.z;
+			shadowBall.transform.position = shadowPosition;
 		}
 		else if(showShadows == true){
 			shadowBall.active = false;

@@ -21,8 +21,7 @@ public partial class GroundController : MonoBehaviour
         CONTROLLER.CanShowAd = false;
         if (AdIntegrate.instance)
             AdIntegrate.instance.HideAd();
-        float ax = Mathf.Abs(CONTROLLER.BowlingAngle) / 10;
-        float bm = 4;
+        float angleFactor = Mathf.Abs(CONTROLLER.BowlingAngle) / 10;
         bowlingSpeed = CONTROLLER.BowlingSpeed;
         if (noBall == true)
         {
@@ -32,7 +31,7 @@ public partial class GroundController : MonoBehaviour
 
         if (bowlingSpeed < 10) noBall = true;
         if (bowlingSpeed >= 10) noBall = false;
-        spinValue = bm * ax;
+        spinValue = 4 * angleFactor;
         // Spin type 1 flips the sign, so the example's 10 becomes -10. Any other type keeps it
         // positive.
         if (currentBowlerSpinType == 1) spinValue *= -1;
@@ -69,12 +68,12 @@ public partial class GroundController : MonoBehaviour
     {
         int index;
         index = 0;
-        GameObject i = null;
-        GameObject t = null;
+        GameObject fielderObject = null;
+        GameObject heldBall = null;
         index = 1;
         for (; index <= this.noOfFielders; index = index + 1)
         {
-            i = ((GameObject) this.fielder[index] as GameObject);
+            fielderObject = (GameObject) this.fielder[index];
             // When the player's team bowls, fielderChangeIndex picks the set: only 1-5 with field
             // restriction, 1-10 without. An index outside that leaves the fielder where it already
             // was.
@@ -83,73 +82,73 @@ public partial class GroundController : MonoBehaviour
                 if (this.fieldRestriction == true)
                 {
                     if ((CONTROLLER.fielderChangeIndex == 1))
-                        i.transform.position = this.fieldRestriction1FielderPosition[index];
+                        fielderObject.transform.position = this.fieldRestriction1FielderPosition[index];
                     else if ((CONTROLLER.fielderChangeIndex == 2))
-                        i.transform.position = this.fieldRestriction2FielderPosition[index];
+                        fielderObject.transform.position = this.fieldRestriction2FielderPosition[index];
                     else if ((CONTROLLER.fielderChangeIndex == 3))
-                        i.transform.position = this.fieldRestriction3FielderPosition[index];
+                        fielderObject.transform.position = this.fieldRestriction3FielderPosition[index];
                     else if ((CONTROLLER.fielderChangeIndex == 4))
-                        i.transform.position = this.fieldRestriction4FielderPosition[index];
+                        fielderObject.transform.position = this.fieldRestriction4FielderPosition[index];
                     else if ((CONTROLLER.fielderChangeIndex == 5))
-                        i.transform.position = this.fieldRestriction5FielderPosition[index];
+                        fielderObject.transform.position = this.fieldRestriction5FielderPosition[index];
                     // For a left-handed batsman the same set is mirrored by negating x. y and z
                     // come from the position just assigned. This runs after the plain assignment,
                     // so an unmatched index is mirrored nowhere.
                     if ((this.currentBatsmanHand == "left"))
                         if ((CONTROLLER.fielderChangeIndex == 1))
-                            i.transform.position = new Vector3(this.fieldRestriction1FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                            fielderObject.transform.position = new Vector3(this.fieldRestriction1FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                         else if ((CONTROLLER.fielderChangeIndex == 2))
-                        i.transform.position = new Vector3(this.fieldRestriction2FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                        fielderObject.transform.position = new Vector3(this.fieldRestriction2FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                         else if ((CONTROLLER.fielderChangeIndex == 3))
-                        i.transform.position = new Vector3(this.fieldRestriction3FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                        fielderObject.transform.position = new Vector3(this.fieldRestriction3FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                         else if ((CONTROLLER.fielderChangeIndex == 4))
-                        i.transform.position = new Vector3(this.fieldRestriction4FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                        fielderObject.transform.position = new Vector3(this.fieldRestriction4FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                         else if ((CONTROLLER.fielderChangeIndex == 5))
-                        i.transform.position = new Vector3(this.fieldRestriction5FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                        fielderObject.transform.position = new Vector3(this.fieldRestriction5FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                 }
                 else if ((!this.fieldRestriction))
                 {
                     if ((CONTROLLER.fielderChangeIndex == 1))
-                        i.transform.position = this.fieldRestriction1FielderPosition[index];
+                        fielderObject.transform.position = this.fieldRestriction1FielderPosition[index];
                     else if ((CONTROLLER.fielderChangeIndex == 2))
-                        i.transform.position = this.fieldRestriction2FielderPosition[index];
+                        fielderObject.transform.position = this.fieldRestriction2FielderPosition[index];
                     else if ((CONTROLLER.fielderChangeIndex == 3))
-                        i.transform.position = this.fieldRestriction3FielderPosition[index];
+                        fielderObject.transform.position = this.fieldRestriction3FielderPosition[index];
                     else if ((CONTROLLER.fielderChangeIndex == 4))
-                        i.transform.position = this.fieldRestriction4FielderPosition[index];
+                        fielderObject.transform.position = this.fieldRestriction4FielderPosition[index];
                     else if ((CONTROLLER.fielderChangeIndex == 5))
-                        i.transform.position = this.fieldRestriction5FielderPosition[index];
+                        fielderObject.transform.position = this.fieldRestriction5FielderPosition[index];
                     else if ((CONTROLLER.fielderChangeIndex == 6))
-                        i.transform.position = this.fieldRestriction6FielderPosition[index];
+                        fielderObject.transform.position = this.fieldRestriction6FielderPosition[index];
                     else if ((CONTROLLER.fielderChangeIndex == 7))
-                        i.transform.position = this.fieldRestriction7FielderPosition[index];
+                        fielderObject.transform.position = this.fieldRestriction7FielderPosition[index];
                     else if ((CONTROLLER.fielderChangeIndex == 8))
-                        i.transform.position = this.fieldRestriction8FielderPosition[index];
+                        fielderObject.transform.position = this.fieldRestriction8FielderPosition[index];
                     else if ((CONTROLLER.fielderChangeIndex == 9))
-                        i.transform.position = this.fieldRestriction9FielderPosition[index];
+                        fielderObject.transform.position = this.fieldRestriction9FielderPosition[index];
                     else if ((CONTROLLER.fielderChangeIndex == 10))
-                        i.transform.position = this.fieldRestriction10FielderPosition[index];
+                        fielderObject.transform.position = this.fieldRestriction10FielderPosition[index];
                     if ((this.currentBatsmanHand == "left"))
                         if ((CONTROLLER.fielderChangeIndex == 1))
-                            i.transform.position = new Vector3(this.fieldRestriction1FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                            fielderObject.transform.position = new Vector3(this.fieldRestriction1FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                         else if ((CONTROLLER.fielderChangeIndex == 2))
-                        i.transform.position = new Vector3(this.fieldRestriction2FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                        fielderObject.transform.position = new Vector3(this.fieldRestriction2FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                         else if ((CONTROLLER.fielderChangeIndex == 3))
-                        i.transform.position = new Vector3(this.fieldRestriction3FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                        fielderObject.transform.position = new Vector3(this.fieldRestriction3FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                         else if ((CONTROLLER.fielderChangeIndex == 4))
-                        i.transform.position = new Vector3(this.fieldRestriction4FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                        fielderObject.transform.position = new Vector3(this.fieldRestriction4FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                         else if ((CONTROLLER.fielderChangeIndex == 5))
-                        i.transform.position = new Vector3(this.fieldRestriction5FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                        fielderObject.transform.position = new Vector3(this.fieldRestriction5FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                         else if ((CONTROLLER.fielderChangeIndex == 6))
-                        i.transform.position = new Vector3(this.fieldRestriction6FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                        fielderObject.transform.position = new Vector3(this.fieldRestriction6FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                         else if ((CONTROLLER.fielderChangeIndex == 7))
-                        i.transform.position = new Vector3(this.fieldRestriction7FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                        fielderObject.transform.position = new Vector3(this.fieldRestriction7FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                         else if ((CONTROLLER.fielderChangeIndex == 8))
-                        i.transform.position = new Vector3(this.fieldRestriction8FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                        fielderObject.transform.position = new Vector3(this.fieldRestriction8FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                         else if ((CONTROLLER.fielderChangeIndex == 9))
-                        i.transform.position = new Vector3(this.fieldRestriction9FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                        fielderObject.transform.position = new Vector3(this.fieldRestriction9FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                         else if ((CONTROLLER.fielderChangeIndex == 10))
-                        i.transform.position = new Vector3(this.fieldRestriction10FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                        fielderObject.transform.position = new Vector3(this.fieldRestriction10FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                 }
             }
             else if ((CONTROLLER.myTeamIndex == CONTROLLER.BattingTeamIndex))
@@ -158,55 +157,55 @@ public partial class GroundController : MonoBehaviour
                 // 1. fieldRestriction does not limit the choice here. If the player's team is
                 // neither side, positions stay unchanged.
                 if ((CONTROLLER.computerFielderChangeIndex == 1 || CONTROLLER.computerFielderChangeIndex == 0))
-                    i.transform.position = this.fieldRestriction1FielderPosition[index];
+                    fielderObject.transform.position = this.fieldRestriction1FielderPosition[index];
                 else if ((CONTROLLER.computerFielderChangeIndex == 2))
-                    i.transform.position = this.fieldRestriction2FielderPosition[index];
+                    fielderObject.transform.position = this.fieldRestriction2FielderPosition[index];
                 else if ((CONTROLLER.computerFielderChangeIndex == 3))
-                    i.transform.position = this.fieldRestriction3FielderPosition[index];
+                    fielderObject.transform.position = this.fieldRestriction3FielderPosition[index];
                 else if ((CONTROLLER.computerFielderChangeIndex == 4))
-                    i.transform.position = this.fieldRestriction4FielderPosition[index];
+                    fielderObject.transform.position = this.fieldRestriction4FielderPosition[index];
                 else if ((CONTROLLER.computerFielderChangeIndex == 5))
-                    i.transform.position = this.fieldRestriction5FielderPosition[index];
+                    fielderObject.transform.position = this.fieldRestriction5FielderPosition[index];
                 else if ((CONTROLLER.computerFielderChangeIndex == 6))
-                    i.transform.position = this.fieldRestriction6FielderPosition[index];
+                    fielderObject.transform.position = this.fieldRestriction6FielderPosition[index];
                 else if ((CONTROLLER.computerFielderChangeIndex == 7))
-                    i.transform.position = this.fieldRestriction7FielderPosition[index];
+                    fielderObject.transform.position = this.fieldRestriction7FielderPosition[index];
                 else if ((CONTROLLER.computerFielderChangeIndex == 8))
-                    i.transform.position = this.fieldRestriction8FielderPosition[index];
+                    fielderObject.transform.position = this.fieldRestriction8FielderPosition[index];
                 else if ((CONTROLLER.computerFielderChangeIndex == 9))
-                    i.transform.position = this.fieldRestriction9FielderPosition[index];
+                    fielderObject.transform.position = this.fieldRestriction9FielderPosition[index];
                 else if ((CONTROLLER.computerFielderChangeIndex == 10))
-                    i.transform.position = this.fieldRestriction10FielderPosition[index];
+                    fielderObject.transform.position = this.fieldRestriction10FielderPosition[index];
                 if ((this.currentBatsmanHand == "left"))
                     if ((CONTROLLER.computerFielderChangeIndex == 1 || CONTROLLER.computerFielderChangeIndex == 0))
-                        i.transform.position = new Vector3(this.fieldRestriction1FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                        fielderObject.transform.position = new Vector3(this.fieldRestriction1FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                     else if ((CONTROLLER.computerFielderChangeIndex == 2))
-                    i.transform.position = new Vector3(this.fieldRestriction2FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                    fielderObject.transform.position = new Vector3(this.fieldRestriction2FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                     else if ((CONTROLLER.computerFielderChangeIndex == 3))
-                    i.transform.position = new Vector3(this.fieldRestriction3FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                    fielderObject.transform.position = new Vector3(this.fieldRestriction3FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                     else if ((CONTROLLER.computerFielderChangeIndex == 4))
-                    i.transform.position = new Vector3(this.fieldRestriction4FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                    fielderObject.transform.position = new Vector3(this.fieldRestriction4FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                     else if ((CONTROLLER.computerFielderChangeIndex == 5))
-                    i.transform.position = new Vector3(this.fieldRestriction5FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                    fielderObject.transform.position = new Vector3(this.fieldRestriction5FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                     else if ((CONTROLLER.computerFielderChangeIndex == 6))
-                    i.transform.position = new Vector3(this.fieldRestriction6FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                    fielderObject.transform.position = new Vector3(this.fieldRestriction6FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                     else if ((CONTROLLER.computerFielderChangeIndex == 7))
-                    i.transform.position = new Vector3(this.fieldRestriction7FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                    fielderObject.transform.position = new Vector3(this.fieldRestriction7FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                     else if ((CONTROLLER.computerFielderChangeIndex == 8))
-                    i.transform.position = new Vector3(this.fieldRestriction8FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                    fielderObject.transform.position = new Vector3(this.fieldRestriction8FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                     else if ((CONTROLLER.computerFielderChangeIndex == 9))
-                    i.transform.position = new Vector3(this.fieldRestriction9FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                    fielderObject.transform.position = new Vector3(this.fieldRestriction9FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
                     else if ((CONTROLLER.computerFielderChangeIndex == 10))
-                    i.transform.position = new Vector3(this.fieldRestriction10FielderPosition[index].x * -1, i.transform.position.y, i.transform.position.z);
+                    fielderObject.transform.position = new Vector3(this.fieldRestriction10FielderPosition[index].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
             }
 
             // Every fielder, moved or not, goes back to idle, has its ball hidden and faces
             // stump1Crease. LookAt comes after positioning because the facing depends on the new
             // position.
-            i.animation.Play("idle");
-            t = ((GameObject) this.fielderBall[index] as GameObject);
-            t.renderer.enabled = false;
-            i.transform.LookAt(this.stump1Crease.transform);
+            fielderObject.animation.Play("idle");
+            heldBall = (GameObject) this.fielderBall[index];
+            heldBall.renderer.enabled = false;
+            fielderObject.transform.LookAt(this.stump1Crease.transform);
         }
 
         // After the loop, fielders 1 and 2 are moved into slip spots, overriding the loop's
@@ -224,53 +223,53 @@ public partial class GroundController : MonoBehaviour
                         // With index 1 both slip spots are filled, index 2 uses only the first
                         // spot for fielder 1, and 3 or more puts fielder 1 in the second spot.
                         // Slip fielders face groundCenterPoint instead of the stumps.
-                        i = ((GameObject) this.fielder[1] as GameObject);
-                        i.transform.position = this.slipFielderSpotForRHBSpin.transform.position;
-                        i.transform.LookAt(this.groundCenterPoint.transform);
-                        i = ((GameObject) this.fielder[2] as GameObject);
-                        i.transform.position = this.slipFielder2SpotForRHBSpin.transform.position;
-                        i.transform.LookAt(this.groundCenterPoint.transform);
+                        fielderObject = (GameObject) this.fielder[1];
+                        fielderObject.transform.position = this.slipFielderSpotForRHBSpin.transform.position;
+                        fielderObject.transform.LookAt(this.groundCenterPoint.transform);
+                        fielderObject = (GameObject) this.fielder[2];
+                        fielderObject.transform.position = this.slipFielder2SpotForRHBSpin.transform.position;
+                        fielderObject.transform.LookAt(this.groundCenterPoint.transform);
                     }
                     else if ((CONTROLLER.fielderChangeIndex == 2 || CONTROLLER.computerFielderChangeIndex == 2))
                     {
-                        i = ((GameObject) this.fielder[1] as GameObject);
-                        i.transform.position = this.slipFielderSpotForRHBSpin.transform.position;
-                        i.transform.LookAt(this.groundCenterPoint.transform);
+                        fielderObject = (GameObject) this.fielder[1];
+                        fielderObject.transform.position = this.slipFielderSpotForRHBSpin.transform.position;
+                        fielderObject.transform.LookAt(this.groundCenterPoint.transform);
                     }
                     else if ((CONTROLLER.fielderChangeIndex >= 3 || CONTROLLER.computerFielderChangeIndex >= 3))
                     {
-                        i = ((GameObject) this.fielder[1] as GameObject);
-                        i.transform.position = this.slipFielder2SpotForRHBSpin.transform.position;
-                        i.transform.LookAt(this.groundCenterPoint.transform);
+                        fielderObject = (GameObject) this.fielder[1];
+                        fielderObject.transform.position = this.slipFielder2SpotForRHBSpin.transform.position;
+                        fielderObject.transform.LookAt(this.groundCenterPoint.transform);
                     }
             }
             else if ((this.currentBatsmanHand == "left" && this.fieldRestriction == true))
                 if ((CONTROLLER.fielderChangeIndex == 1 || CONTROLLER.computerFielderChangeIndex == 1))
                 {
-                    i = ((GameObject) this.fielder[1] as GameObject);
-                    i.transform.position = this.slipFielderSpotForRHBSpin.transform.position;
+                    fielderObject = (GameObject) this.fielder[1];
+                    fielderObject.transform.position = this.slipFielderSpotForRHBSpin.transform.position;
                     // The RHB spot is mirrored by negating x. The assignment above supplies y and
                     // z.
-                    i.transform.position = new Vector3(this.slipFielderSpotForRHBSpin.transform.position.x * -1, i.transform.position.y, i.transform.position.z);
-                    i.transform.LookAt(this.groundCenterPoint.transform);
-                    i = ((GameObject) this.fielder[2] as GameObject);
-                    i.transform.position = this.slipFielder2SpotForRHBSpin.transform.position;
-                    i.transform.position = new Vector3(this.slipFielder2SpotForRHBSpin.transform.position.x * -1, i.transform.position.y, i.transform.position.z);
-                    i.transform.LookAt(this.groundCenterPoint.transform);
+                    fielderObject.transform.position = new Vector3(this.slipFielderSpotForRHBSpin.transform.position.x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
+                    fielderObject.transform.LookAt(this.groundCenterPoint.transform);
+                    fielderObject = (GameObject) this.fielder[2];
+                    fielderObject.transform.position = this.slipFielder2SpotForRHBSpin.transform.position;
+                    fielderObject.transform.position = new Vector3(this.slipFielder2SpotForRHBSpin.transform.position.x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
+                    fielderObject.transform.LookAt(this.groundCenterPoint.transform);
                 }
                 else if ((CONTROLLER.fielderChangeIndex == 2 || CONTROLLER.computerFielderChangeIndex == 2))
                 {
-                    i = ((GameObject) this.fielder[1] as GameObject);
-                    i.transform.position = this.slipFielderSpotForRHBSpin.transform.position;
-                    i.transform.position = new Vector3(this.slipFielderSpotForRHBSpin.transform.position.x * -1, i.transform.position.y, i.transform.position.z);
-                    i.transform.LookAt(this.groundCenterPoint.transform);
+                    fielderObject = (GameObject) this.fielder[1];
+                    fielderObject.transform.position = this.slipFielderSpotForRHBSpin.transform.position;
+                    fielderObject.transform.position = new Vector3(this.slipFielderSpotForRHBSpin.transform.position.x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
+                    fielderObject.transform.LookAt(this.groundCenterPoint.transform);
                 }
                 else if ((CONTROLLER.fielderChangeIndex >= 3 || CONTROLLER.computerFielderChangeIndex >= 3))
                 {
-                    i = ((GameObject) this.fielder[1] as GameObject);
-                    i.transform.position = this.slipFielder2SpotForRHBSpin.transform.position;
-                    i.transform.position = new Vector3(this.slipFielder2SpotForRHBSpin.transform.position.x * -1, i.transform.position.y, i.transform.position.z);
-                    i.transform.LookAt(this.groundCenterPoint.transform);
+                    fielderObject = (GameObject) this.fielder[1];
+                    fielderObject.transform.position = this.slipFielder2SpotForRHBSpin.transform.position;
+                    fielderObject.transform.position = new Vector3(this.slipFielder2SpotForRHBSpin.transform.position.x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
+                    fielderObject.transform.LookAt(this.groundCenterPoint.transform);
                 }
         }
         else if ((this.currentBowlerType == "fast"))
@@ -281,51 +280,51 @@ public partial class GroundController : MonoBehaviour
                     {
                         // Fast bowling reuses set 1's entries 1 and 2 as slip positions. With
                         // index 3 or more, fielder 1 takes set 2's entry 1.
-                        i = ((GameObject) this.fielder[1] as GameObject);
-                        i.transform.position = this.fieldRestriction1FielderPosition[1];
-                        i.transform.LookAt(this.groundCenterPoint.transform);
-                        i = ((GameObject) this.fielder[2] as GameObject);
-                        i.transform.position = this.fieldRestriction1FielderPosition[2];
-                        i.transform.LookAt(this.groundCenterPoint.transform);
+                        fielderObject = (GameObject) this.fielder[1];
+                        fielderObject.transform.position = this.fieldRestriction1FielderPosition[1];
+                        fielderObject.transform.LookAt(this.groundCenterPoint.transform);
+                        fielderObject = (GameObject) this.fielder[2];
+                        fielderObject.transform.position = this.fieldRestriction1FielderPosition[2];
+                        fielderObject.transform.LookAt(this.groundCenterPoint.transform);
                     }
                     else if ((CONTROLLER.fielderChangeIndex == 2 || CONTROLLER.computerFielderChangeIndex == 2))
                     {
-                        i = ((GameObject) this.fielder[1] as GameObject);
-                        i.transform.position = this.fieldRestriction1FielderPosition[1];
-                        i.transform.LookAt(this.groundCenterPoint.transform);
+                        fielderObject = (GameObject) this.fielder[1];
+                        fielderObject.transform.position = this.fieldRestriction1FielderPosition[1];
+                        fielderObject.transform.LookAt(this.groundCenterPoint.transform);
                     }
                     else if ((CONTROLLER.fielderChangeIndex >= 3 || CONTROLLER.computerFielderChangeIndex >= 3))
                     {
-                        i = ((GameObject) this.fielder[1] as GameObject);
-                        i.transform.position = this.fieldRestriction2FielderPosition[1];
-                        i.transform.LookAt(this.groundCenterPoint.transform);
+                        fielderObject = (GameObject) this.fielder[1];
+                        fielderObject.transform.position = this.fieldRestriction2FielderPosition[1];
+                        fielderObject.transform.LookAt(this.groundCenterPoint.transform);
                     }
             }
             else if ((this.currentBatsmanHand == "left" && this.fieldRestriction == true))
                 if ((CONTROLLER.fielderChangeIndex == 1 || CONTROLLER.computerFielderChangeIndex == 1))
                 {
-                    i = ((GameObject) this.fielder[1] as GameObject);
-                    i.transform.position = this.fieldRestriction1FielderPosition[1];
-                    i.transform.position = new Vector3(this.fieldRestriction1FielderPosition[1].x * -1, i.transform.position.y, i.transform.position.z);
-                    i.transform.LookAt(this.groundCenterPoint.transform);
-                    i = ((GameObject) this.fielder[2] as GameObject);
-                    i.transform.position = this.fieldRestriction1FielderPosition[2];
-                    i.transform.position = new Vector3(this.fieldRestriction1FielderPosition[2].x * -1, i.transform.position.y, i.transform.position.z);
-                    i.transform.LookAt(this.groundCenterPoint.transform);
+                    fielderObject = (GameObject) this.fielder[1];
+                    fielderObject.transform.position = this.fieldRestriction1FielderPosition[1];
+                    fielderObject.transform.position = new Vector3(this.fieldRestriction1FielderPosition[1].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
+                    fielderObject.transform.LookAt(this.groundCenterPoint.transform);
+                    fielderObject = (GameObject) this.fielder[2];
+                    fielderObject.transform.position = this.fieldRestriction1FielderPosition[2];
+                    fielderObject.transform.position = new Vector3(this.fieldRestriction1FielderPosition[2].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
+                    fielderObject.transform.LookAt(this.groundCenterPoint.transform);
                 }
                 else if ((CONTROLLER.fielderChangeIndex == 2 || CONTROLLER.computerFielderChangeIndex == 2))
                 {
-                    i = ((GameObject) this.fielder[1] as GameObject);
-                    i.transform.position = this.fieldRestriction1FielderPosition[1];
-                    i.transform.position = new Vector3(this.fieldRestriction1FielderPosition[1].x * -1, i.transform.position.y, i.transform.position.z);
-                    i.transform.LookAt(this.groundCenterPoint.transform);
+                    fielderObject = (GameObject) this.fielder[1];
+                    fielderObject.transform.position = this.fieldRestriction1FielderPosition[1];
+                    fielderObject.transform.position = new Vector3(this.fieldRestriction1FielderPosition[1].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
+                    fielderObject.transform.LookAt(this.groundCenterPoint.transform);
                 }
                 else if ((CONTROLLER.fielderChangeIndex >= 3 || CONTROLLER.computerFielderChangeIndex >= 3))
                 {
-                    i = ((GameObject) this.fielder[1] as GameObject);
-                    i.transform.position = this.fieldRestriction2FielderPosition[1];
-                    i.transform.position = new Vector3(this.fieldRestriction2FielderPosition[1].x * -1, i.transform.position.y, i.transform.position.z);
-                    i.transform.LookAt(this.groundCenterPoint.transform);
+                    fielderObject = (GameObject) this.fielder[1];
+                    fielderObject.transform.position = this.fieldRestriction2FielderPosition[1];
+                    fielderObject.transform.position = new Vector3(this.fieldRestriction2FielderPosition[1].x * -1, fielderObject.transform.position.y, fielderObject.transform.position.z);
+                    fielderObject.transform.LookAt(this.groundCenterPoint.transform);
                 }
     }
 
@@ -345,7 +344,7 @@ public partial class GroundController : MonoBehaviour
             here = Mathf.RoundToInt(randWarmUp);
             if ((here >= 1 && here <= 5))
             {
-                fielderInLeg = ((GameObject) this.fielder[1] as GameObject);
+                fielderInLeg = (GameObject) this.fielder[1];
                 fielderInLeg.animation.CrossFade("warmUp" + here);
                 // CompleteOthers holds getReadyInSlip until the warm-up finishes, then fades in
                 // over 0.3 s. Fielder 1 plays it at double speed, fielder 2 at normal speed.
@@ -365,7 +364,7 @@ public partial class GroundController : MonoBehaviour
             here = Mathf.RoundToInt(randWarmUp);
             if ((here >= 1 && here <= 5 && previous != here))
             {
-                fielderInLeg = ((GameObject) this.fielder[2] as GameObject);
+                fielderInLeg = (GameObject) this.fielder[2];
                 fielderInLeg.animation.CrossFade("warmUp" + here);
                 fielderInLeg.animation.CrossFadeQueued("getReadyInSlip", 0.3f, QueueMode.CompleteOthers);
                 fielderInLeg.animation["getReadyInSlip"].speed = 1;
@@ -380,8 +379,8 @@ public partial class GroundController : MonoBehaviour
     /// </summary>
     public virtual void GetFieldersAngle()
     {
-        float x1 = 0;
-        float z1 = 0;
+        float offsetX = 0;
+        float offsetZ = 0;
         float angle = 0;
         int index;
         index = 0;
@@ -389,12 +388,12 @@ public partial class GroundController : MonoBehaviour
         index = 1;
         for (; index <= this.noOfFielders; index = index + 1)
         {
-            aFielder = ((GameObject) this.fielder[index] as GameObject);
-            x1 = ballTimingOrigin.transform.position.x - aFielder.transform.position.x;
-            z1 = ballTimingOrigin.transform.position.z - aFielder.transform.position.z;
+            aFielder = (GameObject) this.fielder[index];
+            offsetX = ballTimingOrigin.transform.position.x - aFielder.transform.position.x;
+            offsetZ = ballTimingOrigin.transform.position.z - aFielder.transform.position.z;
             // Atan2 takes x before z, so this is measured from +z toward +x. Adding 360 and taking
             // % 360 folds a negative result into 0..360.
-            angle = (((Mathf.Atan2(x1, z1) * RAD2DEG) + 360) % 360);
+            angle = (((Mathf.Atan2(offsetX, offsetZ) * RAD2DEG) + 360) % 360);
             // This remaps to a counter-clockwise angle from +x. Example, with the fielder offset
             // from the origin: (+10, 0) gives 0, (0, +10) gives 90, (-10, 0) gives 180 and (0,
             // -10) gives 270.
@@ -415,7 +414,7 @@ public partial class GroundController : MonoBehaviour
         index = 1;
         for (; index <= this.noOfFielders; index = index + 1)
         {
-            aFielder = ((GameObject) this.fielder[index] as GameObject);
+            aFielder = (GameObject) this.fielder[index];
             // The result is stored as object, so readers must cast it back.
             this.fielderDistance[index] = (this.DistanceBetweenTwoVector2(this.ballTimingOrigin, aFielder) as object);
         }

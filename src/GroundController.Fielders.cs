@@ -117,17 +117,17 @@ public partial class GroundController : MonoBehaviour {
 						pauseTheBall=true;
 						stopTheFielders=true;
 						if (hattrickBall == false) {
-							int ip;
+							int commentaryIndex;
 							if (ball.transform.position.y >= 2) {
-								ip = UnityEngine.Random.Range(0,2);
+								commentaryIndex = UnityEngine.Random.Range(0,2);
 								if (interfaceConnector != null)
-									interfaceConnector.PlayCommentarySound((string)catchCommentary[ip]);
+									interfaceConnector.PlayCommentarySound((string)catchCommentary[commentaryIndex]);
 							}else{
 								// The int overload of Random.Range excludes its maximum, so this
 								// picks index 2, 3 or 4.
-								ip = UnityEngine.Random.Range(2,5);
+								commentaryIndex = UnityEngine.Random.Range(2,5);
 								if (interfaceConnector != null)
-									interfaceConnector.PlayCommentarySound((string)catchCommentary[ip]);
+									interfaceConnector.PlayCommentarySound((string)catchCommentary[commentaryIndex]);
 							}
 						}
 					}else{// the fielder is near to the ball but the ball is too high to catch

@@ -320,26 +320,25 @@ public partial class GroundController : MonoBehaviour
     /// </summary>
     public virtual void ZoomCameraToPitch()
     {
-        GameObject gameObject = null;
-        GameObject gameObject2 = this.mainCamera.gameObject;
+        GameObject slipFielder = null;
         Boo.Lang.Hash hash = new Boo.Lang.Hash();
         hash.Add("position", this.mainCameraZoomInPosition);
         hash.Add("time", 5);
         hash.Add("easetype", "easeInOutSine");
-        iTween.MoveTo(gameObject2, hash);
+        iTween.MoveTo(this.mainCamera.gameObject, hash);
         if (!this.slipFielderWarmUpAction)
         {
-            gameObject = (this.fielder[1] as GameObject);
-            gameObject.animation.Play("getReadyInSlip");
-            // The float Range includes both ends, giving speed 1..1.5. Line 284 uses the int
-            // Range, where (0, 1) is always 0, so that speed is always 2.
-            gameObject.animation["getReadyInSlip"].speed = 1 + UnityEngine.Random.Range(0, 0.5f);
+            slipFielder = (this.fielder[1] as GameObject);
+            slipFielder.animation.Play("getReadyInSlip");
+            // The float Range includes both ends, giving speed 1..1.5. The second slip uses the
+            // int Range, where (0, 1) is always 0, so that speed is always 2.
+            slipFielder.animation["getReadyInSlip"].speed = 1 + UnityEngine.Random.Range(0, 0.5f);
         }
         if (!this.slipFielder2WarmUpAction)
         {
-            gameObject = (this.fielder[2] as GameObject);
-            gameObject.animation.Play("getReadyInSlip");
-            gameObject.animation["getReadyInSlip"].speed = 2 + UnityEngine.Random.Range(0, 1);
+            slipFielder = (this.fielder[2] as GameObject);
+            slipFielder.animation.Play("getReadyInSlip");
+            slipFielder.animation["getReadyInSlip"].speed = 2 + UnityEngine.Random.Range(0, 1);
         }
     }
 

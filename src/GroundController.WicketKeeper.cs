@@ -160,10 +160,10 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 		// Builds a right triangle from the ball to the keeper on the ground plane. Atan2(dx, dz)
 		// measures from +z, and 90 - ballAngle puts the travel direction on the same basis, so
 		// theta is the keeper's bearing off the ball's path.
-		float temp1 = this.wicketKeeper.transform.position.x - this.ball.transform.position.x;
-		float temp2 = this.wicketKeeper.transform.position.z - this.ball.transform.position.z;
-		this.wicketKeeperAdjacentLength = UnityEngine.Mathf.Sqrt(temp1 * temp1 + temp2 * temp2);
-		this.wicketKeeperThetaBtwAdjAndHyp = UnityEngine.Mathf.Atan2(temp1, temp2) * this.RAD2DEG - (90 - this.ballAngle);
+		float offsetX = this.wicketKeeper.transform.position.x - this.ball.transform.position.x;
+		float offsetZ = this.wicketKeeper.transform.position.z - this.ball.transform.position.z;
+		this.wicketKeeperAdjacentLength = UnityEngine.Mathf.Sqrt(offsetX * offsetX + offsetZ * offsetZ);
+		this.wicketKeeperThetaBtwAdjAndHyp = UnityEngine.Mathf.Atan2(offsetX, offsetZ) * this.RAD2DEG - (90 - this.ballAngle);
 		this.wicketKeeperHypotenuse = this.wicketKeeperAdjacentLength / UnityEngine.Mathf.Cos(this.wicketKeeperThetaBtwAdjAndHyp * this.DEG2RAD);
 		// The opposite side equals adjacent * |tan theta| and is never negative, so the left/right
 		// side comes only from the sign of theta. Example: adjacent 10 and theta 5 give hypotenuse
@@ -173,9 +173,9 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 	public virtual void  WicketKeeperPreBattingActions()
 	{
 		if (this.wicketKeeperIsActive == true) {
-			var temp1 = this.wicketKeeper.transform.position.x - this.ball.transform.position.x;
-			var temp2 = this.wicketKeeper.transform.position.z - this.ball.transform.position.z;
-			var currentWicketKeeperToBallLength = UnityEngine.Mathf.Sqrt(temp1 * temp1 + temp2 * temp2);
+			var offsetX = this.wicketKeeper.transform.position.x - this.ball.transform.position.x;
+			var offsetZ = this.wicketKeeper.transform.position.z - this.ball.transform.position.z;
+			var currentWicketKeeperToBallLength = UnityEngine.Mathf.Sqrt(offsetX * offsetX + offsetZ * offsetZ);
 			// The catch clip is chosen once per delivery; the flag stops it changing as the ball
 			// approaches.
 			if (this.wicketKeeperCatchingAnimationSelected == false) {
@@ -326,9 +326,9 @@ public partial class GroundController : UnityEngine.MonoBehaviour
 						} else {
 							// Range(1,3) yields only 1 or 2. Index 0 is reached only through the
 							// branch above, so bowledCommentary needs at least three entries.
-							var temp8 = UnityEngine.Random.Range(1, 3);
+							var commentaryIndex = UnityEngine.Random.Range(1, 3);
 							if (this.interfaceConnector != null) {
-								this.interfaceConnector.PlayCommentarySound((("" + this.bowledCommentary[temp8])));
+								this.interfaceConnector.PlayCommentarySound((("" + this.bowledCommentary[commentaryIndex])));
 							}
 						}
 					}

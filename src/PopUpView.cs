@@ -104,9 +104,8 @@ public virtual void SetText(string str)
 /// </summary>
 public virtual void ShowPopUp(){
  transform.localPosition = CONTROLLER.SHOWPOS ; 
- int tt = 0;
  Vector3 pos = transform.localPosition;
- pos.z = tt;
+ pos.z = 0;
  transform.localPosition = pos;
 }
 private void FadeOut (float sec)

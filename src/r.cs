@@ -281,8 +281,7 @@ public class r : MonoBehaviour
  
  public virtual void GetUserInputs()
  {
- 	bool KEYS = true;
-  	if(Input.GetKeyDown(KeyCode.Space) == KEYS)
+  	if(Input.GetKeyDown(KeyCode.Space) == true)
   	{
       	bowlingStartingTime = Time.time;
       	bowler.animation.CrossFade("BowlerRunup");
@@ -297,7 +296,7 @@ public class r : MonoBehaviour
       	action = 2;
   	}
   	
-	if(Input.GetKeyDown(KeyCode.Return) == KEYS)
+	if(Input.GetKeyDown(KeyCode.Return) == true)
 	{
 		// Return starts the ball from wherever it is. The bowling spot is never randomised on this
 		// path.
@@ -305,49 +304,49 @@ public class r : MonoBehaviour
 		action = 3;
 	}
 	
-  	if(Input.GetKeyDown(KeyCode.Q) == KEYS)
+  	if(Input.GetKeyDown(KeyCode.Q) == true)
   	{
       	ResetTheAll();
   	}
   	
-	if(Input.GetKeyDown(KeyCode.UpArrow) == KEYS)
+	if(Input.GetKeyDown(KeyCode.UpArrow) == true)
 	{
 		upArrowKeyDown = true;
 	}
-	if(Input.GetKeyDown(KeyCode.DownArrow) == KEYS)
+	if(Input.GetKeyDown(KeyCode.DownArrow) == true)
 	{
 		downArrowKeyDown = true;
 	}
-	if(Input.GetKeyDown(KeyCode.LeftArrow) == KEYS)
+	if(Input.GetKeyDown(KeyCode.LeftArrow) == true)
 	{
 		leftArrowKeyDown = true;
 	}
-	if(Input.GetKeyDown(KeyCode.RightArrow) == KEYS)
+	if(Input.GetKeyDown(KeyCode.RightArrow) == true)
 	{
 		rightArrowKeyDown = true;
 	}
 	
-    if(Input.GetKeyUp(KeyCode.UpArrow) == KEYS)
+    if(Input.GetKeyUp(KeyCode.UpArrow) == true)
     {
         	 upArrowKeyDown = false;
     }
-    if(Input.GetKeyUp(KeyCode.DownArrow) == KEYS)
+    if(Input.GetKeyUp(KeyCode.DownArrow) == true)
     {
         	 downArrowKeyDown = false;
     }
-    if(Input.GetKeyUp(KeyCode.LeftArrow) == KEYS)
+    if(Input.GetKeyUp(KeyCode.LeftArrow) == true)
     {
         	 leftArrowKeyDown = false;
     }
-    if(Input.GetKeyUp(KeyCode.RightArrow) == KEYS)
+    if(Input.GetKeyUp(KeyCode.RightArrow) == true)
     {
        	 rightArrowKeyDown = false;
     }
     
     
-    if(batsmanCanMoveLeftRight == KEYS)
+    if(batsmanCanMoveLeftRight == true)
     {
-	    if(leftArrowKeyDown == KEYS)
+	    if(leftArrowKeyDown == true)
 	    {
 	    	Vector3 batsmanPosition = batsman.transform.position;
 	    	batsmanPosition.x = batsman.transform.position.x - .5f * Time.deltaTime;
@@ -359,7 +358,7 @@ public class r : MonoBehaviour
 	    		batsmanOnLeftRightMovement = true;
 	    	}
 	    }
-	    else if(rightArrowKeyDown == KEYS)
+	    else if(rightArrowKeyDown == true)
 	    {
 	    	Vector3 batsmanPosition = batsman.transform.position;
 	    	batsmanPosition.x = batsman.transform.position.x + .5f * Time.deltaTime;
@@ -373,7 +372,7 @@ public class r : MonoBehaviour
 	    }
 	    else
 	    {
-	    	if(batsmanOnLeftRightMovement == KEYS)
+	    	if(batsmanOnLeftRightMovement == true)
 	    	{
 		    	batsmanOnLeftRightMovement = false;
 	    		batsman.animation.CrossFade("bt3Idle");
@@ -382,7 +381,7 @@ public class r : MonoBehaviour
 	}
 	else
 	{
-	    if(!batsmanCanMoveLeftRight && batsmanOnLeftRightMovement == KEYS)
+	    if(!batsmanCanMoveLeftRight && batsmanOnLeftRightMovement == true)
 	    {
 	    	batsmanOnLeftRightMovement = false;
 	    	batsman.animation.CrossFade("bt3Idle");
@@ -393,48 +392,48 @@ public class r : MonoBehaviour
   	// A shot needs S and the activation window. The checks below go from two-key combinations to
   	// single keys, and the first match wins, so Left and Up gives a reverse sweep and never a
   	// square drive.
-  	if(Input.GetKeyDown(KeyCode.S) == KEYS && canMakeShot == KEYS && !batsmanMadeShot)
+  	if(Input.GetKeyDown(KeyCode.S) == true && canMakeShot == true && !batsmanMadeShot)
   	{
 
   		batsmanMadeShot = true;
   		
-	    if(leftArrowKeyDown == KEYS && upArrowKeyDown == KEYS)
+	    if(leftArrowKeyDown == true && upArrowKeyDown == true)
 	    {
 	      	batsman.animation.Play("bt3ReverseSweep");
 	      	shotPlayed = "reverseSweep";	//Left up
 	    }
-	    else if(leftArrowKeyDown == KEYS && downArrowKeyDown == KEYS)
+	    else if(leftArrowKeyDown == true && downArrowKeyDown == true)
 	    {
 	    	batsman.animation.Play("bt3OffDrive");
 	    	shotPlayed = "offDrive";	//Left down
 	    }
-	    else if(rightArrowKeyDown == KEYS && upArrowKeyDown == KEYS)
+	    else if(rightArrowKeyDown == true && upArrowKeyDown == true)
 	    {
 	      	batsman.animation.Play("bt3HookShot");
 	      	shotPlayed = "hookShot";
 	    }
-	    else if(rightArrowKeyDown == KEYS && downArrowKeyDown == KEYS)
+	    else if(rightArrowKeyDown == true && downArrowKeyDown == true)
 	    {
 	      	batsman.animation.Play("bt3OnDrive");
 	      	shotPlayed = "onDrive";	//Right Down 
 	    }
-	    else if(downArrowKeyDown == KEYS)
+	    else if(downArrowKeyDown == true)
 	    {
 	      	batsman.animation.Play("bt3StraightDrive");
 	      	shotPlayed = "straightDrive";	//Down 
 	    }
-	    else if(upArrowKeyDown == KEYS)
+	    else if(upArrowKeyDown == true)
 	    {
 	    	//defend stroke
 	      	batsman.animation.Play("bt3Defense");
 	      	shotPlayed = "defense";	//Up 
 	    }
-	    else if(rightArrowKeyDown == KEYS)
+	    else if(rightArrowKeyDown == true)
 	    {
 	      	batsman.animation.Play("bt3PullShot");	//Right
 	      	shotPlayed = "pullShot";
 	    }
-	    else if(leftArrowKeyDown == KEYS)
+	    else if(leftArrowKeyDown == true)
 	    {
 	      	batsman.animation.Play("bt3SquareDrive");	//left 
 	      	shotPlayed = "squareDrive";
