@@ -1481,12 +1481,12 @@ public class GameModel : UnityEngine.MonoBehaviour
 				float deltaX = TouchEndPos.x - TouchInitPos.x;
 				float deltaY = TouchEndPos.y - TouchInitPos.y;
 
-				// Atan2 gives radians and 57.29578 is 180/π, so this is degrees. Adding 360 and
+				// Atan2 gives radians and Rad2Deg turns them into degrees. Adding 360 and
 				// taking the remainder maps the result into [0, 360). Each 45° sector is centred
 				// on an axis or a diagonal: a right swipe is 7, up-right 6, up 5, up-left 4, left
 				// 3, down-left 2, down 1 and down-right 8. For example, deltaX 10 and deltaY 10
 				// give 45°, which is 6. Zero movement gives Atan2(0,0) = 0, which is 7.
-				float Angle = UnityEngine.Mathf.Atan2(deltaY, deltaX) * 57.29578f;
+				float Angle = UnityEngine.Mathf.Atan2(deltaY, deltaX) * UnityEngine.Mathf.Rad2Deg;
 				Angle = ((Angle) + 360) % 360;
 				if ((Angle < 22.5f && Angle >= -22.5f) || Angle >= 337.5f)
 					selectedAngle = 7;
