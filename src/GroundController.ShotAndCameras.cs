@@ -588,7 +588,7 @@ public partial class GroundController : MonoBehaviour
         float offsetZ = this.ball.transform.position.z - this.groundCenterPoint.transform.position.z;
         float distanceFromCenter = UnityEngine.Mathf.Sqrt(offsetX * offsetX + offsetZ * offsetZ);
         // The ballOnboundaryLine latch makes the scoring block run only once per ball.
-        if (!(distanceFromCenter <= this.groundRadius) && !this.ballOnboundaryLine && !(this.ballStatus == "bowled"))
+        if (!(distanceFromCenter <= this.groundRadius) && !this.ballOnboundaryLine && this.ballStatus != "bowled")
         {
             this.ballOnboundaryLine = true;
             this.canTakeRun = false;
