@@ -5,7 +5,7 @@ using System;
 public partial class GroundController : MonoBehaviour {
 	
 	//ENABLE BOWLER
-	public new void ActivateBowler()
+	public void ActivateBowler()
 	{
 		if(canActivateBowler == true)
 		{
@@ -483,7 +483,7 @@ public partial class GroundController : MonoBehaviour {
 	
 	
 	//BALLS ARRIVES AFTER BOWLED
-	public new void EnableFielder10ToCollectBall()
+	public void EnableFielder10ToCollectBall()
 	{
 		// iTween's oncomplete callback after fielder10 reaches the stumping spot.
 		fielder10.animation.Play("wait2Collect");
