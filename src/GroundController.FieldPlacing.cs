@@ -66,12 +66,9 @@ public partial class GroundController : MonoBehaviour
     /// </summary>
     public virtual void ResetFielders()
     {
-        int index;
-        index = 0;
         GameObject fielderObject = null;
         GameObject heldBall = null;
-        index = 1;
-        for (; index <= this.noOfFielders; index = index + 1)
+        for (int index = 1; index <= this.noOfFielders; index++)
         {
             fielderObject = (GameObject) this.fielder[index];
             // When the player's team bowls, fielderChangeIndex picks the set: only 1-5 with field
@@ -382,11 +379,8 @@ public partial class GroundController : MonoBehaviour
         float offsetX = 0;
         float offsetZ = 0;
         float angle = 0;
-        int index;
-        index = 0;
         GameObject aFielder = null;
-        index = 1;
-        for (; index <= this.noOfFielders; index = index + 1)
+        for (int index = 1; index <= this.noOfFielders; index++)
         {
             aFielder = (GameObject) this.fielder[index];
             offsetX = ballTimingOrigin.transform.position.x - aFielder.transform.position.x;
@@ -408,11 +402,8 @@ public partial class GroundController : MonoBehaviour
     /// </summary>
     public virtual void GetFieldersDistance()
     {
-        int index;
-        index = 0;
         GameObject aFielder = null;
-        index = 1;
-        for (; index <= this.noOfFielders; index = index + 1)
+        for (int index = 1; index <= this.noOfFielders; index++)
         {
             aFielder = (GameObject) this.fielder[index];
             // The result is stored as object, so readers must cast it back.

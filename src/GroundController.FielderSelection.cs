@@ -16,13 +16,11 @@ public partial class GroundController : MonoBehaviour
 		// Starts high so the first fielder who can beat the ball to the catching spot is always
 		// taken as the catcher.
 		float shortestCatchTime = 100;
-		int fielderIndex = 0;
 		fielderToCatchTheBall = null;
 		activeFielderNumber.Clear();
 		activeFielderAction.Clear();
 		float angle = 0;
-		fielderIndex = 1;
-		for (; fielderIndex <= noOfFielders; fielderIndex = fielderIndex + 1)
+		for (int fielderIndex = 1; fielderIndex <= noOfFielders; fielderIndex++)
 		{
 			angle = RuntimeServices.UnboxSingle(fielderAngle[fielderIndex]);
 			angleDiff = Mathf.Abs(ballAngle - angle);
@@ -190,10 +188,8 @@ public partial class GroundController : MonoBehaviour
 	/// </summary>
 	public virtual void makeFieldersToCelebrate(GameObject fielderToAvoid)
 	{
-		int index = 0;
 		GameObject fielderObject = null;
-		index = 1;
-		for (; index <= noOfFielders; index = index + 1)
+		for (int index = 1; index <= noOfFielders; index++)
 		{
 			fielderObject = fielder[index] as GameObject;
 			if ((UnityEngine.Object)fielderObject != (UnityEngine.Object)fielderToAvoid)
