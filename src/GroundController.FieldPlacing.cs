@@ -407,7 +407,7 @@ public partial class GroundController : MonoBehaviour
         {
             aFielder = (GameObject) this.fielder[index];
             // The result is stored as object, so readers must cast it back.
-            this.fielderDistance[index] = (this.DistanceBetweenTwoVector2(this.ballTimingOrigin, aFielder) as object);
+            this.fielderDistance[index] = this.DistanceBetweenTwoVector2(this.ballTimingOrigin, aFielder);
         }
     }
 }
